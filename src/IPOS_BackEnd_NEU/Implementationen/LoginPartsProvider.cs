@@ -1,0 +1,35 @@
+using Implementationen.Interfaces;
+
+namespace Implementationen
+{
+    public class LoginPartsProvider : ILoginPartsProvider
+    {
+        public LoginParts ExtractLoginPartsFrom(string login)
+        {
+            var loginParts = new LoginParts();
+
+            var indexOfLoginDomainSeperator = login.IndexOf('\\');
+            if (indexOfLoginDomainSeperator == -1)
+                indexOfLoginDomainSeperator = login.IndexOf('@');
+
+            if (indexOfLoginDomainSeperator != -1)
+            {
+                loginParts.Domain = login.Substring(0, indexOfLoginDomainSeperator);
+                loginParts.Name = login.Substring(indexOfLoginDomainSeperator + 1);
+            }
+            else
+            {
+                loginParts.Domain = System.Environment.MachineName;
+                loginParts.Name = login;
+            }
+
+            return loginParts;
+        }
+
+        public class LoginParts
+        {
+            public string Domain { get; set; }
+            public string Name { get; set; }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using ElvoNex.Tools;
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public class ArtikellistenDefinitionenErmittler : IArtikellistenDefinitionenErmittler
+    {
+        private readonly IMaplService _MaplService;
+
+        public ArtikellistenDefinitionenErmittler()
+            : this(new MaplImplementation())
+        {
+        }
+
+        public ArtikellistenDefinitionenErmittler(IMaplService maplMapper)
+        {
+             _MaplService = maplMapper;
+        }
+
+        public ArtikellistenDefinitionen HoleArtikellistenDefinitionen(ServerParameter serverParameter)
+        {
+            var mapl = _MaplService.HoleAlle(serverParameter);
+
+            var artikellistenDefinitionen = new ArtikellistenDefinitionen(mapl);
+
+            return artikellistenDefinitionen;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using ElvoNex.Datenzugriff;
+
+namespace Implementationen.Buchungen
+{
+    public interface IBucher
+    {
+        void InitialisiereBucher(IDbZugriff dbZugriff);
+        void Buche();
+        IBuchungsergebnis Buchungsergebnis { get; set; }
+    }
+}

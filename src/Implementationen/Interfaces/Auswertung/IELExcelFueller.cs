@@ -1,0 +1,11 @@
+using GlobaleDefinitionen;
+using GlobaleDefinitionen.Auswertung;
+
+namespace Implementationen.Interfaces.Auswertung
+{
+    public interface IELExcelFueller
+    {
+        FehlerObjekt SchreibeDaten(ServerParameter serverParameter, IELExcelKonfiguration konfig,
+                                   ELDaten daten);
+    }
+}

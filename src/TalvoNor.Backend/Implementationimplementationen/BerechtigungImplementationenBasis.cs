@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ServiceModel;
+using ElvoNex.Datenzugriff;
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public abstract class BerechtigungImplementationenBasis<T1, T2> : ImplementationenBasis<T1, T2>, IBerechtigungImplementation<T1>
+        where T1 : IAbbildung
+        where T2 : IBerechtigungDatenMapper<T1>
+    {
+        protected BerechtigungImplementationenBasis(T2 mapper) : base(mapper)
+        {
+        }
+
+        protected BerechtigungImplementationenBasis(T2 mapper, IDbSessionFactory sessionFactory) : base(mapper, sessionFactory)
+        {
+        }
+
+        [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]
+        public ObservableCollection<T1> HoleDistinct(ServerParameter parameter, IList<Filterkriterium> filterkriterien)
+        {
+            return Mapper.HoleDistinct(parameter, filterkriterien);
+        }
+
+        protected abstract void SetzteWerte(T1 element, int beroKeyBero, short editor, System.DateTime edidat, ElementStatus hinzugefuegt);
+        protected abstract string GetPropertyNameFuerKeyBero();
+    }
+}

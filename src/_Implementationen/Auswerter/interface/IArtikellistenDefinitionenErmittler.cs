@@ -1,0 +1,7 @@
+namespace Implementationen
+{
+    public interface IArtikellistenDefinitionenErmittler
+    {
+        GlobaleDefinitionen.ArtikellistenDefinitionen HoleArtikellistenDefinitionen(GlobaleDefinitionen.ServerParameter serverParameter);
+    }
+}

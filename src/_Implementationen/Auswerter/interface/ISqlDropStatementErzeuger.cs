@@ -1,0 +1,9 @@
+namespace Implementationen
+{
+    public interface ISqlDropStatementErzeuger
+    {
+        void SetzeStatement(string tabellenname);
+        string LiesStatement();
+        string LiesDropStatement();
+    }
+}

@@ -1,0 +1,9 @@
+using ElvoNex.Datenzugriff;
+
+namespace Implementationen
+{
+    public interface IBuchungsparameterFarbhierarchie : IBuchungsparameter
+    {
+        string Bezeichnung { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IDateiLader
+    {
+        byte[] LadeDatei(ServerParameter parameter, string dateiName);
+    }
+}

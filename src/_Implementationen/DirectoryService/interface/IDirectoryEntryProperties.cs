@@ -1,0 +1,7 @@
+namespace Implementationen
+{
+    public interface IDirectoryEntryProperties
+    {
+        string GetFullName();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Implementationen
+{
+    public interface IDirectoryEntryWrapper
+    {
+        IDirectoryEntryProperties GetPropertiesForDirectoryEntry(string path);
+    }
+}

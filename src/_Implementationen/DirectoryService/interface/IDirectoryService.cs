@@ -1,0 +1,8 @@
+namespace Implementationen
+{
+    public interface IDirectoryService
+    {
+        string HoleVollstaendigenBenutzerNamenFuer(string login);
+        string HoleDomainName();
+    }
+}

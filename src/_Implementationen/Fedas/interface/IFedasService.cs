@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IFedasService : IImplementation<Fedas>
+    {
+        bool IstFedasGueltig(ServerParameter parameter, string fedas);
+    }
+}

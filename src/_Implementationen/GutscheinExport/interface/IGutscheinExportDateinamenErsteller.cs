@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IGutscheinExportDateinamenErsteller
+    {
+        string Erstelle(ServerParameter parameter);
+    }
+}

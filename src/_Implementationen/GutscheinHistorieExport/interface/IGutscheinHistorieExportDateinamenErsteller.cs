@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IGutscheinHistorieExportDateinamenErsteller
+    {
+        string Erstelle(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IServerParameterErsteller
+    {
+        ServerParameter Erstelle(string domainLogin);
+    }
+}

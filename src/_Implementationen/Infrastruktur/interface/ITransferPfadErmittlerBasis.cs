@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface ITransferPfadErmittlerBasis
+    {
+        string ErmittleTransferPfad(ServerParameter parameter);
+    }
+}

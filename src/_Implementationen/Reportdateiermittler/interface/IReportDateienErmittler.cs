@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IReportDateienErmittler
+    {
+        IList<string> HoleEtikettenOhneEndung(ServerParameter serverparameter, string dateimuster);
+        string EtikettenPfad(ServerParameter serverParameter);
+        FehlerObjekt Loesche(ServerParameter serverParameter, string report);
+        string NameOhneErweiterung(string report);
+        FehlerObjekt KopiereDieEtikekten(ServerParameter parameter, string dateimuster);
+    }
+}

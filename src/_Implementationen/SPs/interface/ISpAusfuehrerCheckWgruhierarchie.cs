@@ -1,0 +1,10 @@
+using ElvoNex.Datenzugriff;
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface ISpAusfuehrerCheckWgruhierarchie
+    {
+        Buchungsergebnis Execute(ServerParameter serverParameter, BuchungsparameterWgruhierarchie parameter);
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IStBenuSucheFilterErsteller
+    {
+        IList<Filterkriterium> ErstelleFilterAus(
+            ServerParameter serverParameter,
+            StBenuSuche stPersSuche);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface ISucheImplementationFabrik
+    {
+        ISucheImplementation Erzeuge(GruppierungsebeneTyp gruppierungsebeneTyp);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface ITaskAusfuehrerFabrik
+    {
+        ITaskAusfuehrer ErzeugeAusfuehrerFuer(Tasks task);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IWarengruppeExportDateinamenErsteller
+    {
+        string Erstelle(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Implementationen
+{
+    public interface ILoginPartsProvider
+    {
+        LoginPartsProvider.LoginParts ExtractLoginPartsFrom(string login);
+    }
+}

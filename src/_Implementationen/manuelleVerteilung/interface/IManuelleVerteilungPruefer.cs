@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IManuelleVerteilungPruefer
+    {
+        FehlerObjekt VerteilungErstellen(ServerParameter parameter, Vert element);
+    }
+}
