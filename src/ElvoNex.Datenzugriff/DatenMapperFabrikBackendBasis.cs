@@ -1,0 +1,13 @@
+namespace ElvoNex.Datenzugriff
+{
+    /// <summary>
+    /// Die Mapperfabrik des Backends; sie erzeugt wie die <see cref="DatenMapperFabrik"/>.
+    /// </summary>
+    public static class DatenMapperFabrikBackendBasis
+    {
+        public static T Erzeuge<T>()
+        {
+            return DatenMapperFabrik.Erzeuge<T>();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface ITrmkMapper : IDatenMapper<Trmk>
+    {
+        string ErzeugeEinenNeuenTrmkKey(ServerParameter serverParameter);
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace ElvoNex
+{
+    /// <summary>
+    /// Liefert das aktuelle Datum für Bearbeitungsdaten.
+    /// </summary>
+    public static class DatumsBereitsteller
+    {
+        public static DateTime Jetzt()
+        {
+            return DateTime.Now;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElvoNex
+{
+    public enum LogLevel
+    {
+        Debug,
+        Error
+    }
+}

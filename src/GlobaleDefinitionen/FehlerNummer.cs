@@ -1,0 +1,8 @@
+namespace GlobaleDefinitionen
+{
+    public enum FehlerNummer
+    {
+        Unbestimmt,
+        DatenbankFehler
+    }
+}

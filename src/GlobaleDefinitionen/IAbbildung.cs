@@ -1,0 +1,10 @@
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Ein Element, das eine Tabellenzeile abbildet.
+    /// </summary>
+    public interface IAbbildung
+    {
+        ElementStatus Status { get; set; }
+    }
+}

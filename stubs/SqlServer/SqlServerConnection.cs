@@ -1,0 +1,110 @@
+// Stand-in for Microsoft SQL Server: a connection. "Initial Catalog" names the database, which is the
+// SQLite file <catalog>.sqlite in the folder of the setting "SqlServerStandIn.Datenordner"; a new file
+// is created from the T-SQL script of the setting "SqlServerStandIn.Schema" (db/schema.sql).
+using System;
+using System.Configuration;
+using System.Data;
+using System.Data.Common;
+using System.IO;
+using Mono.Data.Sqlite;
+
+namespace SqlServer.StandIn
+{
+    public sealed class SqlServerConnection : DbConnection
+    {
+        private static readonly object _Sperre = new object();
+        private string _ConnectionString;
+
+        internal SqliteConnection Sqlite { get; private set; }
+
+        public override string ConnectionString
+        {
+            get { return _ConnectionString; }
+            set { _ConnectionString = value; }
+        }
+
+        public override string Database
+        {
+            get { return (string)new DbConnectionStringBuilder { ConnectionString = _ConnectionString }["Initial Catalog"]; }
+        }
+
+        public override string DataSource
+        {
+            get { return Datei; }
+        }
+
+        public override string ServerVersion
+        {
+            get { return "SQLite " + Sqlite?.ServerVersion; }
+        }
+
+        public override ConnectionState State
+        {
+            get { return Sqlite?.State ?? ConnectionState.Closed; }
+        }
+
+        private string Datei
+        {
+            get
+            {
+                var ordner = Environment.ExpandEnvironmentVariables(ConfigurationManager.AppSettings["SqlServerStandIn.Datenordner"] ?? ".");
+                return Path.Combine(ordner, Database + ".sqlite");
+            }
+        }
+
+        public override void Open()
+        {
+            var datei = Datei;
+            lock (_Sperre)
+            {
+                var neu = !File.Exists(datei);
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(datei)));
+                Sqlite = new SqliteConnection("Data Source=" + datei + ";Version=3;DefaultTimeout=30");
+                Sqlite.Open();
+                FuehreAus("PRAGMA journal_mode=WAL; PRAGMA busy_timeout=30000;");
+                if (neu)
+                {
+                    var schema = ConfigurationManager.AppSettings["SqlServerStandIn.Schema"] ?? "schema.sql";
+                    FuehreAus(TSql.Umschreiben(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, schema))));
+                }
+            }
+        }
+
+        private void FuehreAus(string sql)
+        {
+            using (var befehl = new SqliteCommand(sql, Sqlite))
+            {
+                befehl.ExecuteNonQuery();
+            }
+        }
+
+        public override void Close()
+        {
+            Sqlite?.Close();
+        }
+
+        public override void ChangeDatabase(string databaseName)
+        {
+            throw new NotSupportedException();
+        }
+
+        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
+        {
+            return Sqlite.BeginTransaction();
+        }
+
+        protected override DbCommand CreateDbCommand()
+        {
+            return new SqlServerCommand { Connection = this };
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                Sqlite?.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
