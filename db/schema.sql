@@ -33,3 +33,79 @@ CREATE TABLE dbo.trmk (
     trmk_editdat datetime NULL,
     PRIMARY KEY (trmk_mandant, trmk_trademark)
 );
+
+CREATE TABLE dbo.lize (
+    lize_module int NOT NULL
+);
+
+CREATE TABLE dbo.isvr (
+    isvr_userid varchar(100) NOT NULL PRIMARY KEY,
+    isvr_servername varchar(100) NOT NULL,
+    isvr_datenbankname varchar(100) NOT NULL,
+    isvr_haendlerid varchar(20) NULL
+);
+
+CREATE TABLE dbo.benu (
+    benu_userid smallint NOT NULL PRIMARY KEY,
+    benu_name varchar(50) NULL,
+    benu_domainlogin varchar(100) NULL,
+    benu_sprache varchar(10) NULL,
+    benu_passwort varchar(100) NULL,
+    benu_recordtyp int NULL,
+    benu_editor smallint NULL,
+    benu_deldat datetime NULL,
+    benu_deleditor smallint NULL
+);
+
+CREATE TABLE dbo.bero (
+    bero_mandant int NOT NULL,
+    bero_key_bero int NOT NULL,
+    bero_bez varchar(50) NOT NULL,
+    bero_darf_alles bit NOT NULL,
+    bero_editor smallint NULL,
+    bero_edidat datetime NULL,
+    PRIMARY KEY (bero_mandant, bero_key_bero)
+);
+
+CREATE TABLE dbo.robe (
+    robe_mandant int NOT NULL,
+    robe_key_bero int NOT NULL,
+    robe_userid smallint NOT NULL,
+    PRIMARY KEY (robe_mandant, robe_key_bero, robe_userid)
+);
+
+CREATE TABLE dbo.fobe (
+    fobe_mandant int NOT NULL,
+    fobe_key_bero int NOT NULL,
+    fobe_formular varchar(100) NOT NULL,
+    fobe_editor smallint NULL,
+    fobe_edidat datetime NULL,
+    PRIMARY KEY (fobe_mandant, fobe_key_bero, fobe_formular)
+);
+
+CREATE TABLE dbo.sybe (
+    sybe_mandant int NOT NULL,
+    sybe_key_bero int NOT NULL,
+    sybe_key_berechtigung varchar(100) NOT NULL,
+    sybe_editor smallint NULL,
+    sybe_edidat datetime NULL,
+    PRIMARY KEY (sybe_mandant, sybe_key_bero, sybe_key_berechtigung)
+);
+
+CREATE TABLE dbo.aube (
+    aube_mandant int NOT NULL,
+    aube_key_bero int NOT NULL,
+    aube_auswertung varchar(100) NOT NULL,
+    aube_editor smallint NULL,
+    aube_edidat datetime NULL,
+    PRIMARY KEY (aube_mandant, aube_key_bero, aube_auswertung)
+);
+
+CREATE TABLE dbo.mebe (
+    mebe_mandant int NOT NULL,
+    mebe_key_bero int NOT NULL,
+    mebe_merkmal varchar(100) NOT NULL,
+    mebe_editor smallint NULL,
+    mebe_editdat datetime NULL,
+    PRIMARY KEY (mebe_mandant, mebe_key_bero, mebe_merkmal)
+);

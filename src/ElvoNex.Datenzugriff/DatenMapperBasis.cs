@@ -24,7 +24,7 @@ namespace ElvoNex.Datenzugriff
         private static readonly PropertyInfo[] _Spalten = typeof(T).GetProperties()
             .Where(x => x.Name.StartsWith(Tabelle + "_", StringComparison.OrdinalIgnoreCase)).ToArray();
 
-        private static readonly PropertyInfo[] _Schluessel = _Spalten.Where(x => x.IsDefined(typeof(KeyAttribute))).ToArray();
+        protected static readonly PropertyInfo[] Schluessel = _Spalten.Where(x => x.IsDefined(typeof(KeyAttribute))).ToArray();
 
         private static readonly PropertyInfo _Mandant = _Spalten
             .FirstOrDefault(x => x.Name.Equals(Tabelle + "_mandant", StringComparison.OrdinalIgnoreCase));
@@ -45,8 +45,16 @@ namespace ElvoNex.Datenzugriff
 
         public virtual ObservableCollection<T> HoleAlleFuerFilter(ServerParameter parameter, IList<Filterkriterium> filterkriterien)
         {
+            return HoleAlleFuerFilter(parameter, filterkriterien, string.Empty);
+        }
+
+        /// <summary>
+        /// Liest die Elemente, die mit der angehängten Verknüpfung (JOIN ...) den Filter erfüllen.
+        /// </summary>
+        protected ObservableCollection<T> HoleAlleFuerFilter(ServerParameter parameter, IList<Filterkriterium> filterkriterien, string verknuepfung)
+        {
             var sqlParameter = new List<IDataParameter>();
-            var sql = $"SELECT {string.Join(", ", _Spalten.Select(x => x.Name))} FROM dbo.{Tabelle} WITH (NOLOCK){_Where(parameter, filterkriterien, sqlParameter)}";
+            var sql = $"SELECT {string.Join(", ", _Spalten.Select(x => x.Name))} FROM dbo.{Tabelle} WITH (NOLOCK){verknuepfung}{_Where(parameter, filterkriterien, sqlParameter)}";
             return Ausfuehrer.Fuehre(parameter, sql, sqlParameter, CommandType.Text, befehl =>
             {
                 var liste = new ObservableCollection<T>();
@@ -71,7 +79,7 @@ namespace ElvoNex.Datenzugriff
             AktuelleFehlermeldungen = new FehlerObjekt();
             try
             {
-                foreach (var element in liste.Where(x => x.Status != ElementStatus.Initial))
+                foreach (var element in liste)
                 {
                     var sqlParameter = new List<IDataParameter>();
                     Ausfuehrer.Fuehre(parameter, _Schreibstatement(parameter, element, sqlParameter), sqlParameter, CommandType.Text, befehl => befehl.ExecuteNonQuery());
@@ -107,7 +115,7 @@ namespace ElvoNex.Datenzugriff
 
         public virtual T LadeEinen(ServerParameter parameter, int schluessel)
         {
-            return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, _Schluessel[0].Name, schluessel)).FirstOrDefault();
+            return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, Schluessel[0].Name, schluessel)).FirstOrDefault();
         }
 
         /// <summary>
@@ -116,7 +124,7 @@ namespace ElvoNex.Datenzugriff
         public virtual int HoleNeuesKennzeichen(ServerParameter parameter)
         {
             var sqlParameter = new List<IDataParameter>();
-            var sql = $"SELECT ISNULL(MAX({_Schluessel[0].Name}), 0) + 1 FROM dbo.{Tabelle}{_Where(parameter, null, sqlParameter)}";
+            var sql = $"SELECT ISNULL(MAX({Schluessel[0].Name}), 0) + 1 FROM dbo.{Tabelle}{_Where(parameter, null, sqlParameter)}";
             return Convert.ToInt32(Ausfuehrer.Fuehre(parameter, sql, sqlParameter, CommandType.Text, befehl => befehl.ExecuteScalar()));
         }
 
@@ -127,20 +135,18 @@ namespace ElvoNex.Datenzugriff
                 case ElementStatus.Neu:
                     var werte = _Spalten.Select(x => _Parameter(sqlParameter, x == _Mandant ? parameter.Mandant : x.GetValue(element))).ToList();
                     return $"INSERT INTO dbo.{Tabelle} ({string.Join(", ", _Spalten.Select(x => x.Name))}) VALUES ({string.Join(", ", werte)})";
-                case ElementStatus.Geaendert:
-                    var zuweisungen = _Spalten.Where(x => x != _Mandant && !_Schluessel.Contains(x))
-                        .Select(x => x.Name + " = " + _Parameter(sqlParameter, x.GetValue(element))).ToList();
-                    return $"UPDATE dbo.{Tabelle} SET {string.Join(", ", zuweisungen)}{_WhereSchluessel(parameter, element, sqlParameter)}";
                 case ElementStatus.Geloescht:
                     return $"DELETE FROM dbo.{Tabelle}{_WhereSchluessel(parameter, element, sqlParameter)}";
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(element), element.Status, null);
+                    var zuweisungen = _Spalten.Where(x => x != _Mandant && !Schluessel.Contains(x))
+                        .Select(x => x.Name + " = " + _Parameter(sqlParameter, x.GetValue(element))).ToList();
+                    return $"UPDATE dbo.{Tabelle} SET {string.Join(", ", zuweisungen)}{_WhereSchluessel(parameter, element, sqlParameter)}";
             }
         }
 
         private string _WhereSchluessel(ServerParameter parameter, T element, List<IDataParameter> sqlParameter)
         {
-            return _Where(parameter, _Schluessel.Select(x => Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, x.Name, x.GetValue(element))).ToList(), sqlParameter);
+            return _Where(parameter, Schluessel.Select(x => Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, x.Name, x.GetValue(element))).ToList(), sqlParameter);
         }
 
         private string _Where(ServerParameter parameter, IList<Filterkriterium> filterkriterien, List<IDataParameter> sqlParameter)

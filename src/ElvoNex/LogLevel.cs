@@ -2,7 +2,9 @@ namespace ElvoNex
 {
     public enum LogLevel
     {
+        Trace,
         Debug,
+        Warning,
         Error
     }
 }

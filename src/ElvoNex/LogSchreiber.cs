@@ -17,6 +17,11 @@ namespace ElvoNex
             SchreibeLogEintrag(LogLevel.Error, exception.Message, userId, programmId, exception);
         }
 
+        public static void SchreibeException(LogLevel logLevel, Exception exception, string userId, string programmId)
+        {
+            SchreibeLogEintrag(logLevel, exception.Message, userId, programmId, exception);
+        }
+
         public static void SchreibeLogEintrag(LogLevel logLevel, string meldung, string userId = null, string programmId = null, Exception exception = null)
         {
             var verzeichnis = Environment.ExpandEnvironmentVariables(ConfigurationManager.AppSettings["LogVerzeichnis"] ?? string.Empty);

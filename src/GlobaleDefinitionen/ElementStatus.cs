@@ -5,8 +5,9 @@ namespace GlobaleDefinitionen
     /// </summary>
     public enum ElementStatus
     {
-        Initial,
+        Original,
         Neu,
+        Hinzugefuegt = Neu,
         Geaendert,
         Geloescht
     }

@@ -30,7 +30,7 @@ namespace GlobaleDefinitionen
             return Fehlermeldungen != null && Fehlermeldungen.Any();
         }
 
-        public void Add(string fehler, string anzeigetext, FehlerNummer fehlerNummer = FehlerNummer.Unbestimmt)
+        public void Add(string fehler, string anzeigetext = null, FehlerNummer fehlerNummer = FehlerNummer.Unbestimmt)
         {
             Fehlermeldungen.Add(new Fehler { Fehlernummer = fehlerNummer, Fehlermeldung = fehler, Anzeigetext = anzeigetext ?? fehler });
         }

@@ -7,6 +7,9 @@ namespace GlobaleDefinitionen
     public enum Filtertyp
     {
         Und,
+        Standard = Und,
+        Element = Und,
+        Fensterflex = Und,
         Oder,
         OderInKlammer
     }

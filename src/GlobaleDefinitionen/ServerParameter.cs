@@ -22,5 +22,11 @@ namespace GlobaleDefinitionen
 
         [DataMember]
         public string DbName { get; set; }
+
+        [DataMember]
+        public string Sprache { get; set; }
+
+        [DataMember]
+        public string Haendlerid { get; set; }
     }
 }

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Linq.Expressions;
 using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 
@@ -78,6 +80,11 @@ namespace Implementationen
         {
             Mapper.LoescheFuerFilter(parameter, filterkriterien);
             return _Fehlermeldungen();
+        }
+
+        protected string GetPropertyName<T>(Expression<Func<T, object>> eigenschaft)
+        {
+            return Filterkriterium.GetPropertyname(eigenschaft);
         }
 
         private FehlerObjekt _Fehlermeldungen()

@@ -1,4 +1,5 @@
-// Stand-in for Microsoft SQL Server: a connection. "Initial Catalog" names the database, which is the
+// Stand-in for Microsoft SQL Server: a connection. "Initial Catalog" names the database (without it, the
+// login's default database of the setting "SqlServerStandIn.Standarddatenbank"), which is the
 // SQLite file <catalog>.sqlite in the folder of the setting "SqlServerStandIn.Datenordner"; a new file
 // is created from the T-SQL script of the setting "SqlServerStandIn.Schema" (db/schema.sql).
 using System;
@@ -25,7 +26,13 @@ namespace SqlServer.StandIn
 
         public override string Database
         {
-            get { return (string)new DbConnectionStringBuilder { ConnectionString = _ConnectionString }["Initial Catalog"]; }
+            get
+            {
+                var builder = new DbConnectionStringBuilder { ConnectionString = _ConnectionString };
+                return builder.ContainsKey("Initial Catalog")
+                    ? (string)builder["Initial Catalog"]
+                    : ConfigurationManager.AppSettings["SqlServerStandIn.Standarddatenbank"] ?? "master";
+            }
         }
 
         public override string DataSource

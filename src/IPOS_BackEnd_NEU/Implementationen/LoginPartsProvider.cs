@@ -9,10 +9,13 @@ namespace Implementationen
             var loginParts = new LoginParts();
 
             var indexOfLoginDomainSeperator = login.IndexOf('\\');
-            if (indexOfLoginDomainSeperator == -1)
-                indexOfLoginDomainSeperator = login.IndexOf('@');
-
-            if (indexOfLoginDomainSeperator != -1)
+            var indexOfAt = login.IndexOf('@');
+            if (indexOfLoginDomainSeperator == -1 && indexOfAt != -1)
+            {
+                loginParts.Domain = login.Substring(indexOfAt + 1);
+                loginParts.Name = login.Substring(0, indexOfAt);
+            }
+            else if (indexOfLoginDomainSeperator != -1)
             {
                 loginParts.Domain = login.Substring(0, indexOfLoginDomainSeperator);
                 loginParts.Name = login.Substring(indexOfLoginDomainSeperator + 1);

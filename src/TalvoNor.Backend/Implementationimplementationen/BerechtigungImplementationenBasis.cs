@@ -24,6 +24,30 @@ namespace Implementationen
             return Mapper.HoleDistinct(parameter, filterkriterien);
         }
 
+        /// <summary>
+        /// Ersetzt die Berechtigungen der Rolle durch die übergebenen.
+        /// </summary>
+        [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]
+        public FehlerObjekt SpeichereAlle(ServerParameter parameter, IList<T1> liste, Bero rolle)
+        {
+            var fehler = LoescheBerechtigungenFuerRolle(parameter, rolle);
+            if (fehler.HatFehler() || liste == null)
+            {
+                return fehler;
+            }
+            foreach (var element in liste)
+            {
+                SetzteWerte(element, rolle.bero_key_bero, parameter.Editor, System.DateTime.Now, ElementStatus.Hinzugefuegt);
+            }
+            return SpeichereListe(parameter, liste);
+        }
+
+        [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]
+        public FehlerObjekt LoescheBerechtigungenFuerRolle(ServerParameter parameter, Bero rolle)
+        {
+            return LoescheFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, GetPropertyNameFuerKeyBero(), rolle.bero_key_bero));
+        }
+
         protected abstract void SetzteWerte(T1 element, int beroKeyBero, short editor, System.DateTime edidat, ElementStatus hinzugefuegt);
         protected abstract string GetPropertyNameFuerKeyBero();
     }
