@@ -29,6 +29,7 @@ namespace ElvoNex
             {
                 verzeichnis = Path.GetTempPath();
             }
+            verzeichnis = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, verzeichnis);
             var eintrag = $"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff} {logLevel} [{programmId}] {userId}: {meldung}{(exception == null ? string.Empty : Environment.NewLine + exception)}{Environment.NewLine}";
             lock (_Sperre)
             {

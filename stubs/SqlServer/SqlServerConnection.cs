@@ -55,7 +55,7 @@ namespace SqlServer.StandIn
             get
             {
                 var ordner = Environment.ExpandEnvironmentVariables(ConfigurationManager.AppSettings["SqlServerStandIn.Datenordner"] ?? ".");
-                return Path.Combine(ordner, Database + ".sqlite");
+                return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ordner, Database + ".sqlite");
             }
         }
 
@@ -68,9 +68,10 @@ namespace SqlServer.StandIn
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(datei)));
                 Sqlite = new SqliteConnection("Data Source=" + datei + ";Version=3;DefaultTimeout=30");
                 Sqlite.Open();
-                FuehreAus("PRAGMA journal_mode=WAL; PRAGMA busy_timeout=30000;");
+                FuehreAus("PRAGMA busy_timeout=30000;");
                 if (neu)
                 {
+                    FuehreAus("PRAGMA journal_mode=WAL;");
                     var schema = ConfigurationManager.AppSettings["SqlServerStandIn.Schema"] ?? "schema.sql";
                     FuehreAus(TSql.Umschreiben(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, schema))));
                 }
