@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 using Xunit;
 
@@ -70,6 +72,92 @@ namespace Implementationen.Tests
 
             Assert.Null(service.HoleHandelsmarke(parameter, "", null).trmk_trademark);
             Assert.Single(service.HoleAlle(parameter));
+        }
+
+        private static Ages Neu(string geschlecht, string bezeichnung)
+        {
+            return new Ages { ages_geschlecht = geschlecht, ages_bez = bezeichnung, Status = ElementStatus.Neu };
+        }
+
+        [Fact]
+        public void FilterWerdenZuParametrisiertemWhere()
+        {
+            var service = new AgesImplementation();
+            var parameter = _Datenbank.Fuer(10);
+            service.SpeichereListe(parameter, new List<Ages> { Neu("A", "Alpha"), Neu("B", "Beta"), Neu("C", null), Neu("D", "Delta'; DROP TABLE ages; --") });
+            Func<Filterkriterium[], string> finde = filter => string.Join(",", service.HoleAlleFuerFilter(parameter, filter).Select(x => x.ages_geschlecht).OrderBy(x => x));
+
+            Assert.Equal("A,B", finde(new[] { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "ages_geschlecht", "A"), Filterkriterium.FilterkriteriumFuer(Filtertyp.Oder, Operator.Gleich, "ages_geschlecht", "B") }));
+            Assert.Equal("A,C", finde(new[] { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.SelectIn, "ages_geschlecht", "A, C, X") }));
+            Assert.Equal("C", finde(new[] { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.IstNull, "ages_bez", null) }));
+            Assert.Equal("A,D", finde(new[] { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Like, "ages_bez", "Alp%"), Filterkriterium.FilterkriteriumFuer(Filtertyp.Oder, Operator.Like, "ages_bez", "Delta%") }));
+            Assert.Equal("B", finde(new[]
+            {
+                Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Ungleich, "ages_geschlecht", "A"),
+                new Filterkriterium { Filtertyp = Filtertyp.Und, FilterListe = new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "ages_bez", "Alpha"), Filterkriterium.FilterkriteriumFuer(Filtertyp.OderInKlammer, Operator.Gleich, "ages_bez", "Beta") } }
+            }));
+
+            Assert.False(service.LoescheFuerFilter(_Datenbank.Fuer(11), new[] { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "ages_geschlecht", "A") }).HatFehler());
+            Assert.Equal(4, service.HoleAlle(parameter).Count);
+        }
+
+        [Fact]
+        public void TransaktionBestaetigtOderVerwirft()
+        {
+            var parameter = _Datenbank.Fuer(20);
+            var mapper = new AgesMapper();
+            Func<IDbZugriff, string, FehlerObjekt> speichere = (dbZugriff, geschlecht) =>
+            {
+                mapper.InitialisiereMapper(dbZugriff);
+                mapper.Speichere(parameter, Neu(geschlecht, "x"));
+                return mapper.AktuelleFehlermeldungen;
+            };
+            var session = new DbSessionFactory().CreateSession();
+
+            Assert.False(session.FuehreInTransaktionAus(dbZugriff => speichere(dbZugriff, "A")).HatFehler());
+            Assert.True(session.FuehreInTransaktionAus(dbZugriff =>
+            {
+                speichere(dbZugriff, "B");
+                return speichere(dbZugriff, "A");
+            }).Fehlermeldungen.Single().Fehlernummer == FehlerNummer.DatenbankFehler);
+            Assert.Throws<InvalidOperationException>(() => session.FuehreInTransaktionAus(dbZugriff =>
+            {
+                speichere(dbZugriff, "C");
+                throw new InvalidOperationException();
+            }));
+
+            Assert.Equal(new[] { "A" }, mapper.HoleAlle(parameter).Select(x => x.ages_geschlecht));
+        }
+
+        [Fact]
+        public void SchluesselJeNameUndMandant()
+        {
+            var generator = new SchluesselGenerator("test");
+            Assert.Equal(new[] { 1, 2, 3 }, Enumerable.Range(0, 3).Select(x => generator.HoleSchluesselFuer(_Datenbank.Fuer(30))));
+            Assert.Equal(1, generator.HoleSchluesselFuer(_Datenbank.Fuer(31)));
+            Assert.Equal(1, generator.HoleSchluesselFuer(_Datenbank.Fuer(30), "anderer"));
+        }
+
+        [Fact]
+        public void Optionen()
+        {
+            var service = new OptiImplementation();
+            var parameter = _Datenbank.Fuer(40);
+            service.SpeichereListe(parameter, new List<Opti>
+            {
+                new Opti { opti_option = 1, opti_wert = "1", Status = ElementStatus.Neu },
+                new Opti { opti_option = 2, opti_wert = "42", Status = ElementStatus.Neu },
+                new Opti { opti_option = 3, opti_wert = "C:\\Export", Status = ElementStatus.Neu }
+            });
+
+            Assert.True(service.HoleBoolWert(parameter, 1));
+            Assert.False(service.HoleBoolWert(parameter, 2));
+            Assert.True(service.HoleBoolWertMitDefault(parameter, 9, true));
+            Assert.Equal(42, service.HoleIntWertMitDefault(parameter, 2, 7));
+            Assert.Equal(7, service.HoleIntWertMitDefault(parameter, 3, 7));
+            Assert.Equal("C:\\Export", service.HoleStringWertMitDefault(parameter, 3, "-"));
+            Assert.Equal("-", service.HoleStringWertMitDefault(_Datenbank.Fuer(41), 3, "-"));
+            Assert.Equal(new[] { 1, 3 }, service.HoleOptionenMitKeyListeFuer(parameter, "1,3,5").Select(x => x.opti_option).OrderBy(x => x));
         }
     }
 }
