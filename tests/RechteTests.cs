@@ -81,7 +81,9 @@ namespace Implementationen.Tests
 
             Assert.False(_Rollen.Loesche(parameter, einkauf).HatFehler());
             Assert.Equal(new[] { "VerControl" }, _Rollen.HoleFuerBenutzer(parameter, 201).Formularberechtigungen.Select(x => x.fobe_formular));
-            Assert.Null(_Rollen.HoleFuerRolle(parameter, einkauf.Rolle.bero_key_bero).Rolle);
+            var geloescht = _Rollen.HoleFuerRolle(parameter, einkauf.Rolle.bero_key_bero);
+            Assert.Null(geloescht.Rolle);
+            Assert.Empty(geloescht.BenutzerInRolle);
 
             var admin = NeueRolle("Admin", true, "BenuControl", "Alles", NeuerBenutzer(203, "FIRMA\\emil"));
             Assert.False(_Rollen.Speichere(parameter, admin).HatFehler());

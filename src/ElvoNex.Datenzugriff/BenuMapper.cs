@@ -11,7 +11,11 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         public ObservableCollection<Benu> HoleAlleInRolle(ServerParameter parameter, IList<Filterkriterium> filterkriterien)
         {
-            var filter = new List<Filterkriterium>(filterkriterien) { Filterkriterium.FilterkriteriumFuer<Robe>(Filtertyp.Und, Operator.Gleich, x => x.robe_mandant, parameter.Mandant) };
+            var filter = new List<Filterkriterium>
+            {
+                new Filterkriterium { Filtertyp = Filtertyp.Und, FilterListe = new List<Filterkriterium>(filterkriterien) },
+                Filterkriterium.FilterkriteriumFuer<Robe>(Filtertyp.Und, Operator.Gleich, x => x.robe_mandant, parameter.Mandant)
+            };
             return HoleAlleFuerFilter(parameter, filter, " JOIN dbo.robe WITH (NOLOCK) ON robe_userid = benu_userid");
         }
 
