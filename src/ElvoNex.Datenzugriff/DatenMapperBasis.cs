@@ -76,20 +76,14 @@ namespace ElvoNex.Datenzugriff
 
         public virtual void SpeichereListe(ServerParameter parameter, IList<T> liste)
         {
-            AktuelleFehlermeldungen = new FehlerObjekt();
-            try
+            _Schreibe(parameter, () =>
             {
                 foreach (var element in liste)
                 {
                     var sqlParameter = new List<IDataParameter>();
                     Ausfuehrer.Fuehre(parameter, _Schreibstatement(parameter, element, sqlParameter), sqlParameter, CommandType.Text, befehl => befehl.ExecuteNonQuery());
                 }
-            }
-            catch (Exception ex)
-            {
-                LogSchreiber.SchreibeException(ex, parameter.UserId, "IPOS");
-                AktuelleFehlermeldungen.Add(ex.Message, null, FehlerNummer.DatenbankFehler);
-            }
+            });
         }
 
         public virtual void Loesche(ServerParameter parameter, T element)
@@ -100,17 +94,11 @@ namespace ElvoNex.Datenzugriff
 
         public virtual void LoescheFuerFilter(ServerParameter parameter, IList<Filterkriterium> filterkriterien)
         {
-            AktuelleFehlermeldungen = new FehlerObjekt();
-            var sqlParameter = new List<IDataParameter>();
-            try
+            _Schreibe(parameter, () =>
             {
+                var sqlParameter = new List<IDataParameter>();
                 Ausfuehrer.Fuehre(parameter, $"DELETE FROM dbo.{Tabelle}{_Where(parameter, filterkriterien, sqlParameter)}", sqlParameter, CommandType.Text, befehl => befehl.ExecuteNonQuery());
-            }
-            catch (Exception ex)
-            {
-                LogSchreiber.SchreibeException(ex, parameter.UserId, "IPOS");
-                AktuelleFehlermeldungen.Add(ex.Message, null, FehlerNummer.DatenbankFehler);
-            }
+            });
         }
 
         public virtual T LadeEinen(ServerParameter parameter, int schluessel)
@@ -126,6 +114,24 @@ namespace ElvoNex.Datenzugriff
             var sqlParameter = new List<IDataParameter>();
             var sql = $"SELECT ISNULL(MAX({Schluessel[0].Name}), 0) + 1 FROM dbo.{Tabelle}{_Where(parameter, null, sqlParameter)}";
             return Convert.ToInt32(Ausfuehrer.Fuehre(parameter, sql, sqlParameter, CommandType.Text, befehl => befehl.ExecuteScalar()));
+        }
+
+        /// <summary>
+        /// Führt eine schreibende Operation aus; ein Datenbankfehler wird geloggt und steht danach in den
+        /// <see cref="AktuelleFehlermeldungen"/>.
+        /// </summary>
+        private void _Schreibe(ServerParameter parameter, Action schreiben)
+        {
+            AktuelleFehlermeldungen = new FehlerObjekt();
+            try
+            {
+                schreiben();
+            }
+            catch (Exception ex)
+            {
+                LogSchreiber.SchreibeException(ex, parameter.UserId, "IPOS");
+                AktuelleFehlermeldungen.Add(ex.Message, null, FehlerNummer.DatenbankFehler);
+            }
         }
 
         private string _Schreibstatement(ServerParameter parameter, T element, List<IDataParameter> sqlParameter)
