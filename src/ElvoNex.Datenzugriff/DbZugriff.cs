@@ -1,3 +1,4 @@
+using System;
 using System.Configuration;
 using System.Data.Common;
 using GlobaleDefinitionen;
@@ -20,9 +21,12 @@ namespace ElvoNex.Datenzugriff
             IstAktiv = true;
         }
 
+        private static readonly Lazy<DbProviderFactory> _Fabrik = new Lazy<DbProviderFactory>(
+            () => DbProviderFactories.GetFactory(ConfigurationManager.AppSettings["DbProvider"] ?? "System.Data.SqlClient"));
+
         public static DbProviderFactory Fabrik
         {
-            get { return DbProviderFactories.GetFactory(ConfigurationManager.AppSettings["DbProvider"] ?? "System.Data.SqlClient"); }
+            get { return _Fabrik.Value; }
         }
 
         public bool IstAktiv { get; private set; }
