@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.IO;
 using System.Linq;
+using System.Net;
 using System.ServiceModel;
+using System.ServiceModel.Description;
 using System.Threading;
+using System.Threading.Tasks;
 using Implementationen;
 
 namespace IPOS.Host
@@ -11,10 +15,13 @@ namespace IPOS.Host
     /// <summary>
     /// Hostet jede Service-Klasse der Assembly Implementationen, wie es IIS tut: ein ServiceHost je Klasse,
     /// BasicHttpBinding unter http://127.0.0.1:&lt;Port&gt;/&lt;Klassenname&gt;, erzeugt über den öffentlichen
-    /// parameterlosen Konstruktor.
+    /// parameterlosen Konstruktor. Wie IIS öffnet er einen Service erst bei dessen erster Anfrage: bis dahin
+    /// nimmt ein vorgeschalteter HttpListener die Adresse an, öffnet den Host und reicht ihm die Anfrage weiter.
     /// </summary>
     public static class Program
     {
+        private static HttpListener _Vorschaltung;
+
         public static void Main()
         {
             var hosts = StarteDienste(int.Parse(ConfigurationManager.AppSettings["Port"]));
@@ -30,14 +37,11 @@ namespace IPOS.Host
                 ende.Set();
             };
             ende.WaitOne();
-            hosts.ForEach(x => x.Close());
+            StoppeDienste(hosts);
         }
 
         public static List<ServiceHost> StarteDienste(int port)
         {
-            // Mono's WCF hält je Host Threads des Pools beim Warten auf Anfragen: ohne genug Threads wartet die erste Anfrage lange.
-            ThreadPool.GetMaxThreads(out var arbeitsThreads, out var ioThreads);
-            ThreadPool.SetMinThreads(arbeitsThreads, ioThreads);
             var hosts = new List<ServiceHost>();
             var klassen = typeof(IImplementation<>).Assembly.GetTypes()
                 .Where(x => x.IsPublic && x.IsClass && !x.IsAbstract && x.GetConstructor(Type.EmptyTypes) != null)
@@ -55,15 +59,123 @@ namespace IPOS.Host
                 {
                     host.AddServiceEndpoint(vertrag, Binding(), vertraege.Count == 1 ? string.Empty : vertrag.Name);
                 }
-                host.Open();
+                // Mono's WCF hält je offenem Host und Kanal Threads des Pools: keine Hilfeseite, ein Aufruf zur Zeit.
+                host.Description.Behaviors.Find<ServiceDebugBehavior>().HttpHelpPageEnabled = false;
+                host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentCalls = 1, MaxConcurrentInstances = 1, MaxConcurrentSessions = 1 });
                 hosts.Add(host);
             }
+            var threads = hosts.Count * 4 + 50;
+            ThreadPool.SetMaxThreads(threads, threads);
+            ThreadPool.SetMinThreads(threads, threads);
+            _Vorschaltung = new HttpListener();
+            foreach (var host in hosts)
+            {
+                _Vorschaltung.Prefixes.Add(_Praefix(host));
+            }
+            _Vorschaltung.Start();
+            Task.Run(() => _NimmAnfragenAn(_Vorschaltung, hosts));
             return hosts;
+        }
+
+        public static void StoppeDienste(List<ServiceHost> hosts)
+        {
+            _Vorschaltung.Close();
+            hosts.ForEach(x => x.Close());
         }
 
         public static BasicHttpBinding Binding()
         {
             return new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
+        }
+
+        /// <summary>
+        /// Mono's WCF lauscht unter http://*:&lt;Port&gt;/&lt;Name&gt;/; die Vorschaltung nimmt dasselbe Präfix.
+        /// </summary>
+        private static string _Praefix(ServiceHost host)
+        {
+            var adresse = host.BaseAddresses.Single();
+            return $"http://*:{adresse.Port}{adresse.AbsolutePath}/";
+        }
+
+        private static async Task _NimmAnfragenAn(HttpListener vorschaltung, List<ServiceHost> hosts)
+        {
+            while (vorschaltung.IsListening)
+            {
+                HttpListenerContext anfrage;
+                try
+                {
+                    anfrage = await vorschaltung.GetContextAsync();
+                }
+                catch (Exception) when (!vorschaltung.IsListening)
+                {
+                    return;
+                }
+                var host = hosts.FirstOrDefault(x => anfrage.Request.Url.AbsolutePath.StartsWith(x.BaseAddresses.Single().AbsolutePath, StringComparison.OrdinalIgnoreCase));
+                var _ = Task.Run(() => _OeffneUndLeiteWeiter(vorschaltung, host, anfrage));
+            }
+        }
+
+        /// <summary>
+        /// Öffnet den Host des Services (einmal) und reicht ihm die Anfrage weiter: Status, Inhaltstyp und Inhalt
+        /// seiner Antwort, SOAP-Fehler eingeschlossen, gehen an den Aufrufer zurück.
+        /// </summary>
+        private static void _OeffneUndLeiteWeiter(HttpListener vorschaltung, ServiceHost host, HttpListenerContext anfrage)
+        {
+            try
+            {
+                lock (host)
+                {
+                    if (host.State == CommunicationState.Created)
+                    {
+                        vorschaltung.Prefixes.Remove(_Praefix(host));
+                        host.Open();
+                    }
+                }
+                var weiter = (HttpWebRequest)WebRequest.Create(new Uri(host.BaseAddresses.Single(), anfrage.Request.Url.PathAndQuery));
+                weiter.Method = anfrage.Request.HttpMethod;
+                weiter.ContentType = anfrage.Request.ContentType;
+                foreach (var kopf in new[] { "SOAPAction" }.Where(x => anfrage.Request.Headers[x] != null))
+                {
+                    weiter.Headers[kopf] = anfrage.Request.Headers[kopf];
+                }
+                if (anfrage.Request.HasEntityBody)
+                {
+                    using (var inhalt = weiter.GetRequestStream())
+                    {
+                        anfrage.Request.InputStream.CopyTo(inhalt);
+                    }
+                }
+                HttpWebResponse antwort;
+                try
+                {
+                    antwort = (HttpWebResponse)weiter.GetResponse();
+                }
+                catch (WebException fehler) when (fehler.Response != null)
+                {
+                    antwort = (HttpWebResponse)fehler.Response;
+                }
+                using (antwort)
+                {
+                    anfrage.Response.StatusCode = (int)antwort.StatusCode;
+                    anfrage.Response.ContentType = antwort.ContentType;
+                    using (var inhalt = antwort.GetResponseStream())
+                    {
+                        inhalt.CopyTo(anfrage.Response.OutputStream);
+                    }
+                }
+            }
+            catch (Exception fehler)
+            {
+                anfrage.Response.StatusCode = 500;
+                using (var schreiber = new StreamWriter(anfrage.Response.OutputStream))
+                {
+                    schreiber.Write(fehler.Message);
+                }
+            }
+            finally
+            {
+                anfrage.Response.Close();
+            }
         }
     }
 }

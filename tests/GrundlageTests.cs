@@ -97,6 +97,20 @@ namespace Implementationen.Tests
                 new Filterkriterium { Filtertyp = Filtertyp.Und, FilterListe = new List<Filterkriterium> { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "ages_bez", "Alpha"), Filterkriterium.FilterkriteriumFuer(Filtertyp.OderInKlammer, Operator.Gleich, "ages_bez", "Beta") } }
             }));
 
+            Assert.Equal("A,B", finde(new[] { Filterkriterium.FilterkriteriumFuer(Filtertyp.PASST, Operator.Gleich, "ages_geschlecht", "A"), Filterkriterium.FilterkriteriumFuer(Filtertyp.ODER, Operator.Gleich, "ages_geschlecht", "B") }));
+            Assert.Equal("", finde(new[] { Filterkriterium.FilterkriteriumFuer(Filtertyp.ODER, Operator.Gleich, "ages_geschlecht", "A"), Filterkriterium.FilterkriteriumFuer(Filtertyp.FilterTypAnd, Operator.Gleich, "ages_geschlecht", "B") }));
+            Assert.Equal("B,C", finde(new[] { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Between, "ages_geschlecht", new[] { "B", "C" }) }));
+            Assert.Equal("A,D", finde(new[] { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.SelectIn, "ages_geschlecht", "'A', 'D'") }));
+            Assert.Equal("A,C", finde(new[]
+            {
+                new Filterkriterium
+                {
+                    Filtertyp = Filtertyp.Und, Tabellenfeld = "ages_bez", Operator = Operator.Like, Wert = "%a",
+                    FilterListe = Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Ungleich, "ages_geschlecht", "B")
+                },
+                Filterkriterium.FilterkriteriumFuer(Filtertyp.CONTAINS, Operator.Gleich, "ages_geschlecht", "C")
+            }));
+
             Assert.False(service.LoescheFuerFilter(_Datenbank.Fuer(11), new[] { Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "ages_geschlecht", "A") }).HatFehler());
             Assert.Equal(4, service.HoleAlle(parameter).Count);
         }

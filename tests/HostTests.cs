@@ -65,7 +65,7 @@ namespace Implementationen.Tests
             }
             finally
             {
-                hosts.ForEach(x => x.Close());
+                Program.StoppeDienste(hosts);
             }
         }
     }

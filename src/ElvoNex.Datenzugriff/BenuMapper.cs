@@ -26,7 +26,7 @@ namespace ElvoNex.Datenzugriff
 
         public int HoleLetzteUserId(ServerParameter parameter)
         {
-            return HoleNeuesKennzeichen(parameter) - 1;
+            return (int)HoleHoechstenWert(parameter, "benu_userid");
         }
     }
 }

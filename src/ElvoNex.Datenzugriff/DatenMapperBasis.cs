@@ -3,8 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 using System.Data;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -13,23 +15,41 @@ using GlobaleDefinitionen;
 namespace ElvoNex.Datenzugriff
 {
     /// <summary>
-    /// Der gemeinsame Datenzugriff aller Tabellen: Tabelle dbo.&lt;Elementname&gt;, Spalten sind die
-    /// Eigenschaften &lt;tabelle&gt;_..., Schlüssel die mit <see cref="KeyAttribute"/>; hat die Tabelle
-    /// eine Spalte &lt;tabelle&gt;_mandant, gilt jede Abfrage nur für den Mandanten der Serverparameter.
+    /// Der gemeinsame Datenzugriff aller Tabellen: Tabelle dbo.&lt;Elementname&gt; (oder die des <see cref="TableAttribute"/>),
+    /// Spalten sind die Eigenschaften &lt;tabelle&gt;_... und die mit <see cref="ColumnAttribute"/>, Schlüssel die mit
+    /// <see cref="KeyAttribute"/>; hat die Tabelle eine Spalte &lt;tabelle&gt;_mandant, gilt jede Abfrage nur für den
+    /// Mandanten der Serverparameter. Ein Mapper kann statt der Tabelle eine eigene <see cref="Abfrage"/> nennen.
     /// </summary>
     public abstract class DatenMapperBasis<T> : IDatenMapper<T> where T : class, IAbbildung, new()
     {
-        protected static readonly string Tabelle = typeof(T).Name.ToLowerInvariant();
+        protected static readonly string Tabelle = typeof(T).GetCustomAttribute<TableAttribute>()?.Name ?? typeof(T).Name.ToLowerInvariant();
 
-        private static readonly PropertyInfo[] _Spalten = typeof(T).GetProperties()
-            .Where(x => x.Name.StartsWith(Tabelle + "_", StringComparison.OrdinalIgnoreCase)).ToArray();
+        private static readonly Dictionary<string, PropertyInfo> _Lesbar = typeof(T).GetProperties()
+            .Where(x => x.CanWrite && x.Name != nameof(IAbbildung.Status) && _IstEinfach(x.PropertyType))
+            .ToDictionary(_Spaltenname, StringComparer.OrdinalIgnoreCase);
+
+        private static readonly PropertyInfo[] _Spalten = _Lesbar.Values
+            .Where(x => x.IsDefined(typeof(ColumnAttribute)) || x.Name.StartsWith(Tabelle + "_", StringComparison.OrdinalIgnoreCase)).ToArray();
 
         protected static readonly PropertyInfo[] Schluessel = _Spalten.Where(x => x.IsDefined(typeof(KeyAttribute))).ToArray();
 
         private static readonly PropertyInfo _Mandant = _Spalten
-            .FirstOrDefault(x => x.Name.Equals(Tabelle + "_mandant", StringComparison.OrdinalIgnoreCase));
+            .FirstOrDefault(x => _Spaltenname(x).Equals(Tabelle + "_mandant", StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>
+        /// Die Mandantenspalte einer eigenen <see cref="Abfrage"/>: die erste Spalte ..._mandant.
+        /// </summary>
+        private static readonly string _MandantDerAbfrage = _Lesbar.Keys.FirstOrDefault(x => x.EndsWith("_mandant", StringComparison.OrdinalIgnoreCase));
 
         protected readonly AbfragenAusfuehrer Ausfuehrer = new AbfragenAusfuehrer();
+
+        /// <summary>
+        /// Ein eigenes SELECT ... FROM ... JOIN ..., über dem gelesen wird wie über der Tabelle; null liest die Tabelle.
+        /// </summary>
+        protected virtual string Abfrage
+        {
+            get { return null; }
+        }
 
         public FehlerObjekt AktuelleFehlermeldungen { get; protected set; }
 
@@ -53,8 +73,20 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         protected ObservableCollection<T> HoleAlleFuerFilter(ServerParameter parameter, IList<Filterkriterium> filterkriterien, string verknuepfung)
         {
+            return HoleAlleFuerFilter(parameter, filterkriterien, verknuepfung, 0);
+        }
+
+        /// <summary>
+        /// Liest die ersten <paramref name="anzahl"/> Elemente (alle bei 0), die mit der angehängten Verknüpfung den Filter erfüllen.
+        /// </summary>
+        protected ObservableCollection<T> HoleAlleFuerFilter(ServerParameter parameter, IList<Filterkriterium> filterkriterien, string verknuepfung, int anzahl)
+        {
             var sqlParameter = new List<IDataParameter>();
-            var sql = $"SELECT {string.Join(", ", _Spalten.Select(x => x.Name))} FROM dbo.{Tabelle} WITH (NOLOCK){verknuepfung}{_Where(parameter, filterkriterien, sqlParameter)}";
+            var top = anzahl > 0 ? "TOP " + anzahl.ToString(CultureInfo.InvariantCulture) + " " : string.Empty;
+            var sql = Abfrage == null
+                ? $"SELECT {top}{string.Join(", ", _Spalten.Select(_Spaltenname))} FROM dbo.{Tabelle} WITH (NOLOCK){verknuepfung}"
+                : $"SELECT {top}* FROM ({Abfrage}) AS abfrage{verknuepfung}";
+            sql += _Where(parameter, filterkriterien, sqlParameter);
             return Ausfuehrer.Fuehre(parameter, sql, sqlParameter, CommandType.Text, befehl =>
             {
                 var liste = new ObservableCollection<T>();
@@ -67,6 +99,34 @@ namespace ElvoNex.Datenzugriff
                 }
                 return liste;
             });
+        }
+
+        /// <summary>
+        /// Die ersten Elemente, deren Textspalten den Suchtext enthalten.
+        /// </summary>
+        public virtual ObservableCollection<T> HoleSuchergebnis(ServerParameter parameter, string suchText, int maximaleAnzahlTreffer)
+        {
+            var texte = (Abfrage == null ? _Spalten : _Lesbar.Values.ToArray()).Where(x => x.PropertyType == typeof(string))
+                .Select(x => Filterkriterium.FilterkriteriumFuer(Filtertyp.Oder, Operator.Like, _Spaltenname(x), "%" + suchText + "%")).ToList();
+            var filter = new List<Filterkriterium> { new Filterkriterium { Filtertyp = Filtertyp.Und, FilterListe = texte } };
+            return HoleAlleFuerFilter(parameter, texte.Any() ? filter : null, string.Empty, maximaleAnzahlTreffer);
+        }
+
+        /// <summary>
+        /// Schreibt die Elemente, die den Filter erfüllen, in die CSV-Datei (Trenner ";", Kopfzeile mit den Spaltennamen).
+        /// </summary>
+        public virtual void ErmittelUndSchreibeDaten(ServerParameter parameter, IList<Filterkriterium> filterkriterien, string datei)
+        {
+            if (string.IsNullOrEmpty(datei))
+            {
+                return;
+            }
+            var spalten = Abfrage == null ? _Spalten : _Lesbar.Values.ToArray();
+            var zeilen = new List<string> { string.Join(";", spalten.Select(_Spaltenname)) };
+            zeilen.AddRange(HoleAlleFuerFilter(parameter, filterkriterien).Select(element => string.Join(";", spalten.Select(x => _AlsCsv(x.GetValue(element))))));
+            var ordner = Path.GetDirectoryName(Path.GetFullPath(datei));
+            Directory.CreateDirectory(ordner);
+            File.WriteAllLines(datei, zeilen, Encoding.UTF8);
         }
 
         public virtual void Speichere(ServerParameter parameter, T element)
@@ -103,17 +163,39 @@ namespace ElvoNex.Datenzugriff
 
         public virtual T LadeEinen(ServerParameter parameter, int schluessel)
         {
-            return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, Schluessel[0].Name, schluessel)).FirstOrDefault();
+            return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, _Spaltenname(Schluessel[0]), schluessel)).FirstOrDefault();
         }
 
         /// <summary>
-        /// Der nächste freie Wert des (ersten) Schlüssels beim Mandanten.
+        /// Das nächste freie Kennzeichen der Spalte &lt;tabelle&gt;_&lt;tabelle&gt; beim Mandanten: der höchste Zahlenwert + 1.
         /// </summary>
-        public virtual int HoleNeuesKennzeichen(ServerParameter parameter)
+        public virtual string HoleNeuesKennzeichen(ServerParameter parameter)
+        {
+            return (HoleHoechstenWert(parameter, Tabelle + "_" + Tabelle) + 1).ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Der höchste Zahlenwert der Spalte beim Mandanten (0, wenn es keinen gibt); Texte, die keine Zahl sind, zählen nicht.
+        /// </summary>
+        protected long HoleHoechstenWert(ServerParameter parameter, string spalte)
         {
             var sqlParameter = new List<IDataParameter>();
-            var sql = $"SELECT ISNULL(MAX({Schluessel[0].Name}), 0) + 1 FROM dbo.{Tabelle}{_Where(parameter, null, sqlParameter)}";
-            return Convert.ToInt32(Ausfuehrer.Fuehre(parameter, sql, sqlParameter, CommandType.Text, befehl => befehl.ExecuteScalar()));
+            var sql = $"SELECT {spalte} FROM dbo.{Tabelle}{_Where(parameter, null, sqlParameter)}";
+            return Ausfuehrer.Fuehre(parameter, sql, sqlParameter, CommandType.Text, befehl =>
+            {
+                long hoechster = 0;
+                using (var reader = befehl.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        if (long.TryParse(Convert.ToString(reader[0], CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out var wert))
+                        {
+                            hoechster = Math.Max(hoechster, wert);
+                        }
+                    }
+                }
+                return hoechster;
+            });
         }
 
         /// <summary>
@@ -140,27 +222,28 @@ namespace ElvoNex.Datenzugriff
             {
                 case ElementStatus.Neu:
                     var werte = _Spalten.Select(x => _Parameter(sqlParameter, x == _Mandant ? parameter.Mandant : x.GetValue(element))).ToList();
-                    return $"INSERT INTO dbo.{Tabelle} ({string.Join(", ", _Spalten.Select(x => x.Name))}) VALUES ({string.Join(", ", werte)})";
+                    return $"INSERT INTO dbo.{Tabelle} ({string.Join(", ", _Spalten.Select(_Spaltenname))}) VALUES ({string.Join(", ", werte)})";
                 case ElementStatus.Geloescht:
                     return $"DELETE FROM dbo.{Tabelle}{_WhereSchluessel(parameter, element, sqlParameter)}";
                 default:
                     var zuweisungen = _Spalten.Where(x => x != _Mandant && !Schluessel.Contains(x))
-                        .Select(x => x.Name + " = " + _Parameter(sqlParameter, x.GetValue(element))).ToList();
+                        .Select(x => _Spaltenname(x) + " = " + _Parameter(sqlParameter, x.GetValue(element))).ToList();
                     return $"UPDATE dbo.{Tabelle} SET {string.Join(", ", zuweisungen)}{_WhereSchluessel(parameter, element, sqlParameter)}";
             }
         }
 
         private string _WhereSchluessel(ServerParameter parameter, T element, List<IDataParameter> sqlParameter)
         {
-            return _Where(parameter, Schluessel.Select(x => Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, x.Name, x.GetValue(element))).ToList(), sqlParameter);
+            return _Where(parameter, Schluessel.Select(x => Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, _Spaltenname(x), x.GetValue(element))).ToList(), sqlParameter);
         }
 
         private string _Where(ServerParameter parameter, IList<Filterkriterium> filterkriterien, List<IDataParameter> sqlParameter)
         {
             var bedingungen = new List<string>();
-            if (_Mandant != null)
+            var mandant = _Mandant != null ? _Spaltenname(_Mandant) : Abfrage != null ? _MandantDerAbfrage : null;
+            if (mandant != null)
             {
-                bedingungen.Add(_Mandant.Name + " = " + _Parameter(sqlParameter, parameter.Mandant));
+                bedingungen.Add(mandant + " = " + _Parameter(sqlParameter, parameter.Mandant));
             }
             if (filterkriterien != null && filterkriterien.Any())
             {
@@ -178,7 +261,7 @@ namespace ElvoNex.Datenzugriff
                 {
                     sql.Append(kriterium.Filtertyp == Filtertyp.Oder || kriterium.Filtertyp == Filtertyp.OderInKlammer ? " OR " : " AND ");
                 }
-                if (kriterium.FilterListe != null)
+                if (string.IsNullOrEmpty(kriterium.Tabellenfeld) && kriterium.FilterListe != null)
                 {
                     sql.Append("(").Append(_Bedingung(kriterium.FilterListe, sqlParameter)).Append(")");
                     continue;
@@ -187,13 +270,22 @@ namespace ElvoNex.Datenzugriff
                 if (kriterium.Operator == Operator.SelectIn)
                 {
                     var werte = kriterium.Wert as string != null
-                        ? ((string)kriterium.Wert).Split(',').Select(x => (object)x.Trim())
+                        ? ((string)kriterium.Wert).Split(',').Select(x => (object)x.Trim().Trim('\''))
                         : ((IEnumerable)kriterium.Wert).Cast<object>();
                     sql.Append(" (").Append(string.Join(", ", werte.Select(x => _Parameter(sqlParameter, x)))).Append(")");
+                }
+                else if (kriterium.Operator == Operator.Between)
+                {
+                    var grenzen = ((IEnumerable)kriterium.Wert).Cast<object>().ToList();
+                    sql.Append(' ').Append(_Parameter(sqlParameter, grenzen[0])).Append(" AND ").Append(_Parameter(sqlParameter, grenzen[1]));
                 }
                 else if (kriterium.Operator != Operator.IstNull && kriterium.Operator != Operator.IstNichtNull)
                 {
                     sql.Append(' ').Append(_Parameter(sqlParameter, kriterium.Wert));
+                }
+                if (kriterium.FilterListe != null)
+                {
+                    sql.Append(" AND (").Append(_Bedingung(kriterium.FilterListe, sqlParameter)).Append(")");
                 }
             }
             return sql.ToString();
@@ -209,10 +301,10 @@ namespace ElvoNex.Datenzugriff
         private static T _Lies(IDataRecord reader)
         {
             var element = new T();
-            foreach (var spalte in _Spalten)
+            for (var i = 0; i < reader.FieldCount; i++)
             {
-                var wert = reader[spalte.Name];
-                if (wert == DBNull.Value)
+                var wert = reader[i];
+                if (wert == DBNull.Value || !_Lesbar.TryGetValue(reader.GetName(i), out var spalte))
                 {
                     continue;
                 }
@@ -220,6 +312,23 @@ namespace ElvoNex.Datenzugriff
                 spalte.SetValue(element, typ.IsEnum ? Enum.ToObject(typ, wert) : Convert.ChangeType(wert, typ, CultureInfo.InvariantCulture));
             }
             return element;
+        }
+
+        private static string _Spaltenname(PropertyInfo eigenschaft)
+        {
+            return eigenschaft.GetCustomAttribute<ColumnAttribute>()?.Name ?? eigenschaft.Name;
+        }
+
+        private static bool _IstEinfach(Type typ)
+        {
+            typ = Nullable.GetUnderlyingType(typ) ?? typ;
+            return typ.IsPrimitive || typ.IsEnum || typ == typeof(string) || typ == typeof(decimal) || typ == typeof(DateTime);
+        }
+
+        private static string _AlsCsv(object wert)
+        {
+            var text = Convert.ToString(wert, CultureInfo.InvariantCulture) ?? string.Empty;
+            return text.IndexOfAny(new[] { ';', '"', '\n', '\r' }) < 0 ? text : "\"" + text.Replace("\"", "\"\"") + "\"";
         }
     }
 }

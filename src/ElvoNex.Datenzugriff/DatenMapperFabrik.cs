@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {
@@ -16,6 +17,24 @@ namespace ElvoNex.Datenzugriff
             var klasse = klassen.FirstOrDefault(x => "I" + x.Name == typeof(T).Name)
                          ?? klassen.First(x => !typeof(T).IsAssignableFrom(x.BaseType));
             return (T)Activator.CreateInstance(klasse);
+        }
+
+        public static T Erzeuge<T>(ServerParameter parameter)
+        {
+            return Erzeuge<T>(parameter, null);
+        }
+
+        /// <summary>
+        /// Erzeugt den Mapper und lässt ihn, wenn ein Zugriff übergeben ist, auf dessen Verbindung und Transaktion arbeiten.
+        /// </summary>
+        public static T Erzeuge<T>(ServerParameter parameter, IDbZugriff dbZugriff)
+        {
+            var mapper = Erzeuge<T>();
+            if (dbZugriff != null)
+            {
+                mapper.GetType().GetMethod("InitialisiereMapper", new[] { typeof(IDbZugriff) })?.Invoke(mapper, new object[] { dbZugriff });
+            }
+            return mapper;
         }
     }
 }

@@ -33,6 +33,8 @@ namespace ElvoNex.Datenzugriff
 
         T LadeEinen(ServerParameter parameter, int schluessel);
 
-        int HoleNeuesKennzeichen(ServerParameter parameter);
+        ObservableCollection<T> HoleSuchergebnis(ServerParameter parameter, string suchText, int maximaleAnzahlTreffer);
+
+        void ErmittelUndSchreibeDaten(ServerParameter parameter, IList<Filterkriterium> filterkriterien, string datei);
     }
 }

@@ -7,9 +7,6 @@ namespace ElvoNex
     /// </summary>
     public static class DatumsBereitsteller
     {
-        public static DateTime Jetzt()
-        {
-            return DateTime.Now;
-        }
+        public static Func<DateTime> Jetzt = () => DateTime.Now;
     }
 }

@@ -4,7 +4,11 @@ namespace ElvoNex
     {
         Trace,
         Debug,
+        Info,
         Warning,
-        Error
+        Warn = Warning,
+        Error,
+        Fehler = Error,
+        ERROR = Error
     }
 }

@@ -8,7 +8,13 @@ namespace GlobaleDefinitionen
         Original,
         Neu,
         Hinzugefuegt = Neu,
+        Initial = Neu,
+        NeuAngelegt = Neu,
+        ZurAnlageBestimmt = Neu,
         Geaendert,
-        Geloescht
+        Geloescht,
+        Entfernt = Geloescht,
+        Loeschen = Geloescht,
+        Empty
     }
 }

@@ -3,6 +3,12 @@ namespace GlobaleDefinitionen
     public enum FehlerNummer
     {
         Unbestimmt,
-        DatenbankFehler
+        DatenbankFehler,
+        Unbekannt,
+        Undefiniert,
+        Systemfehler,
+        UnbehandelteException,
+        ObjektBereitsInBenutzung,
+        FehlerInVerteilungWirdNichtAkzeptiert
     }
 }

@@ -19,6 +19,16 @@ namespace GlobaleDefinitionen
             Add(fehler, anzeigetext, fehlerNummer);
         }
 
+        public FehlerObjekt(FehlerNummer fehlerNummer)
+        {
+            Add(fehlerNummer.ToString(), null, fehlerNummer);
+        }
+
+        public FehlerObjekt(List<Fehler> fehler)
+        {
+            AddRange(fehler);
+        }
+
         [DataMember]
         public List<Fehler> Fehlermeldungen { get; set; } = new List<Fehler>();
 
@@ -33,6 +43,16 @@ namespace GlobaleDefinitionen
         public void Add(string fehler, string anzeigetext = null, FehlerNummer fehlerNummer = FehlerNummer.Unbestimmt)
         {
             Fehlermeldungen.Add(new Fehler { Fehlernummer = fehlerNummer, Fehlermeldung = fehler, Anzeigetext = anzeigetext ?? fehler });
+        }
+
+        public void Add(Fehler fehler)
+        {
+            Fehlermeldungen.Add(fehler);
+        }
+
+        public void AddRange(FehlerObjekt fehlerObjekt)
+        {
+            AddRange(fehlerObjekt?.Fehlermeldungen);
         }
 
         public void AddRange(IEnumerable<Fehler> fehler)

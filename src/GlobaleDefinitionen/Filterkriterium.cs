@@ -37,12 +37,12 @@ namespace GlobaleDefinitionen
             return FilterkriteriumFuer(filtertyp, sqlOperator, GetPropertyname(eigenschaft), wert);
         }
 
-        public static IList<Filterkriterium> FilterkriterienFuer(Filtertyp filtertyp, string sqlOperator, string tabellenfeld, object wert)
+        public static List<Filterkriterium> FilterkriterienFuer(Filtertyp filtertyp, string sqlOperator, string tabellenfeld, object wert)
         {
             return new List<Filterkriterium> { FilterkriteriumFuer(filtertyp, sqlOperator, tabellenfeld, wert) };
         }
 
-        public static IList<Filterkriterium> FilterkriterienFuer<T>(Filtertyp filtertyp, string sqlOperator, Expression<Func<T, object>> eigenschaft, object wert)
+        public static List<Filterkriterium> FilterkriterienFuer<T>(Filtertyp filtertyp, string sqlOperator, Expression<Func<T, object>> eigenschaft, object wert)
         {
             return new List<Filterkriterium> { FilterkriteriumFuer(filtertyp, sqlOperator, eigenschaft, wert) };
         }

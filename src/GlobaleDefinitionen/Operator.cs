@@ -15,5 +15,6 @@ namespace GlobaleDefinitionen
         public const string IstNull = "IS NULL";
         public const string IstNichtNull = "IS NOT NULL";
         public const string SelectIn = "IN";
+        public const string Between = "BETWEEN";
     }
 }

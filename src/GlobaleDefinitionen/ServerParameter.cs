@@ -28,5 +28,11 @@ namespace GlobaleDefinitionen
 
         [DataMember]
         public string Haendlerid { get; set; }
+
+        /// <summary>
+        /// <value>true</value> für die niederländische Ausgabe von IPOS.
+        /// </summary>
+        [DataMember]
+        public bool IposNl { get; set; }
     }
 }

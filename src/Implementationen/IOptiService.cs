@@ -11,13 +11,13 @@ namespace Implementationen
         bool HoleBoolWert(ServerParameter serverParameter, int option);
 
         [OperationContract]
-        bool HoleBoolWertMitDefault(ServerParameter serverParameter, int option, bool standardwert);
+        bool HoleBoolWertMitDefault(ServerParameter serverParameter, int option, bool standardwert = false);
 
         [OperationContract]
         int HoleIntWert(ServerParameter serverParameter, int option);
 
         [OperationContract]
-        int HoleIntWertMitDefault(ServerParameter serverParameter, int option, int standardwert);
+        int HoleIntWertMitDefault(ServerParameter serverParameter, int option, int standardwert = 0);
 
         [OperationContract]
         string HoleStringWert(ServerParameter serverParameter, int option);

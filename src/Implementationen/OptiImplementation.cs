@@ -22,7 +22,7 @@ namespace Implementationen
             return HoleBoolWertMitDefault(serverParameter, option, false);
         }
 
-        public bool HoleBoolWertMitDefault(ServerParameter serverParameter, int option, bool standardwert)
+        public bool HoleBoolWertMitDefault(ServerParameter serverParameter, int option, bool standardwert = false)
         {
             var wert = HoleStringWert(serverParameter, option);
             return wert == null ? standardwert : wert.Trim() == "1";
@@ -33,7 +33,7 @@ namespace Implementationen
             return HoleIntWertMitDefault(serverParameter, option, 0);
         }
 
-        public int HoleIntWertMitDefault(ServerParameter serverParameter, int option, int standardwert)
+        public int HoleIntWertMitDefault(ServerParameter serverParameter, int option, int standardwert = 0)
         {
             return int.TryParse(HoleStringWert(serverParameter, option), out var wert) ? wert : standardwert;
         }

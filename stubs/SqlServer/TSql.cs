@@ -1,4 +1,5 @@
 // Stand-in for Microsoft SQL Server: rewrites the T-SQL that the project sends and SQLite lacks.
+using System.Text;
 using System.Text.RegularExpressions;
 
 namespace SqlServer.StandIn
@@ -9,7 +10,44 @@ namespace SqlServer.StandIn
         {
             sql = Regex.Replace(sql, @"\bdbo\.", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\s*WITH\s*\(\s*NOLOCK\s*\)", string.Empty, RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\bLEN\s*\(", "length(", RegexOptions.IgnoreCase);
+            sql = Funktion(sql, "LEFT", (text, anzahl) => $"substr({text}, 1, {anzahl})");
+            sql = Funktion(sql, "RIGHT", (text, anzahl) => $"substr({text}, max(length({text}) - ({anzahl}) + 1, 1))");
+            var top = Regex.Match(sql, @"^(\s*SELECT\s+)TOP\s*\(?\s*(\d+)\s*\)?\s+(.*?)[\s;]*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (top.Success)
+            {
+                sql = top.Groups[1].Value + top.Groups[3].Value + " LIMIT " + top.Groups[2].Value;
+            }
             return Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
+        }
+
+        /// <summary>
+        /// Replaces each call NAME(a, b) (not NAME JOIN) with the SQLite expression for its two arguments.
+        /// </summary>
+        private static string Funktion(string sql, string name, System.Func<string, string, string> ersatz)
+        {
+            var aufruf = new Regex(@"\b" + name + @"\s*\(", RegexOptions.IgnoreCase);
+            for (var treffer = aufruf.Match(sql); treffer.Success; treffer = aufruf.Match(sql))
+            {
+                var argumente = new StringBuilder();
+                var teile = new System.Collections.Generic.List<string>();
+                var tiefe = 0;
+                var i = treffer.Index + treffer.Length;
+                for (; i < sql.Length && (tiefe > 0 || sql[i] != ')'); i++)
+                {
+                    tiefe += sql[i] == '(' ? 1 : sql[i] == ')' ? -1 : 0;
+                    if (tiefe == 0 && sql[i] == ',')
+                    {
+                        teile.Add(argumente.ToString().Trim());
+                        argumente.Clear();
+                        continue;
+                    }
+                    argumente.Append(sql[i]);
+                }
+                teile.Add(argumente.ToString().Trim());
+                sql = sql.Substring(0, treffer.Index) + ersatz(teile[0], teile[1]) + sql.Substring(i + 1);
+            }
+            return sql;
         }
     }
 }

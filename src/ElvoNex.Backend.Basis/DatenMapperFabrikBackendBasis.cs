@@ -1,4 +1,6 @@
-namespace ElvoNex.Datenzugriff
+using ElvoNex.Datenzugriff;
+
+namespace ElvoNex.Backend.Basis
 {
     /// <summary>
     /// Die Mapperfabrik des Backends; sie erzeugt wie die <see cref="DatenMapperFabrik"/>.

@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
+using ElvoNex.Datenzugriff;
+using GlobaleDefinitionen;
+using SqlServer.StandIn;
+using Xunit;
+
+namespace Implementationen.Tests
+{
+    /// <summary>
+    /// Die gemeinsamen Regeln von Mapper- und Servicebasis über einer eigenen Tabelle dbo.probe, und der Stand-in.
+    /// </summary>
+    public class BasisTests : IClassFixture<Datenbank>
+    {
+        private readonly Datenbank _Datenbank;
+        private readonly AbfragenAusfuehrer _Ausfuehrer = new AbfragenAusfuehrer();
+
+        public BasisTests(Datenbank datenbank)
+        {
+            _Datenbank = datenbank;
+            _Ausfuehrer.FuehreStatementAus(_Datenbank.Parameter, "CREATE TABLE IF NOT EXISTS dbo.probe (probe_mandant int, probe_probe varchar(10), probe_bez varchar(50))", null, CommandType.Text);
+        }
+
+        [Table("probe")]
+        public class Probezeile : IAbbildung
+        {
+            public int probe_mandant { get; set; }
+
+            [Key]
+            public string probe_probe { get; set; }
+
+            [Column("probe_bez")]
+            public string Bezeichnung { get; set; }
+
+            public ElementStatus Status { get; set; }
+        }
+
+        public class ProbeMapper : DatenMapperBasis<Probezeile>
+        {
+        }
+
+        public class ProbeImplementation : ImplementationenBasis<Probezeile, ProbeMapper>
+        {
+            public ProbeImplementation() : base(null)
+            {
+                _Erzeuge = DatenMapperFabrik.Erzeuge<ProbeMapper>;
+            }
+
+            protected override void _TrageSchluesselEinIn(ServerParameter parameter, Probezeile element)
+            {
+                element.probe_probe = Mapper.HoleNeuesKennzeichen(parameter);
+            }
+
+            public Ergebnis<string> Behandle(ServerParameter parameter, Exception exception)
+            {
+                return _BehandleTypedException<string>(parameter, exception);
+            }
+        }
+
+        private static Probezeile Neu(string bezeichnung, string code = null)
+        {
+            return new Probezeile { probe_probe = code, Bezeichnung = bezeichnung, Status = ElementStatus.Neu };
+        }
+
+        [Fact]
+        public void TabelleSpaltenUndNaechstesKennzeichenAlsText()
+        {
+            var service = new ProbeImplementation();
+            var parameter = _Datenbank.Fuer(2);
+            Assert.Empty(service.HoleAlle(parameter));
+
+            service.SpeichereListe(parameter, new List<Probezeile> { Neu("Text", "X9"), Neu("Neun", "9"), Neu("Zwei", "2") });
+            Assert.False(service.Speichere(parameter, Neu("Neu", "egal")).HatFehler());
+            Assert.False(service.Speichere(_Datenbank.Fuer(3), Neu("Erster")).HatFehler());
+
+            Assert.Equal(new[] { "10:Neu", "2:Zwei", "9:Neun", "X9:Text" }, service.HoleAlle(parameter).Select(x => x.probe_probe + ":" + x.Bezeichnung).OrderBy(x => x));
+            Assert.Equal("1:Erster", service.HoleAlle(_Datenbank.Fuer(3)).Select(x => x.probe_probe + ":" + x.Bezeichnung).Single());
+            Assert.Equal(new[] { "X9" }, service.HoleSuchergebnis(parameter, "ex", 5).Select(x => x.probe_probe));
+        }
+
+        [Fact]
+        public void ExportAlsCsv()
+        {
+            var parameter = _Datenbank.Fuer(4);
+            new ProbeImplementation().SpeichereListe(parameter, new List<Probezeile> { Neu("A;B", "1"), Neu("C", "2") });
+            var datei = Path.Combine(Path.GetTempPath(), "ipos-export-" + Guid.NewGuid().ToString("N"), "probe.csv");
+
+            new ProbeMapper().ErmittelUndSchreibeDaten(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "probe_probe", "1"), datei);
+
+            Assert.Equal(new[] { "probe_mandant;probe_probe;probe_bez", "4;1;\"A;B\"" }, File.ReadAllLines(datei));
+            Directory.Delete(Path.GetDirectoryName(datei), true);
+        }
+
+        [Fact]
+        public void FehlerWerdenZuErgebnissen()
+        {
+            var service = new ProbeImplementation();
+            var fehlschlag = service.Behandle(_Datenbank.Parameter, new ErgebnisFehler(new FehlerObjekt("Nummer fehlt")));
+            Assert.False(fehlschlag.Erfolgreich || fehlschlag.Unerwartet);
+            Assert.Equal("Nummer fehlt", fehlschlag.Fehler.Fehlermeldungen.Single().Fehlermeldung);
+            var unerwartet = service.Behandle(_Datenbank.Parameter, new InvalidOperationException("intern"));
+            Assert.True(unerwartet.Unerwartet);
+            Assert.DoesNotContain("intern", unerwartet.Fehler.Fehlermeldungen.Single().Fehlermeldung);
+
+            var serializer = new DataContractSerializer(typeof(Ergebnis<ObservableCollection<IAbbildung>>));
+            var strom = new MemoryStream();
+            serializer.WriteObject(strom, Ergebnis<ObservableCollection<IAbbildung>>.Erfolg(new ObservableCollection<IAbbildung> { new Ages { ages_bez = "Damen" } }));
+            strom.Position = 0;
+            var gelesen = (Ergebnis<ObservableCollection<IAbbildung>>)serializer.ReadObject(strom);
+            Assert.Equal("Damen", ((Ages)gelesen.Wert.Single()).ages_bez);
+        }
+
+        [Fact]
+        public void ProzedurLaeuftInDerTransaktionDesAufrufers()
+        {
+            Prozeduren.Alle["Probe_Lege_An"] = aufruf =>
+            {
+                aufruf.Ausfuehren("INSERT INTO probe (probe_mandant, probe_probe) VALUES (@p0, @p1)", aufruf.Werte[0], aufruf.Werte[1]);
+                var angelegt = new DataTable();
+                angelegt.Columns.Add("ok", typeof(bool));
+                angelegt.Rows.Add(aufruf.Abfrage("SELECT 1 FROM probe WHERE probe_probe = @p0", aufruf.Werte[1]).Rows.Count == 1);
+                return angelegt;
+            };
+            var parameter = _Datenbank.Fuer(5);
+            object ergebnis = null;
+            var fehler = new DbSessionFactory().CreateSession().FuehreInTransaktionAus(dbZugriff =>
+            {
+                var ausfuehrer = new AbfragenAusfuehrer();
+                ausfuehrer.Initialisiere(dbZugriff);
+                ergebnis = ausfuehrer.ErmittleWertAusStatement(parameter, "EXEC dbo.Probe_Lege_An @viMandant, 'P1'",
+                    new[] { ausfuehrer.ErzeugeParameter("@viMandant", 5) }, CommandType.Text);
+                return new FehlerObjekt("verwerfen");
+            });
+
+            Assert.True(fehler.HatFehler());
+            Assert.True(ergebnis is bool && (bool)ergebnis);
+            Assert.Empty(new ProbeImplementation().HoleAlle(parameter));
+        }
+
+        [Fact]
+        public void StandInSchreibtTSqlUm()
+        {
+            var parameter = _Datenbank.Fuer(6);
+            new ProbeImplementation().SpeichereListe(parameter, new List<Probezeile> { Neu("Hose", "1"), Neu("HEMD", "2"), Neu("Mantel", "3") });
+            Func<string, object> wert = sql => _Ausfuehrer.ErmittleWertAusStatement(parameter, sql, null, CommandType.Text);
+
+            Assert.Equal(4L, Convert.ToInt64(wert("SELECT LEN(probe_bez) FROM dbo.probe WHERE probe_mandant = 6 AND probe_probe = '1'")));
+            Assert.Equal("Ho|se", wert("SELECT LEFT(probe_bez, 2) || '|' || RIGHT(probe_bez, LEN('ab')) FROM dbo.probe WHERE probe_mandant = 6 AND probe_probe = '1'"));
+            Assert.Equal("HEMD", wert("SELECT TOP 1 probe_bez FROM dbo.probe p LEFT JOIN dbo.ages a ON a.ages_geschlecht = p.probe_probe WHERE probe_mandant = 6 AND probe_bez LIKE 'h%' ORDER BY probe_bez"));
+            Assert.Equal(2L, Convert.ToInt64(wert("SELECT COUNT(*) FROM dbo.probe WITH (NOLOCK) WHERE probe_bez LIKE '%e%' AND ISNULL(probe_mandant, 0) = 6 AND probe_probe IN (SELECT probe_probe FROM dbo.probe WHERE probe_mandant = 6 AND probe_probe <> '3')")));
+        }
+    }
+}
