@@ -46,6 +46,25 @@ namespace Implementationen.Tests
         {
         }
 
+        public class ProbeSuche : IAbbildung
+        {
+            public int probe_mandant { get; set; }
+
+            public string probe_probe { get; set; }
+
+            public string ages_bez { get; set; }
+
+            public ElementStatus Status { get; set; }
+        }
+
+        public class ProbeSucheMapper : DatenMapperBasis<ProbeSuche>
+        {
+            protected override string Abfrage
+            {
+                get { return "SELECT probe_mandant, probe_probe, ages_bez FROM dbo.probe JOIN dbo.ages ON ages_mandant = probe_mandant AND ages_geschlecht = probe_bez"; }
+            }
+        }
+
         public class ProbeImplementation : ImplementationenBasis<Probezeile, ProbeMapper>
         {
             public ProbeImplementation() : base(null)
@@ -83,6 +102,22 @@ namespace Implementationen.Tests
             Assert.Equal(new[] { "10:Neu", "2:Zwei", "9:Neun", "X9:Text" }, service.HoleAlle(parameter).Select(x => x.probe_probe + ":" + x.Bezeichnung).OrderBy(x => x));
             Assert.Equal("1:Erster", service.HoleAlle(_Datenbank.Fuer(3)).Select(x => x.probe_probe + ":" + x.Bezeichnung).Single());
             Assert.Equal(new[] { "X9" }, service.HoleSuchergebnis(parameter, "ex", 5).Select(x => x.probe_probe));
+        }
+
+        [Fact]
+        public void EigeneAbfrageWieEineTabelle()
+        {
+            var parameter = _Datenbank.Fuer(7);
+            new ProbeImplementation().SpeichereListe(parameter, new List<Probezeile> { Neu("D", "1"), Neu("H", "2"), Neu("X", "3") });
+            new ProbeImplementation().SpeichereListe(_Datenbank.Fuer(8), new List<Probezeile> { Neu("D", "4") });
+            var ages = new AgesImplementation();
+            ages.SpeichereListe(parameter, new List<Ages> { new Ages { ages_geschlecht = "D", ages_bez = "Damen", Status = ElementStatus.Neu }, new Ages { ages_geschlecht = "H", ages_bez = "Herren", Status = ElementStatus.Neu } });
+            ages.SpeichereListe(_Datenbank.Fuer(8), new List<Ages> { new Ages { ages_geschlecht = "D", ages_bez = "Damen", Status = ElementStatus.Neu } });
+            var mapper = new ProbeSucheMapper();
+
+            Assert.Equal(new[] { "1:Damen", "2:Herren" }, mapper.HoleAlle(parameter).Select(x => x.probe_probe + ":" + x.ages_bez).OrderBy(x => x));
+            Assert.Equal(new[] { "2" }, mapper.HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Like, "ages_bez", "h%")).Select(x => x.probe_probe));
+            Assert.Single(mapper.HoleSuchergebnis(parameter, "en", 1));
         }
 
         [Fact]

@@ -322,7 +322,7 @@ namespace ElvoNex.Datenzugriff
         private static bool _IstEinfach(Type typ)
         {
             typ = Nullable.GetUnderlyingType(typ) ?? typ;
-            return typ.IsPrimitive || typ.IsEnum || typ == typeof(string) || typ == typeof(decimal) || typ == typeof(DateTime);
+            return typ.IsPrimitive || typ.IsEnum || typ == typeof(string) || typ == typeof(decimal) || typ == typeof(DateTime) || typ == typeof(byte[]);
         }
 
         private static string _AlsCsv(object wert)
