@@ -51,6 +51,14 @@ namespace ElvoNex.Datenzugriff
             get { return null; }
         }
 
+        /// <summary>
+        /// Die Spalten, die gelesen werden: die der Tabelle oder alle der eigenen <see cref="Abfrage"/>.
+        /// </summary>
+        private IEnumerable<PropertyInfo> _GeleseneSpalten
+        {
+            get { return Abfrage == null ? _Spalten : _Lesbar.Values.AsEnumerable(); }
+        }
+
         public FehlerObjekt AktuelleFehlermeldungen { get; protected set; }
 
         public virtual void InitialisiereMapper(IDbZugriff dbZugriff)
@@ -106,7 +114,7 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         public virtual ObservableCollection<T> HoleSuchergebnis(ServerParameter parameter, string suchText, int maximaleAnzahlTreffer)
         {
-            var texte = (Abfrage == null ? _Spalten : _Lesbar.Values.ToArray()).Where(x => x.PropertyType == typeof(string))
+            var texte = _GeleseneSpalten.Where(x => x.PropertyType == typeof(string))
                 .Select(x => Filterkriterium.FilterkriteriumFuer(Filtertyp.Oder, Operator.Like, _Spaltenname(x), "%" + suchText + "%")).ToList();
             var filter = new List<Filterkriterium> { new Filterkriterium { Filtertyp = Filtertyp.Und, FilterListe = texte } };
             return HoleAlleFuerFilter(parameter, texte.Any() ? filter : null, string.Empty, maximaleAnzahlTreffer);
@@ -121,7 +129,7 @@ namespace ElvoNex.Datenzugriff
             {
                 return;
             }
-            var spalten = Abfrage == null ? _Spalten : _Lesbar.Values.ToArray();
+            var spalten = _GeleseneSpalten.ToList();
             var zeilen = new List<string> { string.Join(";", spalten.Select(_Spaltenname)) };
             zeilen.AddRange(HoleAlleFuerFilter(parameter, filterkriterien).Select(element => string.Join(";", spalten.Select(x => _AlsCsv(x.GetValue(element))))));
             var ordner = Path.GetDirectoryName(Path.GetFullPath(datei));
