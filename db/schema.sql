@@ -109,3 +109,64 @@ CREATE TABLE dbo.mebe (
     mebe_editdat datetime NULL,
     PRIMARY KEY (mebe_mandant, mebe_key_bero, mebe_merkmal)
 );
+
+CREATE TABLE dbo.agru (
+    agru_mandant int NOT NULL,
+    agru_key_agru int NOT NULL,
+    agru_anr char(16) NULL,
+    agru_warengrp char(6) NOT NULL,
+    agru_key_lief int NOT NULL,
+    agru_trademark char(3) NULL,
+    agru_risiko char(3) NOT NULL,
+    agru_erlebnis char(3) NULL,
+    agru_branche char(3) NULL,
+    agru_key_saison smallint NOT NULL DEFAULT 0,
+    PRIMARY KEY (agru_mandant, agru_key_agru)
+);
+
+CREATE TABLE dbo.aaus (
+    aaus_mandant int NOT NULL,
+    aaus_key_agru int NOT NULL,
+    aaus_key_aaus tinyint NOT NULL,
+    aaus_farbe char(3) NOT NULL,
+    aaus_form char(3) NULL,
+    aaus_futter char(3) NULL,
+    aaus_matr char(3) NULL,
+    aaus_sohle char(3) NULL,
+    aaus_weite char(3) NULL,
+    aaus_absa char(3) NULL,
+    aaus_lagerplatz char(3) NULL,
+    aaus_vkpreis decimal(15, 2) NOT NULL DEFAULT 0,
+    PRIMARY KEY (aaus_mandant, aaus_key_agru, aaus_key_aaus)
+);
+
+CREATE TABLE dbo.prlp (
+    prlp_mandant int NOT NULL,
+    prlp_key_prlp tinyint NOT NULL,
+    prlp_preis decimal(15, 2) NOT NULL,
+    PRIMARY KEY (prlp_mandant, prlp_key_prlp)
+);
+
+CREATE TABLE dbo.bkor (
+    bkor_mandant int NOT NULL,
+    bkor_key_agru int NOT NULL,
+    bkor_key_aaus tinyint NOT NULL,
+    bkor_budat datetime NOT NULL,
+    bkor_key_prlp tinyint NOT NULL DEFAULT 0,
+    bkor_anr char(16) NULL,
+    bkor_warengrp char(6) NOT NULL,
+    bkor_key_lief int NOT NULL,
+    bkor_trademark char(3) NULL,
+    bkor_risiko char(3) NOT NULL,
+    bkor_erlebnis char(3) NULL,
+    bkor_branche char(3) NULL,
+    bkor_key_saison_agru smallint NOT NULL DEFAULT 0,
+    bkor_farbe char(3) NOT NULL,
+    bkor_form char(3) NULL,
+    bkor_futter char(3) NULL,
+    bkor_matr char(3) NULL,
+    bkor_sohle char(3) NULL,
+    bkor_weite char(3) NULL,
+    bkor_absa char(3) NULL,
+    bkor_lagerplatz char(3) NULL
+);

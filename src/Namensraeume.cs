@@ -5,7 +5,6 @@ namespace Datenbasis.Datenzugriff.Abbildungen { }
 namespace Datenzugriff.ArtAusZugriff.KnowledgeBase { }
 namespace ElvoNex.Controls { }
 namespace ElvoNex.Datenzugriff.Buchungen { }
-namespace ElvoNex.Datenzugriff.Eigenschaftsaenderung { }
 namespace ElvoNex.Datenzugriff.Sql { }
 namespace ElvoNex.GlobaleDefinitionen.Abbildung { }
 namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.Sp { }
@@ -17,9 +16,7 @@ namespace GlobaleDefinitionen.Abbildungen.Auswertung { }
 namespace GlobaleDefinitionen.Abbildungen.Fabriken.Interfaces { }
 namespace GlobaleDefinitionen.Artikelverwaltung { }
 namespace GlobaleDefinitionen.Auswertung { }
-namespace GlobaleDefinitionen.Buchungen { }
 namespace GlobaleDefinitionen.Datenkontrakte.Abbildungen { }
-namespace GlobaleDefinitionen.Eigenschaftsaenderung { }
 namespace GlobaleDefinitionen.Einstellungenverwaltung { }
 namespace GlobaleDefinitionen.Fabriken { }
 namespace GlobaleDefinitionen.Interfaces.Stammdaten { }

@@ -10,6 +10,10 @@ namespace SqlServer.StandIn
     public static class Prozeduren
     {
         public static readonly Dictionary<string, Func<Prozeduraufruf, DataTable>> Alle =
-            new Dictionary<string, Func<Prozeduraufruf, DataTable>>(StringComparer.OrdinalIgnoreCase);
+            new Dictionary<string, Func<Prozeduraufruf, DataTable>>(StringComparer.OrdinalIgnoreCase)
+            {
+                { "SWR_Preislagen_Aktualisieren", Auswertungsdaten.PreislagenAktualisieren },
+                { "Update_Bkor_Auswertungsdaten", Auswertungsdaten.AuswertungsdatenAktualisieren }
+            };
     }
 }

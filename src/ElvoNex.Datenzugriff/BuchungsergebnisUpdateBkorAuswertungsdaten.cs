@@ -1,0 +1,6 @@
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsergebnisUpdateBkorAuswertungsdaten : Buchungsergebnis
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElvoNex.Datenzugriff
+{
+    public class BuchungsparameterSwrPreislagenAktualisieren : IBuchungsparameterSwrPreislagenAktualisieren
+    {
+        public int KeyAgru { get; set; }
+        public byte KeyAaus { get; set; }
+    }
+}

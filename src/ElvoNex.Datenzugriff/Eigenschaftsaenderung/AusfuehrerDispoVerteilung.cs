@@ -1,0 +1,6 @@
+namespace ElvoNex.Datenzugriff.Eigenschaftsaenderung
+{
+    public class AusfuehrerDispoVerteilung
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElvoNex.Datenzugriff
+{
+    public interface IBuchungsparameterSwrPreislagenAktualisieren : IBuchungsparameter
+    {
+        int KeyAgru { get; set; }
+        byte KeyAaus { get; set; }
+    }
+}

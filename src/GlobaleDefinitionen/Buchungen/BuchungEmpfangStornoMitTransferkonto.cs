@@ -1,0 +1,6 @@
+namespace GlobaleDefinitionen.Buchungen
+{
+    public class BuchungEmpfangStornoMitTransferkonto
+    {
+    }
+}
