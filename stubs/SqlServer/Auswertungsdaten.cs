@@ -30,14 +30,14 @@ namespace SqlServer.StandIn
         /// </summary>
         public static DataTable PreislagenAktualisieren(Prozeduraufruf aufruf)
         {
-            DataTable fehler;
-            var artikelfarbe = _Artikelfarbe(aufruf, out fehler);
-            if (artikelfarbe != null)
+            var artikelfarbe = _Artikelfarbe(aufruf);
+            if (artikelfarbe == null)
             {
-                aufruf.Ausfuehren("UPDATE bkor SET bkor_key_prlp = (SELECT prlp_key_prlp FROM prlp WHERE prlp_mandant = @p0 AND prlp_preis >= @p3 ORDER BY prlp_preis LIMIT 1)" + _DieseArtikelfarbe,
-                    aufruf.Werte[0], aufruf.Werte[1], aufruf.Werte[2], artikelfarbe["aaus_vkpreis"]);
+                return _UnbekannteArtikelfarbe(aufruf);
             }
-            return fehler;
+            aufruf.Ausfuehren("UPDATE bkor SET bkor_key_prlp = (SELECT prlp_key_prlp FROM prlp WHERE prlp_mandant = @p0 AND prlp_preis >= @p3 ORDER BY prlp_preis LIMIT 1)" + _DieseArtikelfarbe,
+                aufruf.Werte[0], aufruf.Werte[1], aufruf.Werte[2], artikelfarbe["aaus_vkpreis"]);
+            return null;
         }
 
         /// <summary>
@@ -46,30 +46,29 @@ namespace SqlServer.StandIn
         /// </summary>
         public static DataTable AuswertungsdatenAktualisieren(Prozeduraufruf aufruf)
         {
-            DataTable fehler;
-            var artikelfarbe = _Artikelfarbe(aufruf, out fehler);
-            if (artikelfarbe != null)
+            var artikelfarbe = _Artikelfarbe(aufruf);
+            if (artikelfarbe == null)
             {
-                var spalten = _Artikeldaten.Keys.ToList();
-                aufruf.Ausfuehren("UPDATE bkor SET " + string.Join(", ", spalten.Select((x, i) => x + " = @p" + (i + 4))) + _DieseArtikelfarbe + " AND bkor_budat >= @p3",
-                    aufruf.Werte.Take(4).Concat(spalten.Select(x => artikelfarbe[_Artikeldaten[x]])).ToArray());
+                return _UnbekannteArtikelfarbe(aufruf);
             }
-            return fehler;
+            var spalten = _Artikeldaten.Keys.ToList();
+            aufruf.Ausfuehren("UPDATE bkor SET " + string.Join(", ", spalten.Select((x, i) => x + " = @p" + (i + 4))) + _DieseArtikelfarbe + " AND bkor_budat >= @p3",
+                aufruf.Werte.Take(4).Concat(spalten.Select(x => artikelfarbe[_Artikeldaten[x]])).ToArray());
+            return null;
         }
 
-        private static DataRow _Artikelfarbe(Prozeduraufruf aufruf, out DataTable fehler)
+        private static DataRow _Artikelfarbe(Prozeduraufruf aufruf)
         {
-            fehler = null;
-            var zeilen = aufruf.Abfrage("SELECT * FROM agru JOIN aaus ON aaus_mandant = agru_mandant AND aaus_key_agru = agru_key_agru WHERE agru_mandant = @p0 AND agru_key_agru = @p1 AND aaus_key_aaus = @p2",
-                aufruf.Werte[0], aufruf.Werte[1], aufruf.Werte[2]).Rows;
-            if (zeilen.Count > 0)
-            {
-                return zeilen[0];
-            }
-            fehler = new DataTable();
+            return aufruf.Abfrage("SELECT * FROM agru JOIN aaus ON aaus_mandant = agru_mandant AND aaus_key_agru = agru_key_agru WHERE agru_mandant = @p0 AND agru_key_agru = @p1 AND aaus_key_aaus = @p2",
+                aufruf.Werte[0], aufruf.Werte[1], aufruf.Werte[2]).Rows.Cast<DataRow>().FirstOrDefault();
+        }
+
+        private static DataTable _UnbekannteArtikelfarbe(Prozeduraufruf aufruf)
+        {
+            var fehler = new DataTable();
             fehler.Columns.Add("fehler", typeof(string));
             fehler.Rows.Add(string.Format("Die Artikelfarbe {0}/{1} gibt es nicht.", aufruf.Werte[1], aufruf.Werte[2]));
-            return null;
+            return fehler;
         }
     }
 }
