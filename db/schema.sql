@@ -117,10 +117,16 @@ CREATE TABLE dbo.agru (
     agru_warengrp char(6) NOT NULL,
     agru_key_lief int NOT NULL,
     agru_trademark char(3) NULL,
-    agru_risiko char(3) NOT NULL,
+    agru_risiko char(3) NOT NULL DEFAULT '',
     agru_erlebnis char(3) NULL,
     agru_branche char(3) NULL,
     agru_key_saison smallint NOT NULL DEFAULT 0,
+    agru_gg varchar(10) NULL,
+    agru_edi_artikel bit NOT NULL DEFAULT 0,
+    agru_manueller_artikel bit NOT NULL DEFAULT 0,
+    agru_editor smallint NULL,
+    agru_editdat datetime NULL,
+    agru_deldat datetime NULL,
     PRIMARY KEY (agru_mandant, agru_key_agru)
 );
 
@@ -137,6 +143,7 @@ CREATE TABLE dbo.aaus (
     aaus_absa char(3) NULL,
     aaus_lagerplatz char(3) NULL,
     aaus_vkpreis decimal(15, 2) NOT NULL DEFAULT 0,
+    aaus_bild_name varchar(255) NULL,
     PRIMARY KEY (aaus_mandant, aaus_key_agru, aaus_key_aaus)
 );
 
@@ -169,4 +176,220 @@ CREATE TABLE dbo.bkor (
     bkor_weite char(3) NULL,
     bkor_absa char(3) NULL,
     bkor_lagerplatz char(3) NULL
+);
+
+CREATE TABLE dbo.aean (
+    aean_mandant int NOT NULL,
+    aean_ean13 varchar(13) NOT NULL,
+    aean_key_agru int NOT NULL,
+    aean_key_aaus tinyint NOT NULL,
+    aean_pos_ref tinyint NOT NULL,
+    aean_key_lief int NULL,
+    PRIMARY KEY (aean_mandant, aean_ean13)
+);
+
+CREATE TABLE dbo.grps (
+    grps_mandant int NOT NULL,
+    grps_gg varchar(10) NOT NULL,
+    grps_pos_ref tinyint NOT NULL,
+    grps_groesse varchar(10) NOT NULL,
+    grps_druck varchar(10) NULL,
+    PRIMARY KEY (grps_mandant, grps_gg, grps_pos_ref)
+);
+
+CREATE TABLE dbo.lief (
+    lief_mandant int NOT NULL,
+    lief_key_lief int NOT NULL,
+    lief_kurz varchar(20) NULL,
+    PRIMARY KEY (lief_mandant, lief_key_lief)
+);
+
+CREATE TABLE dbo.aeig (
+    aeig_mandant int NOT NULL,
+    aeig_key_aeig int NOT NULL,
+    aeig_key_aebe int NOT NULL,
+    aeig_aeig varchar(10) NOT NULL,
+    aeig_bez varchar(50) NULL,
+    PRIMARY KEY (aeig_mandant, aeig_key_aeig)
+);
+
+CREATE TABLE dbo.aeza (
+    aeza_mandant int NOT NULL,
+    aeza_key_aebe int NOT NULL,
+    aeza_key_aeig int NOT NULL,
+    PRIMARY KEY (aeza_mandant, aeza_key_aebe, aeza_key_aeig)
+);
+
+CREATE TABLE dbo.akti (
+    akti_mandant int NOT NULL,
+    akti_aktion int NOT NULL,
+    PRIMARY KEY (akti_mandant, akti_aktion)
+);
+
+CREATE TABLE dbo.arlt (
+    arlt_mandant int NOT NULL,
+    arlt_key_agru int NOT NULL,
+    arlt_key_aaus tinyint NOT NULL,
+    arlt_bez varchar(50) NULL,
+    PRIMARY KEY (arlt_mandant, arlt_key_agru, arlt_key_aaus)
+);
+
+CREATE TABLE dbo.anla (
+    anla_mandant int NOT NULL,
+    anla_key_anla int NOT NULL,
+    anla_anla varchar(10) NOT NULL,
+    anla_bez varchar(50) NULL,
+    anla_editor smallint NULL,
+    anla_editdat datetime NULL,
+    PRIMARY KEY (anla_mandant, anla_key_anla)
+);
+
+CREATE TABLE dbo.napl (
+    napl_mandant int NOT NULL,
+    napl_key_napl int NOT NULL,
+    napl_napl varchar(10) NOT NULL,
+    napl_bez varchar(50) NULL,
+    napl_editor smallint NULL,
+    napl_editdat datetime NULL,
+    PRIMARY KEY (napl_mandant, napl_key_napl)
+);
+
+CREATE TABLE dbo.napr (
+    napr_mandant int NOT NULL,
+    napr_key_napr int NOT NULL,
+    napr_napr varchar(10) NOT NULL,
+    napr_bez varchar(50) NULL,
+    napr_editor smallint NULL,
+    napr_editdat datetime NULL,
+    PRIMARY KEY (napr_mandant, napr_key_napr)
+);
+
+CREATE TABLE dbo.nave (
+    nave_mandant int NOT NULL,
+    nave_key_nave int NOT NULL,
+    nave_nave varchar(10) NOT NULL,
+    nave_bez varchar(50) NULL,
+    nave_editor smallint NULL,
+    nave_editdat datetime NULL,
+    PRIMARY KEY (nave_mandant, nave_key_nave)
+);
+
+CREATE TABLE dbo.naen (
+    naen_mandant int NOT NULL,
+    naen_key_naen int NOT NULL,
+    naen_naen varchar(10) NOT NULL,
+    naen_bez varchar(50) NULL,
+    naen_editor smallint NULL,
+    naen_editdat datetime NULL,
+    PRIMARY KEY (naen_mandant, naen_key_naen)
+);
+
+CREATE TABLE dbo.nama (
+    nama_mandant int NOT NULL,
+    nama_key_nama int NOT NULL,
+    nama_nama varchar(10) NOT NULL,
+    nama_bez varchar(50) NULL,
+    nama_editor smallint NULL,
+    nama_editdat datetime NULL,
+    PRIMARY KEY (nama_mandant, nama_key_nama)
+);
+
+CREATE TABLE dbo.ofar (
+    ofar_mandant int NOT NULL,
+    ofar_key_ofar int NOT NULL,
+    ofar_ofar varchar(10) NOT NULL,
+    ofar_bez varchar(50) NULL,
+    ofar_editor smallint NULL,
+    ofar_editdat datetime NULL,
+    PRIMARY KEY (ofar_mandant, ofar_key_ofar)
+);
+
+CREATE TABLE dbo.okat (
+    okat_mandant int NOT NULL,
+    okat_key_okat int NOT NULL,
+    okat_okat varchar(10) NOT NULL,
+    okat_bez varchar(50) NULL,
+    okat_editor smallint NULL,
+    okat_editdat datetime NULL,
+    PRIMARY KEY (okat_mandant, okat_key_okat)
+);
+
+CREATE TABLE dbo.omat (
+    omat_mandant int NOT NULL,
+    omat_key_omat int NOT NULL,
+    omat_omat varchar(10) NOT NULL,
+    omat_bez varchar(50) NULL,
+    omat_editor smallint NULL,
+    omat_editdat datetime NULL,
+    PRIMARY KEY (omat_mandant, omat_key_omat)
+);
+
+CREATE TABLE dbo.aebe (
+    aebe_mandant int NOT NULL,
+    aebe_key_aebe int NOT NULL,
+    aebe_bez varchar(50) NULL,
+    PRIMARY KEY (aebe_mandant, aebe_key_aebe)
+);
+
+CREATE TABLE dbo.aetg (
+    aetg_mandant int NOT NULL,
+    aetg_key_aetg int NOT NULL,
+    aetg_bez varchar(50) NULL,
+    PRIMARY KEY (aetg_mandant, aetg_key_aetg)
+);
+
+CREATE TABLE dbo.arau (
+    arau_mandant int NOT NULL,
+    arau_key_arau int NOT NULL,
+    arau_bez varchar(50) NULL,
+    PRIMARY KEY (arau_mandant, arau_key_arau)
+);
+
+CREATE TABLE dbo.anar (
+    anar_mandant int NOT NULL,
+    anar_key_anar int NOT NULL,
+    anar_bez varchar(50) NULL,
+    PRIMARY KEY (anar_mandant, anar_key_anar)
+);
+
+CREATE TABLE dbo.akzu (
+    akzu_mandant int NOT NULL,
+    akzu_key_akzu int NOT NULL,
+    akzu_bez varchar(50) NULL,
+    PRIMARY KEY (akzu_mandant, akzu_key_akzu)
+);
+
+CREATE TABLE dbo.aukt (
+    aukt_mandant int NOT NULL,
+    aukt_key_aukt int NOT NULL,
+    aukt_bez varchar(50) NULL,
+    PRIMARY KEY (aukt_mandant, aukt_key_aukt)
+);
+
+CREATE TABLE dbo.amko (
+    amko_mandant int NOT NULL,
+    amko_key_amko int NOT NULL,
+    amko_bez varchar(50) NULL,
+    PRIMARY KEY (amko_mandant, amko_key_amko)
+);
+
+CREATE TABLE dbo.prak (
+    prak_mandant int NOT NULL,
+    prak_key_prak int NOT NULL,
+    prak_bez varchar(50) NULL,
+    PRIMARY KEY (prak_mandant, prak_key_prak)
+);
+
+CREATE TABLE dbo.prap (
+    prap_mandant int NOT NULL,
+    prap_key_prap int NOT NULL,
+    prap_bez varchar(50) NULL,
+    PRIMARY KEY (prap_mandant, prap_key_prap)
+);
+
+-- In der Datenbank des Servers (wie dbo.isvr): der Pfad je Händler.
+CREATE TABLE dbo.bril (
+    bril_haendlerid varchar(20) NOT NULL PRIMARY KEY,
+    bril_pfad varchar(255) NOT NULL,
+    bril_datum datetime NOT NULL
 );

@@ -18,9 +18,7 @@ namespace GlobaleDefinitionen.Artikelverwaltung { }
 namespace GlobaleDefinitionen.Auswertung { }
 namespace GlobaleDefinitionen.Datenkontrakte.Abbildungen { }
 namespace GlobaleDefinitionen.Einstellungenverwaltung { }
-namespace GlobaleDefinitionen.Fabriken { }
 namespace GlobaleDefinitionen.Interfaces.Stammdaten { }
-namespace GlobaleDefinitionen.ReportObjects { }
 namespace GlobaleDefinitionen.Stammdaten { }
 namespace GlobaleDefinitionenBack { }
 namespace Implementationen.Datenzugriff { }

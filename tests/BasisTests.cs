@@ -95,7 +95,7 @@ namespace Implementationen.Tests
             var parameter = _Datenbank.Fuer(2);
             Assert.Empty(service.HoleAlle(parameter));
 
-            service.SpeichereListe(parameter, new List<Probezeile> { Neu("Text", "X9"), Neu("Neun", "9"), Neu("Zwei", "2") });
+            new ProbeMapper().SpeichereListe(parameter, new List<Probezeile> { Neu("Text", "X9"), Neu("Neun", "9"), Neu("Zwei", "2") });
             Assert.False(service.Speichere(parameter, Neu("Neu", "egal")).HatFehler());
             Assert.False(service.Speichere(_Datenbank.Fuer(3), Neu("Erster")).HatFehler());
 
@@ -108,8 +108,8 @@ namespace Implementationen.Tests
         public void EigeneAbfrageWieEineTabelle()
         {
             var parameter = _Datenbank.Fuer(7);
-            new ProbeImplementation().SpeichereListe(parameter, new List<Probezeile> { Neu("D", "1"), Neu("H", "2"), Neu("X", "3") });
-            new ProbeImplementation().SpeichereListe(_Datenbank.Fuer(8), new List<Probezeile> { Neu("D", "4") });
+            new ProbeMapper().SpeichereListe(parameter, new List<Probezeile> { Neu("D", "1"), Neu("H", "2"), Neu("X", "3") });
+            new ProbeMapper().SpeichereListe(_Datenbank.Fuer(8), new List<Probezeile> { Neu("D", "4") });
             var ages = new AgesImplementation();
             ages.SpeichereListe(parameter, new List<Ages> { new Ages { ages_geschlecht = "D", ages_bez = "Damen", Status = ElementStatus.Neu }, new Ages { ages_geschlecht = "H", ages_bez = "Herren", Status = ElementStatus.Neu } });
             ages.SpeichereListe(_Datenbank.Fuer(8), new List<Ages> { new Ages { ages_geschlecht = "D", ages_bez = "Damen", Status = ElementStatus.Neu } });
@@ -124,7 +124,7 @@ namespace Implementationen.Tests
         public void ExportAlsCsv()
         {
             var parameter = _Datenbank.Fuer(4);
-            new ProbeImplementation().SpeichereListe(parameter, new List<Probezeile> { Neu("A;B", "1"), Neu("C", "2") });
+            new ProbeMapper().SpeichereListe(parameter, new List<Probezeile> { Neu("A;B", "1"), Neu("C", "2") });
             var datei = Path.Combine(Path.GetTempPath(), "ipos-export-" + Guid.NewGuid().ToString("N"), "probe.csv");
 
             new ProbeMapper().ErmittelUndSchreibeDaten(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "probe_probe", "1"), datei);
@@ -183,7 +183,7 @@ namespace Implementationen.Tests
         public void StandInSchreibtTSqlUm()
         {
             var parameter = _Datenbank.Fuer(6);
-            new ProbeImplementation().SpeichereListe(parameter, new List<Probezeile> { Neu("Hose", "1"), Neu("HEMD", "2"), Neu("Mantel", "3") });
+            new ProbeMapper().SpeichereListe(parameter, new List<Probezeile> { Neu("Hose", "1"), Neu("HEMD", "2"), Neu("Mantel", "3") });
             Func<string, object> wert = sql => _Ausfuehrer.ErmittleWertAusStatement(parameter, sql, null, CommandType.Text);
 
             Assert.Equal(4L, Convert.ToInt64(wert("SELECT LEN(probe_bez) FROM dbo.probe WHERE probe_mandant = 6 AND probe_probe = '1'")));

@@ -210,7 +210,7 @@ namespace ElvoNex.Datenzugriff
         /// Führt eine schreibende Operation aus; ein Datenbankfehler wird geloggt und steht danach in den
         /// <see cref="AktuelleFehlermeldungen"/>.
         /// </summary>
-        private void _Schreibe(ServerParameter parameter, Action schreiben)
+        protected void _Schreibe(ServerParameter parameter, Action schreiben)
         {
             AktuelleFehlermeldungen = new FehlerObjekt();
             try

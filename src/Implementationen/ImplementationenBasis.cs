@@ -85,6 +85,10 @@ namespace Implementationen
         public virtual FehlerObjekt SpeichereListe(ServerParameter parameter, IList<T1> liste)
         {
             _ErstelleBenoetigtenMapper(parameter);
+            foreach (var element in liste.Where(x => x.Status == ElementStatus.Neu))
+            {
+                _TrageSchluesselEinIn(parameter, element);
+            }
             Mapper.SpeichereListe(parameter, liste);
             return _Fehlermeldungen();
         }

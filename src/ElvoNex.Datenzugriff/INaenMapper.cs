@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface INaenMapper : IDatenMapper<Naen>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface INaplMapper : IDatenMapper<Napl>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

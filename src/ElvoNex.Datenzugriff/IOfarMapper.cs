@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IOfarMapper : IDatenMapper<Ofar>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}
