@@ -170,8 +170,8 @@ namespace Implementationen.Tests
         {
             var parameter = _Datenbank.Fuer(17);
             var service = Activator.CreateInstance(klasse);
-            Func<IAbbildung> erstelle = () => (IAbbildung)klasse.GetMethod("ErstelleNeuesElement").Invoke(service, new object[] { parameter });
-            Func<IAbbildung, FehlerObjekt> speichere = x => (FehlerObjekt)klasse.GetMethod("Speichere").Invoke(service, new object[] { parameter, x });
+            Func<IAbbildung> erstelle = () => (IAbbildung)_Rufe(service, "ErstelleNeuesElement", parameter);
+            Func<IAbbildung, FehlerObjekt> speichere = x => (FehlerObjekt)_Rufe(service, "Speichere", parameter, x);
 
             var erstes = erstelle();
             var tabelle = erstes.GetType().Name.ToLowerInvariant();
@@ -182,16 +182,14 @@ namespace Implementationen.Tests
 
             var zweites = erstelle();
             Assert.Equal("2", _Wert(zweites, tabelle + "_" + tabelle));
-            var liste = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(zweites.GetType()));
-            liste.Add(zweites);
-            Assert.False(((FehlerObjekt)klasse.GetMethod("SpeichereListe").Invoke(service, new object[] { parameter, liste })).HatFehler());
+            Assert.False(((FehlerObjekt)_Rufe(service, "SpeichereListe", parameter, _Liste(zweites.GetType(), zweites))).HatFehler());
             Assert.Equal(2, _Wert(zweites, $"{tabelle}_key_{tabelle}"));
 
             erstes.GetType().GetProperty(tabelle + "_bez").SetValue(erstes, "geändert");
             erstes.Status = ElementStatus.Geaendert;
             Assert.False(speichere(erstes).HatFehler());
             Assert.Equal(1, _Wert(erstes, $"{tabelle}_key_{tabelle}"));
-            var alle = ((IEnumerable<IAbbildung>)klasse.GetMethod("HoleAlle").Invoke(service, new object[] { parameter })).ToList();
+            var alle = ((IEnumerable<IAbbildung>)_Rufe(service, "HoleAlle", parameter)).ToList();
             Assert.Equal(new object[] { "geändert", string.Empty }, alle.OrderBy(x => _Wert(x, $"{tabelle}_key_{tabelle}")).Select(x => _Wert(x, tabelle + "_bez") ?? string.Empty));
         }
 
@@ -222,25 +220,23 @@ namespace Implementationen.Tests
                 zeile.Status = ElementStatus.Neu;
                 return zeile;
             };
-            var liste = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
-            liste.Add(neu(1));
-            liste.Add(neu(2));
+            var liste = _Liste(element, neu(1), neu(2));
 
-            Assert.False(((FehlerObjekt)klasse.GetMethod("SpeichereListe").Invoke(service, new object[] { parameter, liste })).HatFehler());
+            Assert.False(((FehlerObjekt)_Rufe(service, "SpeichereListe", parameter, liste)).HatFehler());
             var filter = Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, schluessel[0].Name, 2);
-            var zweite = ((IEnumerable)klasse.GetMethod("HoleAlleFuerFilter").Invoke(service, new object[] { parameter, filter })).Cast<IAbbildung>().Single();
+            var zweite = ((IEnumerable)_Rufe(service, "HoleAlleFuerFilter", parameter, filter)).Cast<IAbbildung>().Single();
             if (bezeichnung != null)
             {
                 bezeichnung.SetValue(zweite, "geändert");
                 zweite.Status = ElementStatus.Geaendert;
-                Assert.False(((FehlerObjekt)klasse.GetMethod("Speichere").Invoke(service, new object[] { parameter, zweite })).HatFehler());
+                Assert.False(((FehlerObjekt)_Rufe(service, "Speichere", parameter, zweite)).HatFehler());
             }
-            Assert.False(((FehlerObjekt)klasse.GetMethod("Loesche").Invoke(service, new object[] { parameter, liste[0] })).HatFehler());
+            Assert.False(((FehlerObjekt)_Rufe(service, "Loesche", parameter, liste[0])).HatFehler());
 
-            var uebrig = ((IEnumerable)klasse.GetMethod("HoleAlle").Invoke(service, new object[] { parameter })).Cast<IAbbildung>().Single();
+            var uebrig = ((IEnumerable)_Rufe(service, "HoleAlle", parameter)).Cast<IAbbildung>().Single();
             Assert.Equal(2, Convert.ToInt32(schluessel[0].GetValue(uebrig)));
             Assert.Equal(bezeichnung == null ? null : "geändert", bezeichnung?.GetValue(uebrig));
-            Assert.Empty((IEnumerable)klasse.GetMethod("HoleAlle").Invoke(service, new object[] { _Datenbank.Fuer(19) }));
+            Assert.Empty((IEnumerable)_Rufe(service, "HoleAlle", _Datenbank.Fuer(19)));
         }
 
         [Fact]
@@ -301,6 +297,21 @@ namespace Implementationen.Tests
         private static Aeza _Zuordnung(int keyAebe, int keyAeig)
         {
             return new Aeza { aeza_key_aebe = keyAebe, aeza_key_aeig = keyAeig, Status = ElementStatus.Neu };
+        }
+
+        private static object _Rufe(object service, string methode, params object[] argumente)
+        {
+            return service.GetType().GetMethod(methode).Invoke(service, argumente);
+        }
+
+        private static IList _Liste(Type element, params IAbbildung[] zeilen)
+        {
+            var liste = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
+            foreach (var zeile in zeilen)
+            {
+                liste.Add(zeile);
+            }
+            return liste;
         }
 
         private static object _Wert(object element, string eigenschaft)

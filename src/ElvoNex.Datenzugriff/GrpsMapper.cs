@@ -7,14 +7,13 @@ namespace ElvoNex.Datenzugriff
 {
     public class GrpsMapper : DatenMapperBasis<Grps>, IGrpsMapper
     {
-        private const string _Artikel = " JOIN dbo.agru WITH (NOLOCK) ON agru_mandant = grps_mandant AND agru_gg = grps_gg";
-
         /// <summary>
         /// Die Größen des Größengangs des Artikels, nach Position.
         /// </summary>
         public ObservableCollection<Grps> LadeArtikelgroessen(ServerParameter serverParameter, int keyAgru)
         {
-            var groessen = HoleAlleFuerFilter(serverParameter, Filterkriterium.FilterkriterienFuer<Agru>(Filtertyp.Und, Operator.Gleich, x => x.agru_key_agru, keyAgru), _Artikel);
+            var groessen = HoleAlleFuerFilter(serverParameter, Filterkriterium.FilterkriterienFuer<Agru>(Filtertyp.Und, Operator.Gleich, x => x.agru_key_agru, keyAgru),
+                " JOIN dbo.agru WITH (NOLOCK) ON agru_mandant = grps_mandant AND agru_gg = grps_gg");
             return new ObservableCollection<Grps>(groessen.OrderBy(x => x.grps_pos_ref));
         }
 
@@ -23,9 +22,7 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         public Grps LadeGroesse(ServerParameter serverParameter, int keyAgru, byte groesse)
         {
-            var filter = Filterkriterium.FilterkriterienFuer<Agru>(Filtertyp.Und, Operator.Gleich, x => x.agru_key_agru, keyAgru);
-            filter.Add(Filterkriterium.FilterkriteriumFuer<Grps>(Filtertyp.Und, Operator.Gleich, x => x.grps_pos_ref, groesse));
-            return HoleAlleFuerFilter(serverParameter, filter, _Artikel).FirstOrDefault();
+            return LadeArtikelgroessen(serverParameter, keyAgru).FirstOrDefault(x => x.grps_pos_ref == groesse);
         }
 
         /// <summary>
