@@ -393,3 +393,179 @@ CREATE TABLE dbo.bril (
     bril_pfad varchar(255) NOT NULL,
     bril_datum datetime NOT NULL
 );
+
+CREATE TABLE dbo.farb (
+    farb_mandant int NOT NULL,
+    farb_farbe varchar(3) NOT NULL,
+    farb_bez varchar(50) NULL,
+    farb_editor smallint NULL,
+    farb_editdat datetime NULL,
+    PRIMARY KEY (farb_mandant, farb_farbe)
+);
+
+CREATE TABLE dbo.form (
+    form_mandant int NOT NULL,
+    form_form varchar(3) NOT NULL,
+    form_bez varchar(50) NULL,
+    form_editor smallint NULL,
+    form_editdat datetime NULL,
+    PRIMARY KEY (form_mandant, form_form)
+);
+
+CREATE TABLE dbo.futt (
+    futt_mandant int NOT NULL,
+    futt_futter varchar(3) NOT NULL,
+    futt_bez varchar(50) NULL,
+    futt_editor smallint NULL,
+    futt_editdat datetime NULL,
+    PRIMARY KEY (futt_mandant, futt_futter)
+);
+
+CREATE TABLE dbo.matr (
+    matr_mandant int NOT NULL,
+    matr_matr varchar(3) NOT NULL,
+    matr_bez varchar(50) NULL,
+    matr_editor smallint NULL,
+    matr_editdat datetime NULL,
+    PRIMARY KEY (matr_mandant, matr_matr)
+);
+
+CREATE TABLE dbo.lage (
+    lage_mandant int NOT NULL,
+    lage_lagerplatz varchar(3) NOT NULL,
+    lage_bez varchar(50) NULL,
+    lage_editor smallint NULL,
+    lage_editdat datetime NULL,
+    PRIMARY KEY (lage_mandant, lage_lagerplatz)
+);
+
+CREATE TABLE dbo.sohl (
+    sohl_mandant int NOT NULL,
+    sohl_sohle varchar(3) NOT NULL,
+    sohl_bez varchar(50) NULL,
+    sohl_editor smallint NULL,
+    sohl_editdat datetime NULL,
+    PRIMARY KEY (sohl_mandant, sohl_sohle)
+);
+
+CREATE TABLE dbo.weit (
+    weit_mandant int NOT NULL,
+    weit_weite varchar(3) NOT NULL,
+    weit_bez varchar(50) NULL,
+    weit_editor smallint NULL,
+    weit_editdat datetime NULL,
+    PRIMARY KEY (weit_mandant, weit_weite)
+);
+
+CREATE TABLE dbo.risi (
+    risi_mandant int NOT NULL,
+    risi_risiko varchar(3) NOT NULL,
+    risi_bez varchar(50) NULL,
+    risi_editor smallint NULL,
+    risi_editdat datetime NULL,
+    PRIMARY KEY (risi_mandant, risi_risiko)
+);
+
+CREATE TABLE dbo.erle (
+    erle_mandant int NOT NULL,
+    erle_erlebnis varchar(3) NOT NULL,
+    erle_bez varchar(50) NULL,
+    erle_editor smallint NULL,
+    erle_editdat datetime NULL,
+    PRIMARY KEY (erle_mandant, erle_erlebnis)
+);
+
+CREATE TABLE dbo.bran (
+    bran_mandant int NOT NULL,
+    bran_branche varchar(3) NOT NULL,
+    bran_bez varchar(50) NULL,
+    bran_editor smallint NULL,
+    bran_editdat datetime NULL,
+    PRIMARY KEY (bran_mandant, bran_branche)
+);
+
+CREATE TABLE dbo.absa (
+    absa_mandant int NOT NULL,
+    absa_absa varchar(3) NOT NULL,
+    absa_bez varchar(50) NULL,
+    absa_editor smallint NULL,
+    absa_editdat datetime NULL,
+    PRIMARY KEY (absa_mandant, absa_absa)
+);
+
+CREATE TABLE dbo.hoch (
+    hoch_mandant int NOT NULL,
+    hoch_key_hoch int NOT NULL,
+    hoch_hoch varchar(3) NOT NULL,
+    hoch_bez varchar(50) NULL,
+    hoch_editor smallint NULL,
+    hoch_editdat datetime NULL,
+    PRIMARY KEY (hoch_mandant, hoch_key_hoch)
+);
+
+CREATE TABLE dbo.fkat (
+    fkat_fkat char(1) NOT NULL,
+    fkat_bez varchar(50) NULL,
+    PRIMARY KEY (fkat_fkat)
+);
+
+CREATE TABLE dbo.ferl (
+    ferl_fkat char(1) NOT NULL,
+    ferl_ferl char(2) NOT NULL,
+    ferl_bez varchar(50) NULL,
+    PRIMARY KEY (ferl_fkat, ferl_ferl)
+);
+
+CREATE TABLE dbo.fhpt (
+    fhpt_fkat char(1) NOT NULL,
+    fhpt_ferl char(2) NOT NULL,
+    fhpt_fhpt char(2) NOT NULL,
+    fhpt_bez varchar(50) NULL,
+    PRIMARY KEY (fhpt_fkat, fhpt_ferl, fhpt_fhpt)
+);
+
+CREATE TABLE dbo.funt (
+    funt_fkat char(1) NOT NULL,
+    funt_ferl char(2) NOT NULL,
+    funt_fhpt char(2) NOT NULL,
+    funt_funt char(1) NOT NULL,
+    funt_bez varchar(50) NULL,
+    PRIMARY KEY (funt_fkat, funt_ferl, funt_fhpt, funt_funt)
+);
+
+CREATE TABLE dbo.ftext (
+    ftext_mandant int NOT NULL,
+    ftext_fkat char(1) NOT NULL,
+    ftext_ferl char(2) NOT NULL,
+    ftext_fhpt char(2) NOT NULL,
+    ftext_funt char(1) NOT NULL,
+    ftext_bez varchar(255) NULL,
+    PRIMARY KEY (ftext_mandant, ftext_fkat, ftext_ferl, ftext_fhpt, ftext_funt)
+);
+
+CREATE TABLE dbo.furn (
+    furn_mandant int NOT NULL,
+    furn_furn varchar(3) NOT NULL,
+    furn_bez varchar(50) NULL,
+    PRIMARY KEY (furn_mandant, furn_furn)
+);
+
+CREATE TABLE dbo.grga (
+    grga_mandant int NOT NULL,
+    grga_gg varchar(10) NOT NULL,
+    grga_bez varchar(50) NULL,
+    PRIMARY KEY (grga_mandant, grga_gg)
+);
+
+CREATE TABLE dbo.gebe (
+    gebe_mandant int NOT NULL PRIMARY KEY,
+    gebe_fedas bit NOT NULL DEFAULT 0,
+    gebe_len_wgru tinyint NULL
+);
+
+CREATE TABLE dbo.jobs (
+    jobs_mandant int NOT NULL,
+    jobs_lfdnr int NOT NULL,
+    jobs_datum datetime NOT NULL,
+    PRIMARY KEY (jobs_mandant, jobs_lfdnr)
+);

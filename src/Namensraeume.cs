@@ -7,7 +7,6 @@ namespace ElvoNex.Controls { }
 namespace ElvoNex.Datenzugriff.Buchungen { }
 namespace ElvoNex.Datenzugriff.Sql { }
 namespace ElvoNex.GlobaleDefinitionen.Abbildung { }
-namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.Sp { }
 namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.SpAusfuehrer { }
 namespace ElvoNex.GlobaleDefinitionen.Basis.Backend { }
 namespace ElvoNex.Tools.Extensions { }

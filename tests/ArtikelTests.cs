@@ -299,12 +299,12 @@ namespace Implementationen.Tests
             return new Aeza { aeza_key_aebe = keyAebe, aeza_key_aeig = keyAeig, Status = ElementStatus.Neu };
         }
 
-        private static object _Rufe(object service, string methode, params object[] argumente)
+        internal static object _Rufe(object service, string methode, params object[] argumente)
         {
             return service.GetType().GetMethod(methode).Invoke(service, argumente);
         }
 
-        private static IList _Liste(Type element, params IAbbildung[] zeilen)
+        internal static IList _Liste(Type element, params IAbbildung[] zeilen)
         {
             var liste = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
             foreach (var zeile in zeilen)
@@ -314,7 +314,7 @@ namespace Implementationen.Tests
             return liste;
         }
 
-        private static object _Wert(object element, string eigenschaft)
+        internal static object _Wert(object element, string eigenschaft)
         {
             return element.GetType().GetProperty(eigenschaft).GetValue(element);
         }

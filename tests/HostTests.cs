@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net;
@@ -10,13 +11,38 @@ using Xunit;
 
 namespace Implementationen.Tests
 {
-    public class HostTests : IClassFixture<Datenbank>
+    public class HostTests : IClassFixture<HostTests.Dienste>
     {
-        private readonly Datenbank _Datenbank;
-
-        public HostTests(Datenbank datenbank)
+        /// <summary>
+        /// Die Datenbank der Klasse und ein Host mit allen Services für alle ihre Tests.
+        /// </summary>
+        public class Dienste : Datenbank, IDisposable
         {
-            _Datenbank = datenbank;
+            public Dienste()
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+                Hosts = Program.StarteDienste(Port);
+            }
+
+            public int Port { get; }
+
+            public List<ServiceHost> Hosts { get; }
+
+            public new void Dispose()
+            {
+                Program.StoppeDienste(Hosts);
+                base.Dispose();
+            }
+        }
+
+        private readonly Dienste _Datenbank;
+
+        public HostTests(Dienste dienste)
+        {
+            _Datenbank = dienste;
         }
 
         private static T Client<T>(int port, string klasse)
@@ -27,46 +53,55 @@ namespace Implementationen.Tests
         [Fact]
         public void ClientRuftRollenUndStartwerteUeberDenHost()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            var hosts = Program.StarteDienste(port);
-            try
+            var port = _Datenbank.Port;
+            var hosts = _Datenbank.Hosts;
+            Assert.Contains(hosts, x => x.BaseAddresses.Single().AbsolutePath == "/BenutzerRollenImplementation");
+            var parameter = _Datenbank.Parameter;
+            parameter.Editor = 501;
+            var benutzer = new Benu { benu_userid = 501, benu_domainlogin = "FIRMA\\olga", Status = ElementStatus.Neu };
+            Assert.False(Client<IBenuService>(port, "BenuImplementation").Speichere(parameter, benutzer).HatFehler());
+            var rolle = new BenutzerRolle
             {
-                Assert.Contains(hosts, x => x.BaseAddresses.Single().AbsolutePath == "/BenutzerRollenImplementation");
-                var parameter = _Datenbank.Parameter;
-                parameter.Editor = 501;
-                var benutzer = new Benu { benu_userid = 501, benu_domainlogin = "FIRMA\\olga", Status = ElementStatus.Neu };
-                Assert.False(Client<IBenuService>(port, "BenuImplementation").Speichere(parameter, benutzer).HatFehler());
-                var rolle = new BenutzerRolle
-                {
-                    Rolle = new Bero { bero_bez = "Filiale", Status = ElementStatus.Hinzugefuegt },
-                    Formularberechtigungen = new ObservableCollection<Fobe> { new Fobe { fobe_formular = "VerControl" } },
-                    Systemberechtigungen = new ObservableCollection<Sybe>(),
-                    Auswertungberechtigungen = new ObservableCollection<Aube>(),
-                    MerkmalsbearbeitungBerechtigungen = new ObservableCollection<Mebe>(),
-                    BenutzerInRolle = new ObservableCollection<Benu> { benutzer }
-                };
-                var rollen = Client<IBenutzerRollenService>(port, "BenutzerRollenImplementation");
-                var schluessel = int.Parse(rollen.Speichere(parameter, rolle).EingefuegterSchluessel);
+                Rolle = new Bero { bero_bez = "Filiale", Status = ElementStatus.Hinzugefuegt },
+                Formularberechtigungen = new ObservableCollection<Fobe> { new Fobe { fobe_formular = "VerControl" } },
+                Systemberechtigungen = new ObservableCollection<Sybe>(),
+                Auswertungberechtigungen = new ObservableCollection<Aube>(),
+                MerkmalsbearbeitungBerechtigungen = new ObservableCollection<Mebe>(),
+                BenutzerInRolle = new ObservableCollection<Benu> { benutzer }
+            };
+            var rollen = Client<IBenutzerRollenService>(port, "BenutzerRollenImplementation");
+            var schluessel = int.Parse(rollen.Speichere(parameter, rolle).EingefuegterSchluessel);
 
-                var gelesen = rollen.HoleFuerRolle(parameter, schluessel);
-                var inProzess = new BenutzerRollenImplementation().HoleFuerRolle(parameter, schluessel);
-                Assert.Equal(inProzess.Rolle.bero_bez, gelesen.Rolle.bero_bez);
-                Assert.Equal(inProzess.Formularberechtigungen.Single().fobe_formular, gelesen.Formularberechtigungen.Single().fobe_formular);
-                Assert.Equal((short)501, gelesen.BenutzerInRolle.Single().benu_userid);
+            var gelesen = rollen.HoleFuerRolle(parameter, schluessel);
+            var inProzess = new BenutzerRollenImplementation().HoleFuerRolle(parameter, schluessel);
+            Assert.Equal(inProzess.Rolle.bero_bez, gelesen.Rolle.bero_bez);
+            Assert.Equal(inProzess.Formularberechtigungen.Single().fobe_formular, gelesen.Formularberechtigungen.Single().fobe_formular);
+            Assert.Equal((short)501, gelesen.BenutzerInRolle.Single().benu_userid);
 
-                var werte = Client<IStartUpService>(port, "StartUpImplementation").LadeStartUpWerte(parameter);
-                var werteInProzess = new StartUpImplementation().LadeStartUpWerte(parameter);
-                Func<StartUpWerte, string[]> meldungen = x => x.Menuepunkte.SelectMany(y => y.SubMenuepunkte.Any() ? y.SubMenuepunkte : new[] { y }.ToList()).Select(y => y.Text + ":" + y.Meldung).ToArray();
-                Assert.Equal(meldungen(werteInProzess), meldungen(werte));
-                Assert.Equal("VerControl", werte.EffektiveBerechtigungen.Formularberechtigungen.Single().fobe_formular);
-            }
-            finally
-            {
-                Program.StoppeDienste(hosts);
-            }
+            var werte = Client<IStartUpService>(port, "StartUpImplementation").LadeStartUpWerte(parameter);
+            var werteInProzess = new StartUpImplementation().LadeStartUpWerte(parameter);
+            Func<StartUpWerte, string[]> meldungen = x => x.Menuepunkte.SelectMany(y => y.SubMenuepunkte.Any() ? y.SubMenuepunkte : new[] { y }.ToList()).Select(y => y.Text + ":" + y.Meldung).ToArray();
+            Assert.Equal(meldungen(werteInProzess), meldungen(werte));
+            Assert.Equal("VerControl", werte.EffektiveBerechtigungen.Formularberechtigungen.Single().fobe_formular);
+        }
+
+        [Fact]
+        public void ClientPrueftFarbhierarchieUndFedasUeberDenHost()
+        {
+            Assert.Contains(_Datenbank.Hosts, x => x.BaseAddresses.Single().AbsolutePath == "/FedasImplementation");
+            var parameter = _Datenbank.Fuer(2);
+            new OptiImplementation().Speichere(parameter, new Opti { opti_option = 512, opti_wert = "1", Status = ElementStatus.Neu });
+            var farben = Client<IFarbService>(_Datenbank.Port, "FarbImplementation");
+            Assert.Empty(farben.Speichere(parameter, new Farb { farb_farbe = "1", Status = ElementStatus.Neu }).Fehlermeldungen);
+            Assert.Empty(farben.Speichere(parameter, new Farb { farb_farbe = "12", Status = ElementStatus.Neu }).Fehlermeldungen);
+            Assert.Equal("Farbe 34: die übergeordnete Farbe 3 gibt es nicht.", farben.Speichere(parameter, new Farb { farb_farbe = "34", Status = ElementStatus.Neu }).Fehlermeldungen.Single().Fehlermeldung);
+
+            new FkatImplementation().Speichere(parameter, new Fkat { fkat_fkat = "1", fkat_bez = "Schuhe", Status = ElementStatus.Neu });
+            var fedas = Client<IFedasService>(_Datenbank.Port, "FedasImplementation");
+            var filter = Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "fedas", "1");
+            Assert.Equal(new FedasImplementation().HoleAlleFuerFilter(parameter, filter).Single().FkatBezeichnung, fedas.HoleAlleFuerFilter(parameter, filter).Single().FkatBezeichnung);
+            Assert.Null(fedas.HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "fedas", "9")).Single());
+            Assert.False(fedas.IstFedasGueltig(parameter, "12345"));
         }
     }
 }

@@ -175,11 +175,19 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
-        /// Das nächste freie Kennzeichen der Spalte &lt;tabelle&gt;_&lt;tabelle&gt; beim Mandanten: der höchste Zahlenwert + 1.
+        /// Die Spalte des Kennzeichens, das <see cref="HoleNeuesKennzeichen"/> vergibt: &lt;tabelle&gt;_&lt;tabelle&gt;.
+        /// </summary>
+        protected virtual string Kennzeichenspalte
+        {
+            get { return Tabelle + "_" + Tabelle; }
+        }
+
+        /// <summary>
+        /// Das nächste freie Kennzeichen der <see cref="Kennzeichenspalte"/> beim Mandanten: der höchste Zahlenwert + 1.
         /// </summary>
         public virtual string HoleNeuesKennzeichen(ServerParameter parameter)
         {
-            return (HoleHoechstenWert(parameter, Tabelle + "_" + Tabelle) + 1).ToString(CultureInfo.InvariantCulture);
+            return (HoleHoechstenWert(parameter, Kennzeichenspalte) + 1).ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ namespace SqlServer.StandIn
         public static readonly Dictionary<string, Func<Prozeduraufruf, DataTable>> Alle =
             new Dictionary<string, Func<Prozeduraufruf, DataTable>>(StringComparer.OrdinalIgnoreCase)
             {
+                { "Check_Farbhierarchie", Farbhierarchie.Pruefe },
                 { "SWR_Preislagen_Aktualisieren", Auswertungsdaten.PreislagenAktualisieren },
                 { "Update_Bkor_Auswertungsdaten", Auswertungsdaten.AuswertungsdatenAktualisieren }
             };

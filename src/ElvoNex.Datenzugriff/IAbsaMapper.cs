@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IAbsaMapper : IDatenMapper<Absa>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IErleMapper : IDatenMapper<Erle>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IFormMapper : IDatenMapper<Form>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IFuttMapper : IDatenMapper<Futt>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

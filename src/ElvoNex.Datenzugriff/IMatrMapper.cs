@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IMatrMapper : IDatenMapper<Matr>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

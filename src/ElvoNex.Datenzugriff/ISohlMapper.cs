@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface ISohlMapper : IDatenMapper<Sohl>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class LageMapper : DatenMapperBasis<Lage>, ILageMapper
+    {
+        protected override string Kennzeichenspalte => "lage_lagerplatz";
+    }
+}

@@ -1,0 +1,12 @@
+using System.ServiceModel;
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    [ServiceContract]
+    public interface IMatrService : IImplementation<Matr>
+    {
+        [OperationContract]
+        Matr ErstelleNeuesElement(ServerParameter serverParameter);
+    }
+}

@@ -1,0 +1,15 @@
+using System.ServiceModel;
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    [ServiceContract]
+    public interface IRisiService : IImplementation<Risi>
+    {
+        [OperationContract]
+        Risi HoleStandardRisiko(ServerParameter parameter);
+
+        [OperationContract]
+        Risi ErstelleNeuesElement(ServerParameter serverParameter);
+    }
+}
