@@ -157,16 +157,27 @@ namespace Implementationen.Tests
         }
 
         [Theory]
-        [InlineData(typeof(AnlaImplementation))]
-        [InlineData(typeof(NaplImplementation))]
-        [InlineData(typeof(NaprImplementation))]
-        [InlineData(typeof(NaveImplementation))]
-        [InlineData(typeof(NaenImplementation))]
-        [InlineData(typeof(NamaImplementation))]
-        [InlineData(typeof(OfarImplementation))]
-        [InlineData(typeof(OkatImplementation))]
-        [InlineData(typeof(OmatImplementation))]
-        public void Kennzeichentabellen(Type klasse)
+        [InlineData(typeof(AnlaImplementation), "anla_anla")]
+        [InlineData(typeof(NaplImplementation), "napl_napl")]
+        [InlineData(typeof(NaprImplementation), "napr_napr")]
+        [InlineData(typeof(NaveImplementation), "nave_nave")]
+        [InlineData(typeof(NaenImplementation), "naen_naen")]
+        [InlineData(typeof(NamaImplementation), "nama_nama")]
+        [InlineData(typeof(OfarImplementation), "ofar_ofar")]
+        [InlineData(typeof(OkatImplementation), "okat_okat")]
+        [InlineData(typeof(OmatImplementation), "omat_omat")]
+        [InlineData(typeof(FormImplementation), "form_form")]
+        [InlineData(typeof(FuttImplementation), "futt_futter")]
+        [InlineData(typeof(MatrImplementation), "matr_matr")]
+        [InlineData(typeof(LageImplementation), "lage_lagerplatz")]
+        [InlineData(typeof(SohlImplementation), "sohl_sohle")]
+        [InlineData(typeof(WeitImplementation), "weit_weite")]
+        [InlineData(typeof(ErleImplementation), "erle_erlebnis")]
+        [InlineData(typeof(BranImplementation), "bran_branche")]
+        [InlineData(typeof(AbsaImplementation), "absa_absa")]
+        [InlineData(typeof(RisiImplementation), "risi_risiko")]
+        [InlineData(typeof(HochImplementation), "hoch_hoch")]
+        public void Kennzeichentabellen(Type klasse, string kennzeichen)
         {
             var parameter = _Datenbank.Fuer(17);
             var service = Activator.CreateInstance(klasse);
@@ -175,22 +186,27 @@ namespace Implementationen.Tests
 
             var erstes = erstelle();
             var tabelle = erstes.GetType().Name.ToLowerInvariant();
-            Assert.Equal(new object[] { "1", string.Empty, (short)7, ElementStatus.Neu }, new[] { _Wert(erstes, tabelle + "_" + tabelle), _Wert(erstes, tabelle + "_bez"), _Wert(erstes, tabelle + "_editor"), erstes.Status });
+            var schluessel = erstes.GetType().GetProperty($"{tabelle}_key_{tabelle}");
+            Assert.Equal(new object[] { "1", string.Empty, (short)7, ElementStatus.Neu }, new[] { _Wert(erstes, kennzeichen), _Wert(erstes, tabelle + "_bez"), _Wert(erstes, tabelle + "_editor"), erstes.Status });
             Assert.NotNull(_Wert(erstes, tabelle + "_editdat"));
             Assert.False(speichere(erstes).HatFehler());
-            Assert.Equal(1, _Wert(erstes, $"{tabelle}_key_{tabelle}"));
+            Assert.Equal(schluessel == null ? null : (object)1, schluessel?.GetValue(erstes));
 
             var zweites = erstelle();
-            Assert.Equal("2", _Wert(zweites, tabelle + "_" + tabelle));
+            Assert.Equal("2", _Wert(zweites, kennzeichen));
             Assert.False(((FehlerObjekt)_Rufe(service, "SpeichereListe", parameter, _Liste(zweites.GetType(), zweites))).HatFehler());
-            Assert.Equal(2, _Wert(zweites, $"{tabelle}_key_{tabelle}"));
+            Assert.Equal(schluessel == null ? null : (object)2, schluessel?.GetValue(zweites));
 
             erstes.GetType().GetProperty(tabelle + "_bez").SetValue(erstes, "geändert");
             erstes.Status = ElementStatus.Geaendert;
             Assert.False(speichere(erstes).HatFehler());
-            Assert.Equal(1, _Wert(erstes, $"{tabelle}_key_{tabelle}"));
+            Assert.Equal(schluessel == null ? null : (object)1, schluessel?.GetValue(erstes));
             var alle = ((IEnumerable<IAbbildung>)_Rufe(service, "HoleAlle", parameter)).ToList();
-            Assert.Equal(new object[] { "geändert", string.Empty }, alle.OrderBy(x => _Wert(x, $"{tabelle}_key_{tabelle}")).Select(x => _Wert(x, tabelle + "_bez") ?? string.Empty));
+            Assert.Equal(new object[] { "geändert", string.Empty }, alle.OrderBy(x => _Wert(x, kennzeichen)).Select(x => _Wert(x, tabelle + "_bez") ?? string.Empty));
+
+            Assert.False(((FehlerObjekt)_Rufe(service, "Loesche", parameter, zweites)).HatFehler());
+            Assert.Equal("1", _Wert(((IEnumerable<IAbbildung>)_Rufe(service, "HoleAlle", parameter)).Single(), kennzeichen));
+            Assert.Empty((IEnumerable<IAbbildung>)_Rufe(service, "HoleAlle", _Datenbank.Fuer(19)));
         }
 
         [Theory]
@@ -299,12 +315,12 @@ namespace Implementationen.Tests
             return new Aeza { aeza_key_aebe = keyAebe, aeza_key_aeig = keyAeig, Status = ElementStatus.Neu };
         }
 
-        internal static object _Rufe(object service, string methode, params object[] argumente)
+        private static object _Rufe(object service, string methode, params object[] argumente)
         {
             return service.GetType().GetMethod(methode).Invoke(service, argumente);
         }
 
-        internal static IList _Liste(Type element, params IAbbildung[] zeilen)
+        private static IList _Liste(Type element, params IAbbildung[] zeilen)
         {
             var liste = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
             foreach (var zeile in zeilen)
@@ -314,7 +330,7 @@ namespace Implementationen.Tests
             return liste;
         }
 
-        internal static object _Wert(object element, string eigenschaft)
+        private static object _Wert(object element, string eigenschaft)
         {
             return element.GetType().GetProperty(eigenschaft).GetValue(element);
         }

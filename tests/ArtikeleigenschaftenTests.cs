@@ -9,7 +9,8 @@ using Xunit;
 namespace Implementationen.Tests
 {
     /// <summary>
-    /// Die Artikeleigenschaften: Farben mit ihrer Hierarchie, die Kennzeichentabellen, FEDAS und die Jobs.
+    /// Die Artikeleigenschaften: Farben mit ihrer Hierarchie, das Standardrisiko, die Warengruppeneinstellungen, FEDAS und die Jobs.
+    /// (Ihre Kennzeichentabellen prüft ArtikelTests.Kennzeichentabellen.)
     /// Jeder Test arbeitet unter einem eigenen Mandanten; die FEDAS-Stufen haben keinen.
     /// </summary>
     public class ArtikeleigenschaftenTests : IClassFixture<ArtikeleigenschaftenTests.Fedasstamm>
@@ -73,47 +74,6 @@ namespace Implementationen.Tests
             Assert.False(service.Speichere(parameter, geaendert).HatFehler());
             Assert.False(service.Speichere(parameter, _Farbe("5")).HatFehler());
             Assert.False(service.Speichere(_Datenbank.Fuer(23), _Farbe("78")).HatFehler());
-        }
-
-        [Theory]
-        [InlineData(typeof(FormImplementation), "form_form")]
-        [InlineData(typeof(FuttImplementation), "futt_futter")]
-        [InlineData(typeof(MatrImplementation), "matr_matr")]
-        [InlineData(typeof(LageImplementation), "lage_lagerplatz")]
-        [InlineData(typeof(SohlImplementation), "sohl_sohle")]
-        [InlineData(typeof(WeitImplementation), "weit_weite")]
-        [InlineData(typeof(ErleImplementation), "erle_erlebnis")]
-        [InlineData(typeof(BranImplementation), "bran_branche")]
-        [InlineData(typeof(AbsaImplementation), "absa_absa")]
-        [InlineData(typeof(RisiImplementation), "risi_risiko")]
-        [InlineData(typeof(HochImplementation), "hoch_hoch")]
-        public void Kennzeichentabellen(Type klasse, string kennzeichen)
-        {
-            var parameter = _Datenbank.Fuer(24);
-            var service = Activator.CreateInstance(klasse);
-            var tabelle = kennzeichen.Substring(0, 4);
-            Func<IAbbildung> erstelle = () => (IAbbildung)ArtikelTests._Rufe(service, "ErstelleNeuesElement", parameter);
-            Func<string, IAbbildung, FehlerObjekt> rufe = (methode, x) => (FehlerObjekt)ArtikelTests._Rufe(service, methode, parameter, x);
-
-            var erstes = erstelle();
-            Assert.Equal(new object[] { "1", string.Empty, (short)7, ElementStatus.Neu }, new[] { ArtikelTests._Wert(erstes, kennzeichen), ArtikelTests._Wert(erstes, tabelle + "_bez"), ArtikelTests._Wert(erstes, tabelle + "_editor"), erstes.Status });
-            Assert.NotNull(ArtikelTests._Wert(erstes, tabelle + "_editdat"));
-            Assert.False(rufe("Speichere", erstes).HatFehler());
-            var zweites = erstelle();
-            Assert.Equal("2", ArtikelTests._Wert(zweites, kennzeichen));
-            Assert.False(((FehlerObjekt)ArtikelTests._Rufe(service, "SpeichereListe", parameter, ArtikelTests._Liste(zweites.GetType(), zweites))).HatFehler());
-            erstes.GetType().GetProperty(tabelle + "_bez").SetValue(erstes, "geändert");
-            erstes.Status = ElementStatus.Geaendert;
-            Assert.False(rufe("Speichere", erstes).HatFehler());
-            if (erstes is Hoch hoch)
-            {
-                Assert.Equal(new[] { 1, 2 }, new[] { hoch.hoch_key_hoch, ((Hoch)zweites).hoch_key_hoch });
-            }
-
-            Assert.False(rufe("Loesche", zweites).HatFehler());
-            var uebrig = ((IEnumerable<IAbbildung>)ArtikelTests._Rufe(service, "HoleAlle", parameter)).Single();
-            Assert.Equal("1:geändert", ArtikelTests._Wert(uebrig, kennzeichen) + ":" + ArtikelTests._Wert(uebrig, tabelle + "_bez"));
-            Assert.Empty((IEnumerable<IAbbildung>)ArtikelTests._Rufe(service, "HoleAlle", _Datenbank.Fuer(25)));
         }
 
         [Fact]

@@ -1,19 +1,16 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Reflection;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {
     /// <summary>
     /// Der Datenzugriff einer Stufe der FEDAS-Nummer (fkat, ferl, fhpt, funt), deren eigenes Kennzeichen in der
-    /// Spalte &lt;tabelle&gt;_&lt;tabelle&gt; steht.
+    /// <see cref="DatenMapperBasis{T}.Kennzeichenspalte"/> steht.
     /// </summary>
     public abstract class FedasStufenMapperBasis<T> : DatenMapperBasis<T> where T : class, IAbbildung, new()
     {
-        private static readonly PropertyInfo _Kennzeichen = typeof(T).GetProperty(Tabelle + "_" + Tabelle);
-
         /// <summary>
         /// Alle Elemente, nach dem eigenen Kennzeichen sortiert.
         /// </summary>
@@ -30,9 +27,9 @@ namespace ElvoNex.Datenzugriff
             return new ObservableCollection<T>(HoleAlleSortiert(serverParameter).GroupBy(_KennzeichenVon).Select(x => x.First()));
         }
 
-        private static string _KennzeichenVon(T element)
+        private string _KennzeichenVon(T element)
         {
-            return (string)_Kennzeichen.GetValue(element);
+            return (string)typeof(T).GetProperty(Kennzeichenspalte).GetValue(element);
         }
     }
 }
