@@ -569,3 +569,125 @@ CREATE TABLE dbo.jobs (
     jobs_datum datetime NOT NULL,
     PRIMARY KEY (jobs_mandant, jobs_lfdnr)
 );
+
+CREATE TABLE dbo.sais (
+    sais_mandant int NOT NULL,
+    sais_key_saison smallint NOT NULL,
+    sais_saison tinyint NOT NULL,
+    sais_aktiv bit NOT NULL DEFAULT 0,
+    sais_bez varchar(50) NULL,
+    PRIMARY KEY (sais_mandant, sais_key_saison)
+);
+
+CREATE TABLE dbo.wgru (
+    wgru_mandant int NOT NULL,
+    wgru_warengrp varchar(10) NOT NULL,
+    wgru_bez varchar(50) NULL,
+    wgru_kurz varchar(15) NULL,
+    PRIMARY KEY (wgru_mandant, wgru_warengrp)
+);
+
+CREATE TABLE dbo.wass (
+    wass_mandant int NOT NULL,
+    wass_key_wass int NOT NULL,
+    wass_wass varchar(3) NOT NULL,
+    wass_bez varchar(50) NULL,
+    wass_editor smallint NULL,
+    wass_editdat datetime NULL,
+    PRIMARY KEY (wass_mandant, wass_key_wass)
+);
+
+CREATE TABLE dbo.mans (
+    mans_mandant int NOT NULL PRIMARY KEY,
+    mans_land varchar(3) NULL,
+    mans_spr varchar(10) NULL,
+    mans_gwv_betrag decimal(9, 2) NULL,
+    mans_gwv_rabatt_prozent decimal(5, 2) NULL,
+    mans_gwv_rabatt_reduziert_prozent decimal(5, 2) NULL,
+    mans_gwv_redgru varchar(3) NULL
+);
+
+CREATE TABLE dbo.land (
+    land_mandant int NOT NULL,
+    land_land varchar(3) NOT NULL,
+    land_landnr int NOT NULL DEFAULT 0,
+    land_iso char(2) NULL,
+    land_spr varchar(10) NULL,
+    land_typ tinyint NOT NULL DEFAULT 0,
+    PRIMARY KEY (land_mandant, land_land)
+);
+
+CREATE TABLE dbo.adre (
+    adre_mandant int NOT NULL,
+    adre_land varchar(3) NULL
+);
+
+GO
+CREATE TRIGGER dbo.land_td ON dbo.land FOR DELETE AS
+IF EXISTS (SELECT 1 FROM dbo.adre JOIN deleted ON adre_mandant = land_mandant AND adre_land = land_land)
+BEGIN
+    RAISERROR ('Cannot DELETE land because adre exists', 16, 1);
+    ROLLBACK TRANSACTION;
+END
+GO
+
+CREATE TABLE dbo.mwkz (
+    mwkz_mandant int NOT NULL,
+    mwkz_key_mwkz smallint NOT NULL,
+    mwkz_typ smallint NOT NULL DEFAULT 0,
+    PRIMARY KEY (mwkz_mandant, mwkz_key_mwkz)
+);
+
+CREATE TABLE dbo.mwst (
+    mwst_mandant int NOT NULL,
+    mwst_land varchar(3) NOT NULL,
+    mwst_key_mwkz smallint NOT NULL,
+    PRIMARY KEY (mwst_mandant, mwst_land, mwst_key_mwkz)
+);
+
+CREATE TABLE dbo.lfkn (
+    lfkn_mandant int NOT NULL,
+    lfkn_key_lief int NOT NULL,
+    lfkn_key_fili smallint NOT NULL,
+    PRIMARY KEY (lfkn_mandant, lfkn_key_lief, lfkn_key_fili)
+);
+
+CREATE TABLE dbo.lkor (
+    lkor_mandant int NOT NULL,
+    lkor_key_kund int NOT NULL,
+    lkor_key_fili smallint NOT NULL DEFAULT 0,
+    lkor_referenz varchar(50) NULL,
+    lkor_menge decimal(9, 2) NOT NULL DEFAULT 0,
+    lkor_punkte decimal(11, 2) NOT NULL DEFAULT 0,
+    lkor_punkte_unger decimal(11, 4) NOT NULL DEFAULT 0,
+    lkor_buchart tinyint NOT NULL,
+    lkor_budat datetime NOT NULL,
+    lkor_check_nummer int NULL,
+    lkor_lexp tinyint NOT NULL DEFAULT 0,
+    lkor_vk_wert decimal(11, 2) NOT NULL DEFAULT 0,
+    lkor_ausz_unger decimal(11, 4) NOT NULL DEFAULT 0,
+    lkor_ausz decimal(11, 2) NOT NULL DEFAULT 0,
+    lkor_editor smallint NULL,
+    lkor_editdat datetime NULL
+);
+
+CREATE TABLE dbo.sped (
+    sped_mandant int NOT NULL,
+    sped_key_sped int NOT NULL,
+    sped_bez varchar(50) NULL,
+    PRIMARY KEY (sped_mandant, sped_key_sped)
+);
+
+CREATE TABLE dbo.vere (
+    vere_mandant int NOT NULL,
+    vere_key_vere int NOT NULL,
+    vere_bez varchar(50) NULL,
+    PRIMARY KEY (vere_mandant, vere_key_vere)
+);
+
+CREATE TABLE dbo.liso (
+    liso_mandant int NOT NULL,
+    liso_key_liso int NOT NULL,
+    liso_bez varchar(50) NULL,
+    PRIMARY KEY (liso_mandant, liso_key_liso)
+);

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
-using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 using Xunit;
 
@@ -16,7 +14,6 @@ namespace Implementationen.Tests
     public class ArtikelTests : IClassFixture<Datenbank>
     {
         private readonly Datenbank _Datenbank;
-        private readonly AbfragenAusfuehrer _Ausfuehrer = new AbfragenAusfuehrer();
 
         public ArtikelTests(Datenbank datenbank)
         {
@@ -56,7 +53,7 @@ namespace Implementationen.Tests
         {
             var parameter = _Artikelstamm(12);
             var service = new AeanImplementation();
-            _Sql(parameter, "INSERT INTO dbo.aean (aean_mandant, aean_ean13, aean_key_agru, aean_key_aaus, aean_pos_ref, aean_key_lief) VALUES " +
+            Datenbank.Sql(parameter, "INSERT INTO dbo.aean (aean_mandant, aean_ean13, aean_key_agru, aean_key_aaus, aean_pos_ref, aean_key_lief) VALUES " +
                             "(12, '4000000000017', 10, 1, 1, NULL), (12, '4000000000024', 10, 1, 3, 6), (12, '4000000000031', 10, 2, 1, NULL), (12, '4000000000048', 20, 1, 1, NULL)");
 
             Assert.Equal(new[] { "4000000000017", "4000000000024" }, service.HoleEanListeFuer(parameter, 10, 1).OrderBy(x => x));
@@ -177,6 +174,7 @@ namespace Implementationen.Tests
         [InlineData(typeof(AbsaImplementation), "absa_absa")]
         [InlineData(typeof(RisiImplementation), "risi_risiko")]
         [InlineData(typeof(HochImplementation), "hoch_hoch")]
+        [InlineData(typeof(WassImplementation), "wass_wass")]
         public void Kennzeichentabellen(Type klasse, string kennzeichen)
         {
             var parameter = _Datenbank.Fuer(17);
@@ -221,6 +219,10 @@ namespace Implementationen.Tests
         [InlineData(typeof(AmkoImplementation))]
         [InlineData(typeof(PrakImplementation))]
         [InlineData(typeof(PrapImplementation))]
+        [InlineData(typeof(SpedImplementation))]
+        [InlineData(typeof(VereImplementation))]
+        [InlineData(typeof(MwkzImplementation))]
+        [InlineData(typeof(LisoImplementation))]
         public void Einfache_Tabellen(Type klasse)
         {
             var parameter = _Datenbank.Fuer(18);
@@ -290,8 +292,8 @@ namespace Implementationen.Tests
             var groessen = new[] { "D:1:36", "D:2:37", "D:3:38", "K:1:S", "K:2:M" }.Select(x => x.Split(':'))
                 .Select(x => new Grps { grps_gg = x[0], grps_pos_ref = byte.Parse(x[1]), grps_groesse = x[2], grps_druck = x[2], Status = ElementStatus.Neu }).ToList();
             Assert.False(new GrpsImplementation().SpeichereListe(parameter, groessen).HatFehler());
-            _Sql(parameter, $"INSERT INTO dbo.lief (lief_mandant, lief_key_lief, lief_kurz) VALUES ({mandant}, 5, 'Lief5'), ({mandant}, 6, 'Lief6')");
-            _Sql(parameter, $"INSERT INTO dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_farbe, aaus_bild_name) VALUES ({mandant}, 10, 1, 'ROT', NULL), ({mandant}, 10, 2, 'BLA', 'bild.jpg')");
+            Datenbank.Sql(parameter, $"INSERT INTO dbo.lief (lief_mandant, lief_key_lief, lief_kurz) VALUES ({mandant}, 5, 'Lief5'), ({mandant}, 6, 'Lief6')");
+            Datenbank.Sql(parameter, $"INSERT INTO dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_farbe, aaus_bild_name) VALUES ({mandant}, 10, 1, 'ROT', NULL), ({mandant}, 10, 2, 'BLA', 'bild.jpg')");
             return parameter;
         }
 
@@ -335,9 +337,5 @@ namespace Implementationen.Tests
             return element.GetType().GetProperty(eigenschaft).GetValue(element);
         }
 
-        private void _Sql(ServerParameter parameter, string sql)
-        {
-            _Ausfuehrer.FuehreStatementAus(parameter, sql, new IDataParameter[0], CommandType.Text);
-        }
     }
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
-using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 using Xunit;
 
@@ -19,11 +17,11 @@ namespace Implementationen.Tests
         {
             public Fedasstamm()
             {
-                _Sql(Parameter, "INSERT INTO dbo.fkat (fkat_fkat, fkat_bez) VALUES ('2', 'Textil'), ('1', 'Schuhe')");
-                _Sql(Parameter, "INSERT INTO dbo.ferl (ferl_fkat, ferl_ferl, ferl_bez) VALUES ('1', '23', 'Fußball'), ('2', '10', 'Laufen Textil'), ('1', '10', 'Laufen')");
-                _Sql(Parameter, "INSERT INTO dbo.fhpt (fhpt_fkat, fhpt_ferl, fhpt_fhpt, fhpt_bez) VALUES ('1', '10', '01', 'Straße')");
-                _Sql(Parameter, "INSERT INTO dbo.funt (funt_fkat, funt_ferl, funt_fhpt, funt_funt, funt_bez) VALUES ('1', '10', '01', '2', 'Stabil'), ('2', '10', '01', '1', 'Neutral Textil'), ('1', '10', '01', '1', 'Neutral Schuh')");
-                _Sql(Parameter, "INSERT INTO dbo.ftext (ftext_mandant, ftext_fkat, ftext_ferl, ftext_fhpt, ftext_funt, ftext_bez) VALUES (1, '1', '10', '01', '1', 'Laufschuh neutral')");
+                Datenbank.Sql(Parameter, "INSERT INTO dbo.fkat (fkat_fkat, fkat_bez) VALUES ('2', 'Textil'), ('1', 'Schuhe')");
+                Datenbank.Sql(Parameter, "INSERT INTO dbo.ferl (ferl_fkat, ferl_ferl, ferl_bez) VALUES ('1', '23', 'Fußball'), ('2', '10', 'Laufen Textil'), ('1', '10', 'Laufen')");
+                Datenbank.Sql(Parameter, "INSERT INTO dbo.fhpt (fhpt_fkat, fhpt_ferl, fhpt_fhpt, fhpt_bez) VALUES ('1', '10', '01', 'Straße')");
+                Datenbank.Sql(Parameter, "INSERT INTO dbo.funt (funt_fkat, funt_ferl, funt_fhpt, funt_funt, funt_bez) VALUES ('1', '10', '01', '2', 'Stabil'), ('2', '10', '01', '1', 'Neutral Textil'), ('1', '10', '01', '1', 'Neutral Schuh')");
+                Datenbank.Sql(Parameter, "INSERT INTO dbo.ftext (ftext_mandant, ftext_fkat, ftext_ferl, ftext_fhpt, ftext_funt, ftext_bez) VALUES (1, '1', '10', '01', '1', 'Laufschuh neutral')");
             }
         }
 
@@ -47,7 +45,7 @@ namespace Implementationen.Tests
             Assert.Equal(new[] { "1", "9" }, service.HoleAlleEinstellig(parameter).Select(x => x.farb_farbe).OrderBy(x => x));
             Assert.Equal(new[] { "12", "91" }, service.HoleAlleZweistellig(parameter).Select(x => x.farb_farbe).OrderBy(x => x));
             Assert.Null(service.HoleStandardFarbe(parameter));
-            _Sql(parameter, "INSERT INTO dbo.opti (opti_mandant, opti_option, opti_wert) VALUES (21, 33, '91')");
+            Datenbank.Sql(parameter, "INSERT INTO dbo.opti (opti_mandant, opti_option, opti_wert) VALUES (21, 33, '91')");
             Assert.Equal("91", service.HoleStandardFarbe(parameter).farb_farbe);
 
             var doppelt = service.Speichere(parameter, _Farbe("12"));
@@ -62,7 +60,7 @@ namespace Implementationen.Tests
         {
             var parameter = _Datenbank.Fuer(22);
             var service = new FarbImplementation();
-            _Sql(parameter, "INSERT INTO dbo.opti (opti_mandant, opti_option, opti_wert) VALUES (22, 512, '1')");
+            Datenbank.Sql(parameter, "INSERT INTO dbo.opti (opti_mandant, opti_option, opti_wert) VALUES (22, 512, '1')");
             Assert.False(service.Speichere(parameter, _Farbe("1")).HatFehler());
             Assert.False(service.Speichere(parameter, _Farbe("12")).HatFehler());
 
@@ -158,9 +156,5 @@ namespace Implementationen.Tests
             return new Farb { farb_farbe = farbe, farb_bez = "Farbe " + farbe, Status = ElementStatus.Neu };
         }
 
-        private static void _Sql(ServerParameter parameter, string sql)
-        {
-            new AbfragenAusfuehrer().FuehreStatementAus(parameter, sql, new IDataParameter[0], CommandType.Text);
-        }
     }
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.IO;
+using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 
 namespace Implementationen.Tests
@@ -28,6 +30,14 @@ namespace Implementationen.Tests
         public ServerParameter Fuer(int mandant)
         {
             return new ServerParameter { Mandant = mandant, Editor = 7, UserId = "tester", DbServer = "127.0.0.1", DbName = _Name };
+        }
+
+        /// <summary>
+        /// Führt ein Statement ohne Parameter auf der Datenbank der Serverparameter aus (Testdaten).
+        /// </summary>
+        public static void Sql(ServerParameter parameter, string sql)
+        {
+            new AbfragenAusfuehrer().FuehreStatementAus(parameter, sql, new IDataParameter[0], CommandType.Text);
         }
 
         public void Dispose()

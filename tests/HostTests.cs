@@ -103,5 +103,16 @@ namespace Implementationen.Tests
             Assert.Null(fedas.HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "fedas", "9")).Single());
             Assert.False(fedas.IstFedasGueltig(parameter, "12345"));
         }
+
+        [Fact]
+        public void ClientSpeichertUndPrueftWarengruppenUeberDenHost()
+        {
+            var parameter = _Datenbank.Fuer(3);
+            var warengruppen = Client<IWgruService>(_Datenbank.Port, "WgruImplementation");
+            Assert.Empty(warengruppen.SpeichereWarengruppeMitHierarchie(parameter, "123", "Schuhe").Fehlermeldungen);
+            Assert.Empty(warengruppen.Speichere(parameter, new Wgru { wgru_warengrp = "45", Status = ElementStatus.Neu }).Fehlermeldungen);
+            Assert.Equal(new[] { "1", "12", "123", "45" }, warengruppen.HoleAlle(parameter).Select(x => x.wgru_warengrp).OrderBy(x => x));
+            Assert.Equal("Warengruppe 45: die übergeordnete Warengruppe 4 gibt es nicht.", warengruppen.PruefeWarengruppenhierarchie(parameter).Fehlermeldungen.Single().Fehlermeldung);
+        }
     }
 }

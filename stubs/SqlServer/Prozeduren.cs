@@ -12,7 +12,8 @@ namespace SqlServer.StandIn
         public static readonly Dictionary<string, Func<Prozeduraufruf, DataTable>> Alle =
             new Dictionary<string, Func<Prozeduraufruf, DataTable>>(StringComparer.OrdinalIgnoreCase)
             {
-                { "Check_Farbhierarchie", Farbhierarchie.Pruefe },
+                { "Check_Farbhierarchie", Hierarchie.Farben },
+                { "SWR_Check_Wgruhierarchie", Hierarchie.Warengruppen },
                 { "SWR_Preislagen_Aktualisieren", Auswertungsdaten.PreislagenAktualisieren },
                 { "Update_Bkor_Auswertungsdaten", Auswertungsdaten.AuswertungsdatenAktualisieren }
             };

@@ -1,4 +1,5 @@
-// Stand-in for Microsoft SQL Server: rewrites the T-SQL that the project sends and SQLite lacks.
+// Stand-in for Microsoft SQL Server: rewrites the T-SQL that the project sends and SQLite lacks, and the schema's
+// batch separators (GO) and delete triggers that refuse with RAISERROR and ROLLBACK (as BEFORE DELETE ... RAISE(ABORT)).
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -11,6 +12,11 @@ namespace SqlServer.StandIn
             sql = Regex.Replace(sql, @"\bdbo\.", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\s*WITH\s*\(\s*NOLOCK\s*\)", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bLEN\s*\(", "length(", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"^\s*GO\s*$", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Multiline);
+            sql = Regex.Replace(sql, @"CREATE TRIGGER (\w+) ON (\w+) FOR DELETE AS\s+IF EXISTS \(SELECT 1 FROM (\w+) JOIN deleted ON (.*?)\)\s+BEGIN\s+RAISERROR\s*\(\s*('[^']*')[^;]*;\s*ROLLBACK TRANSACTION;\s*END",
+                x => $"CREATE TRIGGER {x.Groups[1]} BEFORE DELETE ON {x.Groups[2]} FOR EACH ROW WHEN EXISTS (SELECT 1 FROM {x.Groups[3]} WHERE " +
+                     Regex.Replace(x.Groups[4].Value, $@"\b{x.Groups[2]}_", $"OLD.{x.Groups[2]}_") + $") BEGIN SELECT RAISE(ABORT, {x.Groups[5]}); END;",
+                RegexOptions.IgnoreCase | RegexOptions.Singleline);
             sql = Funktion(sql, "LEFT", (text, anzahl) => $"substr({text}, 1, {anzahl})");
             sql = Funktion(sql, "RIGHT", (text, anzahl) => $"substr({text}, max(length({text}) - ({anzahl}) + 1, 1))");
             var top = Regex.Match(sql, @"^(\s*SELECT\s+)TOP\s*\(?\s*(\d+)\s*\)?\s+(.*?)[\s;]*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);

@@ -37,7 +37,7 @@ namespace Implementationen
 
         public Land ErmittelDbLandAusIsoLand(ServerParameter serverParameter, string isoLand)
         {
-            var ergebnis = _IsoMapper.ErstelleWerteListeAus2StellenIso(isoLand);
+            var ergebnis = _IsoMapper.ErstelleWerteListeAus2StellenIso(serverParameter, isoLand);
             if (ergebnis.Count == 0) return _HoleLandFuerMandanten(serverParameter);
             var filter = _ErstelleFilterAusListe(ergebnis);
             return _HoleLandUeberFilter(serverParameter, filter);

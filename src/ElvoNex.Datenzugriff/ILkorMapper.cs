@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface ILkorMapper : IDatenMapper<Lkor>
+    {
+        Lkor HoleTreuepunkteFuer(ServerParameter parameter, int keyKund);
+    }
+}

@@ -1,0 +1,11 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IMansMapper : IDatenMapper<Mans>
+    {
+        Mans HoleStandardwerteMitBezeichnung(ServerParameter parameter);
+
+        void SpeichereGwvMandantenstammdaten(ServerParameter parameter, GwvMandantendaten mandantenstammdaten);
+    }
+}

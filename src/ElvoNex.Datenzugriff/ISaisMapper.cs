@@ -1,0 +1,10 @@
+using System.Collections.ObjectModel;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface ISaisMapper : IDatenMapper<Sais>
+    {
+        ObservableCollection<Sais> ErmittleSaisonsNachOptionen(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IWassMapper : IDatenMapper<Wass>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}
