@@ -691,3 +691,211 @@ CREATE TABLE dbo.liso (
     liso_bez varchar(50) NULL,
     PRIMARY KEY (liso_mandant, liso_key_liso)
 );
+
+CREATE TABLE dbo.acod (
+    acod_mandant int NOT NULL,
+    acod_aktionscode int NOT NULL,
+    acod_bez varchar(50) NULL,
+    acod_editor smallint NULL,
+    acod_editdat datetime NULL,
+    PRIMARY KEY (acod_mandant, acod_aktionscode)
+);
+
+CREATE TABLE dbo.bugr (
+    bugr_mandant int NOT NULL,
+    bugr_grund varchar(3) NOT NULL,
+    bugr_bez varchar(50) NULL,
+    bugr_editor smallint NULL,
+    bugr_editdat datetime NULL,
+    PRIMARY KEY (bugr_mandant, bugr_grund)
+);
+
+CREATE TABLE dbo.bute (
+    bute_mandant int NOT NULL,
+    bute_bute varchar(10) NOT NULL,
+    PRIMARY KEY (bute_mandant, bute_bute)
+);
+
+CREATE TABLE dbo.brei (
+    brei_mandant int NOT NULL,
+    brei_key_brei int NOT NULL,
+    brei_brei varchar(3) NOT NULL,
+    brei_bez varchar(50) NULL,
+    brei_editor smallint NULL,
+    brei_editdat datetime NULL,
+    PRIMARY KEY (brei_mandant, brei_key_brei)
+);
+
+CREATE TABLE dbo.einl (
+    einl_mandant int NOT NULL,
+    einl_key_einl int NOT NULL,
+    einl_einl varchar(3) NOT NULL,
+    einl_bez varchar(50) NULL,
+    einl_editor smallint NULL,
+    einl_editdat datetime NULL,
+    PRIMARY KEY (einl_mandant, einl_key_einl)
+);
+
+CREATE TABLE dbo.etgr (
+    etgr_mandant int NOT NULL,
+    etgr_key_etgr int NOT NULL,
+    PRIMARY KEY (etgr_mandant, etgr_key_etgr)
+);
+
+CREATE TABLE dbo.zaar (
+    zaar_mandant int NOT NULL,
+    zaar_zahlungsart tinyint NOT NULL,
+    zaar_bez varchar(50) NULL,
+    zaar_aktiv bit NOT NULL DEFAULT 1,
+    zaar_beleg tinyint NOT NULL DEFAULT 0,
+    zaar_reihenfolge smallint NOT NULL DEFAULT 0,
+    zaar_editor smallint NULL,
+    zaar_editdat datetime NULL,
+    PRIMARY KEY (zaar_mandant, zaar_zahlungsart)
+);
+
+CREATE TABLE dbo.krka (
+    krka_mandant int NOT NULL,
+    krka_kartentyp varchar(3) NOT NULL,
+    krka_bez varchar(50) NULL,
+    krka_provsatz decimal(5, 2) NOT NULL DEFAULT 0,
+    krka_editor smallint NULL,
+    krka_editdat datetime NULL,
+    PRIMARY KEY (krka_mandant, krka_kartentyp)
+);
+
+CREATE TABLE dbo.guta (
+    guta_mandant int NOT NULL,
+    guta_key_guta int NOT NULL,
+    guta_nummer varchar(3) NOT NULL,
+    guta_bez varchar(50) NULL,
+    guta_editor smallint NULL,
+    guta_editdat datetime NULL,
+    PRIMARY KEY (guta_mandant, guta_key_guta)
+);
+
+CREATE TABLE dbo.jzkz (
+    jzkz_mandant int NOT NULL,
+    jzkz_jzkz tinyint NOT NULL,
+    jzkz_bez varchar(50) NULL,
+    jzkz_editor smallint NULL,
+    jzkz_editdat datetime NULL,
+    PRIMARY KEY (jzkz_mandant, jzkz_jzkz)
+);
+
+CREATE TABLE dbo.redu (
+    redu_mandant int NOT NULL,
+    redu_redgru varchar(3) NOT NULL,
+    redu_bez varchar(50) NULL,
+    redu_editor smallint NULL,
+    redu_editdat datetime NULL,
+    PRIMARY KEY (redu_mandant, redu_redgru)
+);
+
+CREATE TABLE dbo.reer (
+    reer_mandant int NOT NULL,
+    reer_reer varchar(3) NOT NULL,
+    reer_bez varchar(50) NULL,
+    reer_editor smallint NULL,
+    reer_editdat datetime NULL,
+    PRIMARY KEY (reer_mandant, reer_reer)
+);
+
+CREATE TABLE dbo.rekl (
+    rekl_mandant int NOT NULL,
+    rekl_reklgru varchar(3) NOT NULL,
+    rekl_bez varchar(50) NULL,
+    rekl_editor smallint NULL,
+    rekl_editdat datetime NULL,
+    PRIMARY KEY (rekl_mandant, rekl_reklgru)
+);
+
+CREATE TABLE dbo.rela (
+    rela_mandant int NOT NULL,
+    rela_rela varchar(3) NOT NULL,
+    rela_bez varchar(50) NULL,
+    rela_editor smallint NULL,
+    rela_editdat datetime NULL,
+    PRIMARY KEY (rela_mandant, rela_rela)
+);
+
+CREATE TABLE dbo.rema (
+    rema_mandant int NOT NULL,
+    rema_rema varchar(3) NOT NULL,
+    rema_bez varchar(50) NULL,
+    rema_editor smallint NULL,
+    rema_editdat datetime NULL,
+    PRIMARY KEY (rema_mandant, rema_rema)
+);
+
+CREATE TABLE dbo.reva (
+    reva_mandant int NOT NULL,
+    reva_reva varchar(3) NOT NULL,
+    reva_bez varchar(50) NULL,
+    reva_revk decimal(11, 2) NOT NULL DEFAULT 0,
+    reva_key_mwkz smallint NOT NULL DEFAULT 0,
+    reva_editor smallint NULL,
+    reva_editdat datetime NULL,
+    PRIMARY KEY (reva_mandant, reva_reva)
+);
+
+CREATE TABLE dbo.rabf (
+    rabf_mandant int NOT NULL,
+    rabf_typ tinyint NOT NULL,
+    rabf_key_rabk int NOT NULL,
+    rabf_key_aaus int NOT NULL,
+    PRIMARY KEY (rabf_mandant, rabf_typ, rabf_key_rabk, rabf_key_aaus)
+);
+
+CREATE TABLE dbo.rabk (
+    rabk_mandant int NOT NULL,
+    rabk_key_rabk int NOT NULL,
+    PRIMARY KEY (rabk_mandant, rabk_key_rabk)
+);
+
+CREATE TABLE dbo.rabm (
+    rabm_mandant int NOT NULL,
+    rabm_key_rabm int NOT NULL,
+    PRIMARY KEY (rabm_mandant, rabm_key_rabm)
+);
+
+CREATE TABLE dbo.prae (
+    prae_mandant int NOT NULL,
+    prae_praemie varchar(10) NOT NULL,
+    PRIMARY KEY (prae_mandant, prae_praemie)
+);
+
+CREATE TABLE dbo.refn (
+    refn_mandant int NOT NULL,
+    refn_key_refn int NOT NULL,
+    PRIMARY KEY (refn_mandant, refn_key_refn)
+);
+
+CREATE TABLE dbo.bldi (
+    bldi_mandant int NOT NULL,
+    bldi_key_bldi int NOT NULL,
+    PRIMARY KEY (bldi_mandant, bldi_key_bldi)
+);
+
+CREATE TABLE dbo.diku (
+    diku_mandant int NOT NULL,
+    diku_key_diku int NOT NULL,
+    PRIMARY KEY (diku_mandant, diku_key_diku)
+);
+
+CREATE TABLE dbo.beig (
+    beig_mandant int NOT NULL,
+    beig_eigenschaft varchar(3) NOT NULL,
+    beig_bez varchar(50) NULL,
+    beig_editor smallint NULL,
+    beig_editdat datetime NULL,
+    PRIMARY KEY (beig_mandant, beig_eigenschaft)
+);
+
+CREATE TABLE dbo.bank (
+    bank_mandant int NOT NULL,
+    bank_key_bank int NOT NULL,
+    bank_nummer int NOT NULL,
+    bank_typ tinyint NOT NULL DEFAULT 0,
+    PRIMARY KEY (bank_mandant, bank_key_bank, bank_nummer)
+);

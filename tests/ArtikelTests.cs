@@ -175,23 +175,43 @@ namespace Implementationen.Tests
         [InlineData(typeof(RisiImplementation), "risi_risiko")]
         [InlineData(typeof(HochImplementation), "hoch_hoch")]
         [InlineData(typeof(WassImplementation), "wass_wass")]
+        [InlineData(typeof(AcodImplementation), "acod_aktionscode")]
+        [InlineData(typeof(BugrImplementation), "bugr_grund")]
+        [InlineData(typeof(KrkaImplementation), "krka_kartentyp")]
+        [InlineData(typeof(JzkzImplementation), "jzkz_jzkz")]
+        [InlineData(typeof(ReduImplementation), "redu_redgru")]
+        [InlineData(typeof(ReerImplementation), "reer_reer")]
+        [InlineData(typeof(ReklImplementation), "rekl_reklgru")]
+        [InlineData(typeof(RelaImplementation), "rela_rela")]
+        [InlineData(typeof(RemaImplementation), "rema_rema")]
+        [InlineData(typeof(BeigImplementation), "beig_eigenschaft")]
+        [InlineData(typeof(BreiImplementation), "brei_brei")]
+        [InlineData(typeof(EinlImplementation), "einl_einl")]
+        [InlineData(typeof(GutaImplementation), "guta_nummer")]
         public void Kennzeichentabellen(Type klasse, string kennzeichen)
         {
             var parameter = _Datenbank.Fuer(17);
             var service = Activator.CreateInstance(klasse);
             Func<IAbbildung> erstelle = () => (IAbbildung)_Rufe(service, "ErstelleNeuesElement", parameter);
             Func<IAbbildung, FehlerObjekt> speichere = x => (FehlerObjekt)_Rufe(service, "Speichere", parameter, x);
+            Func<IAbbildung, string> code = x => Convert.ToString(_Wert(x, kennzeichen));
 
             var erstes = erstelle();
             var tabelle = erstes.GetType().Name.ToLowerInvariant();
             var schluessel = erstes.GetType().GetProperty($"{tabelle}_key_{tabelle}");
-            Assert.Equal(new object[] { "1", string.Empty, (short)7, ElementStatus.Neu }, new[] { _Wert(erstes, kennzeichen), _Wert(erstes, tabelle + "_bez"), _Wert(erstes, tabelle + "_editor"), erstes.Status });
+            Assert.Equal(new object[] { "1", string.Empty, (short)7, ElementStatus.Neu }, new[] { code(erstes), _Wert(erstes, tabelle + "_bez"), _Wert(erstes, tabelle + "_editor"), erstes.Status });
             Assert.NotNull(_Wert(erstes, tabelle + "_editdat"));
             Assert.False(speichere(erstes).HatFehler());
             Assert.Equal(schluessel == null ? null : (object)1, schluessel?.GetValue(erstes));
+            if (schluessel == null)
+            {
+                var doppelt = erstelle();
+                erstes.GetType().GetProperty(kennzeichen).SetValue(doppelt, _Wert(erstes, kennzeichen));
+                Assert.True(speichere(doppelt).HatFehler());
+            }
 
             var zweites = erstelle();
-            Assert.Equal("2", _Wert(zweites, kennzeichen));
+            Assert.Equal("2", code(zweites));
             Assert.False(((FehlerObjekt)_Rufe(service, "SpeichereListe", parameter, _Liste(zweites.GetType(), zweites))).HatFehler());
             Assert.Equal(schluessel == null ? null : (object)2, schluessel?.GetValue(zweites));
 
@@ -200,10 +220,10 @@ namespace Implementationen.Tests
             Assert.False(speichere(erstes).HatFehler());
             Assert.Equal(schluessel == null ? null : (object)1, schluessel?.GetValue(erstes));
             var alle = ((IEnumerable<IAbbildung>)_Rufe(service, "HoleAlle", parameter)).ToList();
-            Assert.Equal(new object[] { "geändert", string.Empty }, alle.OrderBy(x => _Wert(x, kennzeichen)).Select(x => _Wert(x, tabelle + "_bez") ?? string.Empty));
+            Assert.Equal(new object[] { "geändert", string.Empty }, alle.OrderBy(code).Select(x => _Wert(x, tabelle + "_bez") ?? string.Empty));
 
             Assert.False(((FehlerObjekt)_Rufe(service, "Loesche", parameter, zweites)).HatFehler());
-            Assert.Equal("1", _Wert(((IEnumerable<IAbbildung>)_Rufe(service, "HoleAlle", parameter)).Single(), kennzeichen));
+            Assert.Equal("1", code(((IEnumerable<IAbbildung>)_Rufe(service, "HoleAlle", parameter)).Single()));
             Assert.Empty((IEnumerable<IAbbildung>)_Rufe(service, "HoleAlle", _Datenbank.Fuer(19)));
         }
 
@@ -223,6 +243,12 @@ namespace Implementationen.Tests
         [InlineData(typeof(VereImplementation))]
         [InlineData(typeof(MwkzImplementation))]
         [InlineData(typeof(LisoImplementation))]
+        [InlineData(typeof(RabkImplementation))]
+        [InlineData(typeof(RabmImplementation))]
+        [InlineData(typeof(RefnImplementation))]
+        [InlineData(typeof(BldiImplementation))]
+        [InlineData(typeof(DikuImplementation))]
+        [InlineData(typeof(EtgrImplementation))]
         public void Einfache_Tabellen(Type klasse)
         {
             var parameter = _Datenbank.Fuer(18);

@@ -114,5 +114,23 @@ namespace Implementationen.Tests
             Assert.Equal(new[] { "1", "12", "123", "45" }, warengruppen.HoleAlle(parameter).Select(x => x.wgru_warengrp).OrderBy(x => x));
             Assert.Equal("Warengruppe 45: die übergeordnete Warengruppe 4 gibt es nicht.", warengruppen.PruefeWarengruppenhierarchie(parameter).Fehlermeldungen.Single().Fehlermeldung);
         }
+
+        [Fact]
+        public void ClientLegtZahlungsartenUndRabattlistenUeberDenHostAn()
+        {
+            var parameter = _Datenbank.Fuer(4);
+            var zahlungsarten = Client<IZaarService>(_Datenbank.Port, "ZaarImplementation");
+            Assert.Equal(new byte[] { 1, 1, 2 }, new[] { "Bar", "Bar", "Karte" }.Select((x, i) => zahlungsarten.ErstelleNeuesElement(parameter, x, i < 2).zaar_zahlungsart));
+            Assert.Equal("Bar", zahlungsarten.LadeZahlungsart(parameter, 1).zaar_bez);
+            Assert.Null(zahlungsarten.LadeZahlungsartAnhandBezeichnung(parameter, "Karte"));
+            Assert.Equal("Bar", new ZaarImplementation().HoleAlle(parameter).Single().zaar_bez);
+
+            var rabatte = Client<IRabfService>(_Datenbank.Port, "RabfImplementation");
+            var liste = new List<Rabf> { new Rabf { rabf_typ = 1, rabf_key_rabk = 5, rabf_key_aaus = 1 }, new Rabf { rabf_typ = 1, rabf_key_rabk = 5, rabf_key_aaus = 2 } };
+            Assert.Empty(rabatte.SpeichereListeInTransaktion(parameter, liste).Fehlermeldungen);
+            liste[1].rabf_key_rabk = 6;
+            Assert.ThrowsAny<FaultException>(() => rabatte.SpeichereListeInTransaktion(parameter, liste));
+            Assert.Equal(new[] { 1, 2 }, new RabfImplementation().HoleAlle(parameter).Select(x => x.rabf_key_aaus).OrderBy(x => x));
+        }
     }
 }

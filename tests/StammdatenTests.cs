@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using ElvoNex.Resourcen;
@@ -9,8 +10,10 @@ using Xunit;
 namespace Implementationen.Tests
 {
     /// <summary>
-    /// Saisons, Warengruppen, Länder, Mehrwertsteuer, Lieferantenfilialen und Treuepunkte. (Die Wasserschutzklassen prüft
-    /// ArtikelTests.Kennzeichentabellen, Spediteure, Vertreter, Mehrwertsteuerkennzeichen und Liso ArtikelTests.Einfache_Tabellen.)
+    /// Saisons, Warengruppen, Länder, Mehrwertsteuer, Lieferantenfilialen, Treuepunkte, Buchungstexte, Prämien, Zahlungs- und
+    /// Versandarten, Rabattlisten und Bankdaten. (Die Wasserschutzklassen und die Kennzeichentabellen des Verkaufs prüft
+    /// ArtikelTests.Kennzeichentabellen, Spediteure, Vertreter, Mehrwertsteuerkennzeichen, Liso und die übrigen einfachen Tabellen
+    /// ArtikelTests.Einfache_Tabellen.)
     /// Jeder Test arbeitet unter einem eigenen Mandanten.
     /// </summary>
     public class StammdatenTests : IClassFixture<Datenbank>
@@ -205,6 +208,103 @@ namespace Implementationen.Tests
             Assert.Equal(StaticsResourcen.Resourcen["DieTreuepunkteDuerfenNichtKleinerAls0Sein"], service.ErstelleNeuenTreuepunkteFuer(parameter, 100, stand).Fehlermeldungen.Single().Fehlermeldung);
             Assert.Equal(5, service.HoleAlle(parameter).Count);
             Assert.Equal(0m, service.HoleTreuepunkteFuer(parameter, 300).lkor_punkte);
+        }
+
+        [Fact]
+        public void Buchungstexte_und_Praemien()
+        {
+            var parameter = _Datenbank.Fuer(43);
+            Datenbank.Sql(parameter, "INSERT INTO dbo.bute (bute_mandant, bute_bute) VALUES (43, 'B1'), (44, 'B2')");
+            Datenbank.Sql(parameter, "INSERT INTO dbo.prae (prae_mandant, prae_praemie) VALUES (43, 'P1')");
+
+            Assert.Equal("B1", new ButeImplementation().HoleFuer(parameter, "B1").bute_bute);
+            Assert.Null(new ButeImplementation().HoleFuer(parameter, "B2"));
+            var praemien = new PraeImplementation();
+            Assert.Equal(new[] { true, false, false }, new[] { "P1", "P2", " " }.Select(x => praemien.IstPraemieVorhanden(parameter, x)));
+            Assert.True(new EtgrImplementation().PeuefeObBezeichnungVorhanden(parameter, "beliebig"));
+        }
+
+        [Fact]
+        public void Zahlungsarten()
+        {
+            var parameter = _Datenbank.Fuer(44);
+            Datenbank.Sql(parameter, "INSERT INTO dbo.zaar (zaar_mandant, zaar_zahlungsart, zaar_bez) VALUES (44, 1, 'Bar'), (44, 3, 'Karte')");
+            var service = new ZaarImplementation();
+
+            var scheck = service.ErstelleNeuesElement(parameter, "Scheck", false);
+            Assert.Equal(new object[] { (byte)2, true, (byte)0, (short)0, (short)7, ElementStatus.Neu }, new object[] { scheck.zaar_zahlungsart, scheck.zaar_aktiv, scheck.zaar_beleg, scheck.zaar_reihenfolge, scheck.zaar_editor, scheck.Status });
+            Assert.Null(service.LadeZahlungsartAnhandBezeichnung(parameter, "Scheck"));
+            Assert.Equal(3, service.ErstelleNeuesElement(parameter, "Karte", true).zaar_zahlungsart);
+            Assert.Equal(2, service.ErstelleNeuesElement(parameter, "Scheck", true).zaar_zahlungsart);
+            Assert.Equal("Scheck", service.LadeZahlungsart(parameter, 2).zaar_bez);
+            Assert.Equal(2, service.LadeZahlungsartAnhandBezeichnung(parameter, "Scheck").zaar_zahlungsart);
+            Assert.Equal(4, service.ErstelleNeuesElement(parameter, "Gutschein", false).zaar_zahlungsart);
+            Assert.Equal(3, service.HoleAlle(parameter).Count);
+        }
+
+        [Fact]
+        public void Versandarten()
+        {
+            var parameter = _Datenbank.Fuer(45);
+            var service = new RevaImplementation();
+
+            var post = service.ErstelleNeuesElement(parameter, "Post", MwstTyp.Ermaessigt, 4.9m, true);
+            Assert.Equal(new object[] { "1", "Post", 4.9m, (short)2 }, new object[] { post.reva_reva, post.reva_bez, post.reva_revk, post.reva_key_mwkz });
+            var gelesen = service.LadeVersandart(parameter, "1");
+            Assert.Equal(new object[] { "Post", 4.9m, (short)2 }, new object[] { gelesen.reva_bez, gelesen.reva_revk, gelesen.reva_key_mwkz });
+            Assert.Equal("1", service.LadeVersandartAnhandBezeichnung(parameter, "Post").reva_reva);
+            Assert.Equal("2", service.ErstelleNeuesElement(parameter, "Bote", MwstTyp.Voll, 0m, false).reva_reva);
+            Assert.Null(service.LadeVersandart(parameter, "2"));
+
+            Datenbank.Sql(parameter, "CREATE UNIQUE INDEX reva_bez_einmal ON reva (reva_mandant, reva_bez)");
+            Assert.Null(service.ErstelleNeuesElement(parameter, "Post", MwstTyp.Voll, 0m, true));
+            Assert.Contains("Fehler in RevaImplementation - _SpeichereNeuesElement", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("IPOS_TESTDATEN"), "IPOS.log")));
+            Assert.Single(service.HoleAlle(parameter));
+        }
+
+        [Fact]
+        public void Rabattlisten()
+        {
+            var parameter = _Datenbank.Fuer(46);
+            var service = new RabfImplementation();
+            Func<string, List<Rabf>> liste = text => text.Split(' ').Select(x => x.Split(':').Select(int.Parse).ToArray())
+                .Select(x => new Rabf { rabf_typ = (byte)x[0], rabf_key_rabk = x[1], rabf_key_aaus = x[2], Status = ElementStatus.Geaendert }).ToList();
+            Func<string> bestand = () => string.Join(" ", service.HoleAlle(parameter).Select(x => $"{x.rabf_typ}:{x.rabf_key_rabk}:{x.rabf_key_aaus}").OrderBy(x => x));
+            Datenbank.Sql(parameter, "INSERT INTO dbo.rabf (rabf_mandant, rabf_typ, rabf_key_rabk, rabf_key_aaus) VALUES (46, 1, 5, 1), (46, 1, 5, 2), (46, 2, 5, 1)");
+
+            var ersetzt = liste("1:5:1 1:5:3");
+            Assert.False(service.SpeichereListeInTransaktion(parameter, ersetzt).HatFehler());
+            Assert.All(ersetzt, x => Assert.Equal(ElementStatus.Neu, x.Status));
+            Assert.Equal("1:5:1 1:5:2 1:5:3 2:5:1", bestand());
+            Assert.False(service.SpeichereListeInTransaktion(parameter, new List<Rabf>()).HatFehler());
+            Assert.Equal("Die Rabattliste enthaelt mehrere unterschiedliche Schluessel fuer den Rabattkopf.", Assert.Throws<InvalidDataException>(() => service.SpeichereListeInTransaktion(parameter, liste("2:5:1 1:6:4"))).Message);
+            Assert.Equal("1:5:1 1:5:2 1:5:3 2:5:1", bestand());
+
+            Assert.True(service.SpeichereListeInTransaktion(parameter, liste("1:5:1 1:5:4 1:5:2")).HatFehler());
+            Assert.Equal("1:5:1 1:5:2 1:5:3 2:5:1", bestand());
+            Assert.True(service.SpeichereListeOhneTransaktion(parameter, liste("2:5:1 2:5:4 1:5:2")).HatFehler());
+            Assert.Equal("1:5:1 1:5:2 1:5:3 2:5:1 2:5:4", bestand());
+        }
+
+        [Fact]
+        public void Bankdaten()
+        {
+            var parameter = _Datenbank.Fuer(47);
+            var service = new BankImplementation();
+            Func<int, Bank> neu = nummer => new Bank { bank_nummer = nummer, Status = ElementStatus.Neu };
+
+            Assert.Equal(1, service.HoleNaechsteBankNummer(parameter, 5));
+            Assert.False(service.SpeichereBanken(parameter, new ObservableCollection<Bank> { neu(1), neu(2) }, 5).HatFehler());
+            Assert.False(service.SpeichereBanken(parameter, new ObservableCollection<Bank> { neu(1) }, 6).HatFehler());
+            Assert.Equal(new[] { 1, 2 }, service.HoleBankdatenFuer(parameter, 5).Select(x => x.bank_nummer).OrderBy(x => x));
+            Assert.Equal(new[] { 3, 2 }, new[] { service.HoleNaechsteBankNummer(parameter, 5), service.HoleNaechsteBankNummer(parameter, 6) });
+
+            var geaendert = service.HoleBankdatenFuer(parameter, 6).Single();
+            geaendert.bank_typ = 2;
+            geaendert.Status = ElementStatus.Geaendert;
+            Assert.False(service.SpeichereBanken(parameter, new ObservableCollection<Bank> { geaendert }, 9).HatFehler());
+            Assert.Equal(2, service.HoleBankdatenFuer(parameter, 6).Single().bank_typ);
+            Assert.Empty(service.HoleBankdatenFuer(parameter, 9));
         }
 
         private static Land _Land(string land, string iso)

@@ -1,0 +1,12 @@
+using System.Collections.ObjectModel;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IBankMapper : IDatenMapper<Bank>
+    {
+        ObservableCollection<Bank> HoleBankdatenFuer(ServerParameter parameter, int keyBank);
+
+        int HoleHoechtseBankNummerFuerBank(ServerParameter parameter, int keyBank);
+    }
+}

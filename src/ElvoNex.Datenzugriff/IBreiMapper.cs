@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IBreiMapper : IDatenMapper<Brei>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

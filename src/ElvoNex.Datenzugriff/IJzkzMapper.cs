@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IJzkzMapper : IDatenMapper<Jzkz>
+    {
+        byte HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IKrkaMapper : IDatenMapper<Krka>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IRemaMapper : IDatenMapper<Rema>
+    {
+        string HoleNeuesKennzeichen(ServerParameter parameter);
+    }
+}

@@ -1,0 +1,12 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class JzkzMapper : DatenMapperBasis<Jzkz>, IJzkzMapper
+    {
+        public new byte HoleNeuesKennzeichen(ServerParameter parameter)
+        {
+            return (byte)(HoleHoechstenWert(parameter, "jzkz_jzkz") + 1);
+        }
+    }
+}

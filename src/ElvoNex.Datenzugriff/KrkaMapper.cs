@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class KrkaMapper : DatenMapperBasis<Krka>, IKrkaMapper
+    {
+        protected override string Kennzeichenspalte => "krka_kartentyp";
+    }
+}

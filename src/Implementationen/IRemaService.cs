@@ -1,0 +1,12 @@
+using System.ServiceModel;
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    [ServiceContract]
+    public interface IRemaService : IImplementation<Rema>
+    {
+        [OperationContract]
+        Rema ErstelleNeuesElement(ServerParameter serverParameter);
+    }
+}
