@@ -4,9 +4,11 @@ namespace ElvoNex.Datenzugriff
 {
     public class AcodMapper : DatenMapperBasis<Acod>, IAcodMapper
     {
+        protected override string Kennzeichenspalte => "acod_aktionscode";
+
         public new int HoleNeuesKennzeichen(ServerParameter parameter)
         {
-            return (int)HoleHoechstenWert(parameter, "acod_aktionscode") + 1;
+            return (int)HoleHoechstenWert(parameter, Kennzeichenspalte) + 1;
         }
     }
 }

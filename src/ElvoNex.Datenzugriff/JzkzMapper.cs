@@ -6,7 +6,7 @@ namespace ElvoNex.Datenzugriff
     {
         public new byte HoleNeuesKennzeichen(ServerParameter parameter)
         {
-            return (byte)(HoleHoechstenWert(parameter, "jzkz_jzkz") + 1);
+            return (byte)(HoleHoechstenWert(parameter, Kennzeichenspalte) + 1);
         }
     }
 }
