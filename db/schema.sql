@@ -45,11 +45,28 @@ CREATE TABLE dbo.isvr (
     isvr_haendlerid varchar(20) NULL
 );
 
+CREATE TABLE dbo.usvr (
+    usvr_login varchar(100) NOT NULL,
+    usvr_domainlogin varchar(100) NULL,
+    usvr_haendlerid varchar(20) NULL,
+    usvr_passwort varchar(100) NULL,
+    PRIMARY KEY (usvr_login)
+);
+
+CREATE TABLE dbo.iszu (
+    iszu_name varchar(50) NOT NULL,
+    iszu_wert varchar(255) NULL,
+    PRIMARY KEY (iszu_name)
+);
+
 CREATE TABLE dbo.benu (
     benu_userid smallint NOT NULL PRIMARY KEY,
     benu_name varchar(50) NULL,
     benu_domainlogin varchar(100) NULL,
     benu_sprache varchar(10) NULL,
+    benu_email varchar(100) NULL,
+    benu_login varchar(50) NULL,
+    benu_telefon varchar(30) NULL,
     benu_passwort varchar(100) NULL,
     benu_recordtyp int NULL,
     benu_editor smallint NULL,
@@ -601,6 +618,7 @@ CREATE TABLE dbo.mans (
     mans_mandant int NOT NULL PRIMARY KEY,
     mans_land varchar(3) NULL,
     mans_spr varchar(10) NULL,
+    mans_hauswaer varchar(3) NULL,
     mans_gwv_betrag decimal(9, 2) NULL,
     mans_gwv_rabatt_prozent decimal(5, 2) NULL,
     mans_gwv_rabatt_reduziert_prozent decimal(5, 2) NULL,
@@ -619,7 +637,16 @@ CREATE TABLE dbo.land (
 
 CREATE TABLE dbo.adre (
     adre_mandant int NOT NULL,
-    adre_land varchar(3) NULL
+    adre_key_adre int NULL,
+    adre_typ tinyint NULL,
+    adre_ansart smallint NULL,
+    adre_name1 varchar(50) NULL,
+    adre_name2 varchar(50) NULL,
+    adre_land varchar(3) NULL,
+    adre_plz varchar(10) NULL,
+    adre_ort varchar(50) NULL,
+    adre_strasse varchar(50) NULL,
+    adre_email varchar(100) NULL
 );
 
 GO
@@ -898,4 +925,45 @@ CREATE TABLE dbo.bank (
     bank_nummer int NOT NULL,
     bank_typ tinyint NOT NULL DEFAULT 0,
     PRIMARY KEY (bank_mandant, bank_key_bank, bank_nummer)
+);
+
+CREATE TABLE dbo.versionipos (
+    versionipos_version varchar(20) NOT NULL,
+    versionipos_datum datetime NOT NULL,
+    PRIMARY KEY (versionipos_version)
+);
+
+CREATE TABLE dbo.versiondbipos (
+    versiondbipos_version varchar(20) NOT NULL,
+    versiondbipos_datum datetime NOT NULL,
+    PRIMARY KEY (versiondbipos_version)
+);
+
+CREATE TABLE dbo.pers (
+    pers_mandant int NOT NULL,
+    pers_key_pers int NOT NULL,
+    pers_pers decimal(9, 0) NOT NULL DEFAULT 0,
+    pers_bez varchar(50) NULL,
+    pers_kurz varchar(10) NULL,
+    pers_deldat datetime NULL,
+    PRIMARY KEY (pers_mandant, pers_key_pers)
+);
+
+CREATE TABLE dbo.mand (
+    mand_mandant int NOT NULL,
+    mand_kurz varchar(20) NOT NULL,
+    PRIMARY KEY (mand_mandant)
+);
+
+CREATE TABLE dbo.waer (
+    waer_waer varchar(3) NOT NULL,
+    PRIMARY KEY (waer_waer)
+);
+
+CREATE TABLE dbo.kurs (
+    kurs_mandant int NOT NULL,
+    kurs_waer varchar(3) NOT NULL,
+    kurs_key_sais int NOT NULL DEFAULT 0,
+    kurs_kurs decimal(11, 6) NOT NULL DEFAULT 0,
+    PRIMARY KEY (kurs_mandant, kurs_waer, kurs_key_sais)
 );

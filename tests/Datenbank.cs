@@ -40,6 +40,14 @@ namespace Implementationen.Tests
             new AbfragenAusfuehrer().FuehreStatementAus(parameter, sql, new IDataParameter[0], CommandType.Text);
         }
 
+        /// <summary>
+        /// Der Inhalt der Logdatei des Testlaufs.
+        /// </summary>
+        public static string Log()
+        {
+            return File.ReadAllText(Path.Combine(_Ordner, "IPOS.log"));
+        }
+
         public void Dispose()
         {
             foreach (var datei in Directory.GetFiles(_Ordner, _Name + ".sqlite*"))

@@ -132,5 +132,19 @@ namespace Implementationen.Tests
             Assert.ThrowsAny<FaultException>(() => rabatte.SpeichereListeInTransaktion(parameter, liste));
             Assert.Equal(new[] { 1, 2 }, new RabfImplementation().HoleAlle(parameter).Select(x => x.rabf_key_aaus).OrderBy(x => x));
         }
+
+        [Fact]
+        public void ClientSuchtBenutzerUndWaehrungenUeberDenHost()
+        {
+            var parameter = _Datenbank.Fuer(5);
+            Datenbank.Sql(parameter, "INSERT INTO dbo.benu (benu_userid, benu_name, benu_deldat) VALUES (505, 'Greta', NULL), (506, 'Gregor', '2026-01-02')");
+            var benutzer = Client<IStBenuAuswahlService>(_Datenbank.Port, "StBenuAuswahlImplementation");
+            Assert.Equal("Greta", benutzer.SucheBenutzerFuer(parameter, new StBenuSuche { Name = "Gre*" }).Single().benu_name);
+
+            var waehrungen = Client<IWaerService>(_Datenbank.Port, "WaerImplementation");
+            Assert.Empty(waehrungen.Speichere(parameter, new Waer { waer_waer = "CHF", Status = ElementStatus.Neu }).Fehlermeldungen);
+            Assert.True(waehrungen.IstWaehrungVorhanden(parameter, "CHF"));
+            Assert.False(waehrungen.IstWaehrungVorhanden(parameter, string.Empty));
+        }
     }
 }

@@ -177,7 +177,7 @@ namespace Implementationen.Tests
             ohneTabelle.DbName += "_ohne_lfkn";
             Datenbank.Sql(ohneTabelle, "DROP TABLE dbo.lfkn");
             Assert.Null(new LfknImplementation().HoleFilialenFuerLieferant(ohneTabelle, 5));
-            Assert.Contains("no such table: lfkn", _Log());
+            Assert.Contains("no such table: lfkn", Datenbank.Log());
         }
 
         [Fact]
@@ -258,7 +258,7 @@ namespace Implementationen.Tests
 
             Datenbank.Sql(parameter, "CREATE UNIQUE INDEX reva_bez_einmal ON reva (reva_mandant, reva_bez)");
             Assert.Null(service.ErstelleNeuesElement(parameter, "Post", MwstTyp.Voll, 0m, true));
-            Assert.Contains("Fehler in RevaImplementation - _SpeichereNeuesElement", _Log());
+            Assert.Contains("Fehler in RevaImplementation - _SpeichereNeuesElement", Datenbank.Log());
             Assert.Single(service.HoleAlle(parameter));
         }
 
@@ -305,11 +305,6 @@ namespace Implementationen.Tests
             Assert.False(service.SpeichereBanken(parameter, new ObservableCollection<Bank> { geaendert }, 9).HatFehler());
             Assert.Equal(2, service.HoleBankdatenFuer(parameter, 6).Single().bank_typ);
             Assert.Empty(service.HoleBankdatenFuer(parameter, 9));
-        }
-
-        private static string _Log()
-        {
-            return File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("IPOS_TESTDATEN"), "IPOS.log"));
         }
 
         private static Land _Land(string land, string iso)

@@ -19,5 +19,8 @@ namespace GlobaleDefinitionen
 
         [DataMember]
         public string GwvRedgru { get; set; }
+
+        [DataMember]
+        public string GwvReduzierungsgrundBezeichnung { get; set; }
     }
 }

@@ -18,6 +18,21 @@ namespace GlobaleDefinitionen
         public string mans_spr { get; set; }
 
         [DataMember]
+        public string mans_hauswaer { get; set; }
+
+        [DataMember]
+        public decimal? mans_gwv_betrag { get; set; }
+
+        [DataMember]
+        public decimal? mans_gwv_rabatt_prozent { get; set; }
+
+        [DataMember]
+        public decimal? mans_gwv_rabatt_reduziert_prozent { get; set; }
+
+        [DataMember]
+        public string mans_gwv_redgru { get; set; }
+
+        [DataMember]
         public ElementStatus Status { get; set; }
     }
 }

@@ -1,6 +1,6 @@
 using System.Configuration;
 
-namespace ElvoNex
+namespace Implementationen
 {
     /// <summary>
     /// Die Einstellungen des Servers aus der App.config.

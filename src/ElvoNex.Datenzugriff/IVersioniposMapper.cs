@@ -1,0 +1,11 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IVersioniposMapper : IDatenMapper<Versionipos>
+    {
+        Versionipos HoleAktuelleVersion(ServerParameter parameter);
+
+        VersionDbIpos HoleAktuelleDbIposVersion(ServerParameter parameter);
+    }
+}
