@@ -121,6 +121,14 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
+        /// Die Elemente, die den Filter einer Auswahl erfüllen.
+        /// </summary>
+        public virtual ObservableCollection<T> HoleSuchergebnis(ServerParameter parameter, IList<Filterkriterium> filterkriterien)
+        {
+            return HoleAlleFuerFilter(parameter, filterkriterien);
+        }
+
+        /// <summary>
         /// Schreibt die Elemente, die den Filter erfüllen, in die CSV-Datei (Trenner ";", Kopfzeile mit den Spaltennamen).
         /// </summary>
         public virtual void ErmittelUndSchreibeDaten(ServerParameter parameter, IList<Filterkriterium> filterkriterien, string datei)

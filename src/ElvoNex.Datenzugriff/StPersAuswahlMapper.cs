@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
@@ -16,11 +14,6 @@ namespace ElvoNex.Datenzugriff
                 return "SELECT * FROM dbo.pers WITH (NOLOCK)" +
                        " JOIN dbo.adre WITH (NOLOCK) ON adre_mandant = pers_mandant AND adre_key_adre = pers_key_pers";
             }
-        }
-
-        public ObservableCollection<StPersAuswahl> HoleSuchergebnis(ServerParameter parameter, IList<Filterkriterium> filterkriterien)
-        {
-            return HoleAlleFuerFilter(parameter, filterkriterien);
         }
     }
 }
