@@ -104,6 +104,7 @@ CREATE TABLE dbo.sybe (
     sybe_mandant int NOT NULL,
     sybe_key_bero int NOT NULL,
     sybe_key_berechtigung varchar(100) NOT NULL,
+    sybe_art int NOT NULL DEFAULT 0,
     sybe_editor smallint NULL,
     sybe_edidat datetime NULL,
     PRIMARY KEY (sybe_mandant, sybe_key_bero, sybe_key_berechtigung)
@@ -217,7 +218,15 @@ CREATE TABLE dbo.grps (
 CREATE TABLE dbo.lief (
     lief_mandant int NOT NULL,
     lief_key_lief int NOT NULL,
+    lief_lief decimal(10,0) NOT NULL DEFAULT 0,
     lief_kurz varchar(20) NULL,
+    lief_bez varchar(50) NULL,
+    lief_iln varchar(13) NULL,
+    lief_key_lief_bevorzugt int NULL,
+    lief_email_bestellung varchar(100) NULL,
+    lief_email_retoure varchar(100) NULL,
+    lief_deleditor smallint NULL,
+    lief_deldat datetime NULL,
     PRIMARY KEY (lief_mandant, lief_key_lief)
 );
 
@@ -966,4 +975,39 @@ CREATE TABLE dbo.kurs (
     kurs_key_sais int NOT NULL DEFAULT 0,
     kurs_kurs decimal(11, 6) NOT NULL DEFAULT 0,
     PRIMARY KEY (kurs_mandant, kurs_waer, kurs_key_sais)
+);
+
+CREATE TABLE dbo.fili (
+    fili_mandant int NOT NULL,
+    fili_key_fili int NOT NULL,
+    fili_fili decimal(5,0) NOT NULL,
+    fili_kurz varchar(20) NOT NULL,
+    fili_bez varchar(50) NOT NULL,
+    fili_iln varchar(13) NOT NULL,
+    fili_fili_ueber decimal(5,0) NULL,
+    fili_editor smallint NULL,
+    fili_editdat datetime NULL,
+    fili_deleditor smallint NULL,
+    fili_deldat datetime NULL,
+    PRIMARY KEY (fili_mandant, fili_key_fili)
+);
+
+CREATE TABLE dbo.vert (
+    vert_mandant int NOT NULL,
+    vert_key_vert int NOT NULL,
+    vert_vert int NOT NULL,
+    vert_bez varchar(255) NOT NULL,
+    vert_manuelle_eingabe bit NOT NULL DEFAULT 0,
+    vert_filialen varchar(255) NULL,
+    vert_filialkeys varchar(255) NULL,
+    PRIMARY KEY (vert_mandant, vert_key_vert)
+);
+
+CREATE TABLE dbo.kass (
+    kass_mandant int NOT NULL,
+    kass_key_fili int NOT NULL,
+    kass_kasse int NOT NULL,
+    kass_bez varchar(30) NULL,
+    kass_aktiv bit NOT NULL DEFAULT 0,
+    PRIMARY KEY (kass_mandant, kass_key_fili, kass_kasse)
 );

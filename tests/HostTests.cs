@@ -146,5 +146,22 @@ namespace Implementationen.Tests
             Assert.True(waehrungen.IstWaehrungVorhanden(parameter, "CHF"));
             Assert.False(waehrungen.IstWaehrungVorhanden(parameter, string.Empty));
         }
+
+        [Fact]
+        public void ClientVerteiltAufFilialenUndSuchtLieferantenUeberDenHost()
+        {
+            var parameter = _Datenbank.Fuer(6);
+            var filialen = Client<IFiliService>(_Datenbank.Port, "FiliImplementation");
+            Assert.False(filialen.Speichere(parameter, new Fili { fili_key_fili = 61, fili_fili = 1, fili_kurz = "Eins", Status = ElementStatus.Neu }).HatFehler());
+            Assert.Equal("Eins", filialen.HoleSortierteKurzlisteDerFilialen(parameter).Single().fili_kurz);
+
+            var verteilung = Client<IVertService>(_Datenbank.Port, "VertImplementation").HoleSuchergebnisFuer(parameter, "G:S:1", 10, default(GruppierungsebeneTyp), string.Empty);
+            Assert.Equal("G:S:1", ((VertSuche)verteilung.Wert.Single()).vert_bez);
+            Assert.False(Client<IKassService>(_Datenbank.Port, "KassImplementation").SpeichereKasse(parameter, new Kass { kass_key_fili = 61, kass_kasse = 1, Status = ElementStatus.Neu }).Erfolgreich);
+
+            Assert.False(Client<ILiefService>(_Datenbank.Port, "LiefImplementation").Speichere(parameter, new Lief { lief_key_lief = 61, lief_lief = 7, lief_kurz = "Lowa", Status = ElementStatus.Neu }).HatFehler());
+            var auswahl = Client<IStLiefAuswahlService>(_Datenbank.Port, "StLiefAuswahlImplementation");
+            Assert.Equal("Lowa", auswahl.SucheLieferantenFuer(parameter, new StLiefSuche { Suchtext = "Lo*" }).Single().lief_kurz);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
 
 namespace GlobaleDefinitionen
@@ -19,6 +20,12 @@ namespace GlobaleDefinitionen
         [DataMember, Key]
         public string sybe_key_berechtigung { get; set; }
 
+        /// <summary>
+        /// Die Art der Berechtigung (Spalte sybe_art): bei <see cref="Arten.Filiale"/> ist sybe_key_berechtigung der Schlüssel der Filiale.
+        /// </summary>
+        [DataMember, Column("sybe_art")]
+        public int Art { get; set; }
+
         [DataMember]
         public short sybe_editor { get; set; }
 
@@ -27,5 +34,10 @@ namespace GlobaleDefinitionen
 
         [DataMember]
         public ElementStatus Status { get; set; }
+
+        public static class Arten
+        {
+            public const int Filiale = 1;
+        }
     }
 }

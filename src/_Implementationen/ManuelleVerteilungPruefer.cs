@@ -123,7 +123,7 @@ namespace Implementationen
                 ",",
                 filialen.Where(x => ergebnis.FilialNummerFuerRestVerteilung.Contains((int)x.fili_fili)).Select(x => x.fili_key_fili));
 
-            element.Status = ElementStatus.Original;
+            element.Status = ElementStatus.NeuAngelegt;
         }
 
         private FehlerObjekt _ErzeugeUnbekannteFilialnummernFehler(IEnumerable<string> fehlendeFilialen)

@@ -1,5 +1,6 @@
 // Stand-in for Microsoft SQL Server: rewrites the T-SQL that the project sends and SQLite lacks, and the schema's
-// batch separators (GO) and delete triggers that refuse with RAISERROR and ROLLBACK (as BEFORE DELETE ... RAISE(ABORT)).
+// batch separators (GO), delete triggers that refuse with RAISERROR and ROLLBACK (as BEFORE DELETE ... RAISE(ABORT))
+// and temporary tables #name (as SQLite's TEMP tables of the connection).
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -13,6 +14,8 @@ namespace SqlServer.StandIn
             sql = Regex.Replace(sql, @"\s*WITH\s*\(\s*NOLOCK\s*\)", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bLEN\s*\(", "length(", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"^\s*GO\s*$", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Multiline);
+            sql = Regex.Replace(sql, @"\bCREATE\s+TABLE\s+#", "CREATE TEMP TABLE ", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\b(FROM|INTO|JOIN|UPDATE|DROP\s+TABLE)\s+#", "$1 ", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"CREATE TRIGGER (\w+) ON (\w+) FOR DELETE AS\s+IF EXISTS \(SELECT 1 FROM (\w+) JOIN deleted ON (.*?)\)\s+BEGIN\s+RAISERROR\s*\(\s*('[^']*')[^;]*;\s*ROLLBACK TRANSACTION;\s*END",
                 x => $"CREATE TRIGGER {x.Groups[1]} BEFORE DELETE ON {x.Groups[2]} FOR EACH ROW WHEN EXISTS (SELECT 1 FROM {x.Groups[3]} WHERE " +
                      Regex.Replace(x.Groups[4].Value, $@"\b{x.Groups[2]}_", $"OLD.{x.Groups[2]}_") + $") BEGIN SELECT RAISE(ABORT, {x.Groups[5]}); END;",

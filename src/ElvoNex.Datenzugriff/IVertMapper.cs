@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IVertMapper : IDatenMapper<Vert>
+    {
+        int HoleLetzteVerteilungsnummer(ServerParameter parameter);
+    }
+}
