@@ -66,12 +66,12 @@ namespace ElvoNex.Datenzugriff
         public List<string> ErmittleVerwendeteWarengruppen(ServerParameter serverParameter, int anzahlStellen)
         {
             var parameter = _Parameter(serverParameter).Concat(new[] { Ausfuehrer.ErzeugeParameter("@anzahl", anzahlStellen) });
-            return _HoleTexte(serverParameter, "SELECT DISTINCT LEFT(agru_warengrp, @anzahl) FROM dbo.agru WITH (NOLOCK) WHERE agru_mandant = @mandant", parameter);
+            return HoleTexte(serverParameter, "SELECT DISTINCT LEFT(agru_warengrp, @anzahl) FROM dbo.agru WITH (NOLOCK) WHERE agru_mandant = @mandant", parameter);
         }
 
         public List<string> ErmittleVerwendeteArtikelnummern(ServerParameter serverParameter)
         {
-            return _HoleTexte(serverParameter, "SELECT agru_anr FROM dbo.agru WITH (NOLOCK) WHERE agru_mandant = @mandant AND agru_anr IS NOT NULL", _Parameter(serverParameter));
+            return HoleTexte(serverParameter, "SELECT agru_anr FROM dbo.agru WITH (NOLOCK) WHERE agru_mandant = @mandant AND agru_anr IS NOT NULL", _Parameter(serverParameter));
         }
 
         private void _Setze(ServerParameter parameter, int keyAgru, string spalte, object wert)
@@ -79,22 +79,6 @@ namespace ElvoNex.Datenzugriff
             var sqlParameter = _Parameter(parameter, keyAgru).Concat(new[] { Ausfuehrer.ErzeugeParameter("@wert", wert) }).ToArray();
             _Schreibe(parameter, () => Ausfuehrer.FuehreStatementAus(parameter,
                 $"UPDATE dbo.agru SET {spalte} = @wert WHERE agru_mandant = @mandant AND agru_key_agru = @keyAgru", sqlParameter, CommandType.Text));
-        }
-
-        private List<string> _HoleTexte(ServerParameter parameter, string sql, IEnumerable<IDataParameter> sqlParameter)
-        {
-            return Ausfuehrer.Fuehre(parameter, sql, sqlParameter, CommandType.Text, befehl =>
-            {
-                var texte = new List<string>();
-                using (var reader = befehl.ExecuteReader())
-                {
-                    while (reader.Read())
-                    {
-                        texte.Add(Convert.ToString(reader[0], CultureInfo.InvariantCulture));
-                    }
-                }
-                return texte;
-            });
         }
 
         private IDataParameter[] _Parameter(ServerParameter parameter, int? keyAgru = null)

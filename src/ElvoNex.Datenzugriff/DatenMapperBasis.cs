@@ -204,21 +204,26 @@ namespace ElvoNex.Datenzugriff
         protected long HoleHoechstenWert(ServerParameter parameter, string spalte)
         {
             var sqlParameter = new List<IDataParameter>();
-            var sql = $"SELECT {spalte} FROM dbo.{Tabelle}{_Where(parameter, null, sqlParameter)}";
+            var werte = HoleTexte(parameter, $"SELECT {spalte} FROM dbo.{Tabelle}{_Where(parameter, null, sqlParameter)}", sqlParameter);
+            return werte.Select(x => long.TryParse(x, NumberStyles.Integer, CultureInfo.InvariantCulture, out var wert) ? wert : 0).Concat(new long[] { 0 }).Max();
+        }
+
+        /// <summary>
+        /// Die Werte der ersten Spalte, die das Statement liest, als Text.
+        /// </summary>
+        protected List<string> HoleTexte(ServerParameter parameter, string sql, IEnumerable<IDataParameter> sqlParameter)
+        {
             return Ausfuehrer.Fuehre(parameter, sql, sqlParameter, CommandType.Text, befehl =>
             {
-                long hoechster = 0;
+                var texte = new List<string>();
                 using (var reader = befehl.ExecuteReader())
                 {
                     while (reader.Read())
                     {
-                        if (long.TryParse(Convert.ToString(reader[0], CultureInfo.InvariantCulture), NumberStyles.Integer, CultureInfo.InvariantCulture, out var wert))
-                        {
-                            hoechster = Math.Max(hoechster, wert);
-                        }
+                        texte.Add(Convert.ToString(reader[0], CultureInfo.InvariantCulture));
                     }
                 }
-                return hoechster;
+                return texte;
             });
         }
 

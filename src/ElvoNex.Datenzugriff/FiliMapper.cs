@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
@@ -68,18 +67,7 @@ namespace ElvoNex.Datenzugriff
             Ausfuehrer.FuehreStatementAus(parameter,
                 $"INSERT INTO {temptab} SELECT fili_fili FROM dbo.fili WHERE fili_mandant = @mandant AND fili_fili_ueber IS NOT NULL AND fili_deldat IS NULL ORDER BY fili_fili_ueber, fili_fili",
                 new[] { Ausfuehrer.ErzeugeParameter("@mandant", parameter.Mandant) }, CommandType.Text);
-            return Ausfuehrer.Fuehre(parameter, $"SELECT * FROM {temptab}", null, CommandType.Text, befehl =>
-            {
-                var nummern = new List<decimal>();
-                using (var reader = befehl.ExecuteReader())
-                {
-                    while (reader.Read())
-                    {
-                        nummern.Add(Convert.ToDecimal(reader[0], CultureInfo.InvariantCulture));
-                    }
-                }
-                return nummern;
-            });
+            return HoleTexte(parameter, $"SELECT * FROM {temptab}", null).Select(x => decimal.Parse(x, CultureInfo.InvariantCulture)).ToList();
         }
     }
 }

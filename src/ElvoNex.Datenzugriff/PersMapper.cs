@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Data;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
@@ -21,8 +19,7 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         public decimal ErmittleMaxPersonalnummer(ServerParameter parameter)
         {
-            return Convert.ToDecimal(Ausfuehrer.ErmittleWertAusStatement(parameter, "SELECT ISNULL(MAX(pers_pers), 0) FROM dbo.pers WITH (NOLOCK) WHERE pers_mandant = @mandant",
-                new[] { Ausfuehrer.ErzeugeParameter("@mandant", parameter.Mandant) }, CommandType.Text));
+            return HoleHoechstenWert(parameter, Kennzeichenspalte);
         }
     }
 }
