@@ -142,6 +142,12 @@ CREATE TABLE dbo.agru (
     agru_gg varchar(10) NULL,
     agru_edi_artikel bit NOT NULL DEFAULT 0,
     agru_manueller_artikel bit NOT NULL DEFAULT 0,
+    agru_lianr varchar(30) NULL,
+    agru_libez varchar(50) NULL,
+    agru_ident varchar(30) NULL,
+    agru_bemerkung varchar(100) NULL,
+    agru_selviro_anr varchar(30) NULL,
+    agru_hersteller_anr varchar(30) NULL,
     agru_editor smallint NULL,
     agru_editdat datetime NULL,
     agru_deldat datetime NULL,
@@ -206,6 +212,24 @@ CREATE TABLE dbo.aean (
     PRIMARY KEY (aean_mandant, aean_ean13)
 );
 
+CREATE TABLE dbo.aind (
+    aind_mandant int NOT NULL,
+    aind_code varchar(20) NOT NULL,
+    aind_key_agru int NOT NULL,
+    aind_key_aaus tinyint NOT NULL,
+    aind_pos_ref tinyint NOT NULL,
+    PRIMARY KEY (aind_mandant, aind_code)
+);
+CREATE TABLE dbo.abes (
+    abes_mandant int NOT NULL,
+    abes_key_agru int NOT NULL,
+    abes_key_aaus tinyint NOT NULL,
+    abes_pos_ref tinyint NOT NULL,
+    abes_key_fili int NOT NULL,
+    abes_bestand int NOT NULL DEFAULT 0,
+    abes_umsatz int NOT NULL DEFAULT 0,
+    PRIMARY KEY (abes_mandant, abes_key_agru, abes_key_aaus, abes_pos_ref, abes_key_fili)
+);
 CREATE TABLE dbo.grps (
     grps_mandant int NOT NULL,
     grps_gg varchar(10) NOT NULL,

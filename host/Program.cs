@@ -61,6 +61,8 @@ namespace IPOS.Host
                 }
                 // Mono's WCF hält je offenem Host und Kanal Threads des Pools: keine Hilfeseite, ein Aufruf zur Zeit.
                 host.Description.Behaviors.Find<ServiceDebugBehavior>().HttpHelpPageEnabled = false;
+                // Wie unter IIS mit BasicHttpBinding (ohne Sitzung): eine neue Instanz je Aufruf; Mono's WCF behielte sonst eine.
+                host.Description.Behaviors.Find<ServiceBehaviorAttribute>().InstanceContextMode = InstanceContextMode.PerCall;
                 host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentCalls = 1, MaxConcurrentInstances = 1, MaxConcurrentSessions = 1 });
                 hosts.Add(host);
             }

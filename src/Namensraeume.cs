@@ -7,6 +7,7 @@ namespace ElvoNex.Controls { }
 namespace ElvoNex.Datenzugriff.Buchungen { }
 namespace ElvoNex.Datenzugriff.Sql { }
 namespace ElvoNex.GlobaleDefinitionen.Abbildung { }
+namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung { }
 namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.SpAusfuehrer { }
 namespace ElvoNex.GlobaleDefinitionen.Basis.Backend { }
 namespace ElvoNex.Tools.Extensions { }

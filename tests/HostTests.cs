@@ -163,5 +163,23 @@ namespace Implementationen.Tests
             var auswahl = Client<IStLiefAuswahlService>(_Datenbank.Port, "StLiefAuswahlImplementation");
             Assert.Equal("Lowa", auswahl.SucheLieferantenFuer(parameter, new StLiefSuche { Suchtext = "Lo*" }).Single().lief_kurz);
         }
+
+        [Fact]
+        public void ClientSuchtArtikelUndBarcodesUeberDenHost()
+        {
+            var parameter = ArtikelsucheTests.LegeArtikelAn(_Datenbank.Fuer(7), 3);
+            foreach (var klasse in new[] { "ArtikelSucheImplementation", "RvwArtikelSucheImplementation", "GroesseSucheImplementation", "GroesseSucheMitBestandImplementation",
+                                           "GroessenSucheMitTransferbestandImplementation", "BarcodeSucherIpos", "BarcodeSucherFremdEan", "BarcodeSucherAind" })
+            {
+                Assert.Contains(_Datenbank.Hosts, x => x.BaseAddresses.Single().AbsolutePath == "/" + klasse);
+            }
+            var suche = Client<IArtikelSucheService>(_Datenbank.Port, "ArtikelSucheImplementation");
+            Func<IEnumerable<ArtikelSuche>, string[]> treffer = x => x.Select(y => $"{y.agru_key_agru}/{y.grps_groesse}/{y.grps_pos_ref}").ToArray();
+            Assert.Equal(treffer(new ArtikelSucheImplementation().HoleSuchergebnisViaArtikelnummer(parameter, string.Empty, "4711", 10)),
+                treffer(suche.HoleSuchergebnisViaArtikelnummer(parameter, string.Empty, "4711", 10)));
+            Assert.Equal(new[] { "10//255" }, treffer(suche.HoleSuchergebnisViaArtikelnummer(parameter, string.Empty, "070000100102", 10)));
+            Assert.Empty(suche.HoleSuchergebnisViaArtikelnummer(ArtikelsucheTests.LegeArtikelAn(_Datenbank.Fuer(8), null), string.Empty, "080000100102", 10));
+            Assert.Equal(new[] { "10/39/2" }, treffer(Client<IBarcodeSucher>(_Datenbank.Port, "BarcodeSucherIpos").HoleSuchergebnis(parameter, "0000100102", 1)));
+        }
     }
 }

@@ -85,11 +85,16 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
-        /// Liest die ersten <paramref name="anzahl"/> Elemente (alle bei 0), die mit der angehängten Verknüpfung den Filter erfüllen.
+        /// Liest die ersten <paramref name="anzahl"/> Elemente (alle bei 0), die mit der angehängten Verknüpfung den Filter erfüllen;
+        /// die <paramref name="werte"/> der Verknüpfung stehen in ihr als @p0, @p1, ...
         /// </summary>
-        protected ObservableCollection<T> HoleAlleFuerFilter(ServerParameter parameter, IList<Filterkriterium> filterkriterien, string verknuepfung, int anzahl)
+        protected ObservableCollection<T> HoleAlleFuerFilter(ServerParameter parameter, IList<Filterkriterium> filterkriterien, string verknuepfung, int anzahl, params object[] werte)
         {
             var sqlParameter = new List<IDataParameter>();
+            foreach (var wert in werte)
+            {
+                _Parameter(sqlParameter, wert);
+            }
             var top = anzahl > 0 ? "TOP " + anzahl.ToString(CultureInfo.InvariantCulture) + " " : string.Empty;
             var sql = Abfrage == null
                 ? $"SELECT {top}{string.Join(", ", _Spalten.Select(_Spaltenname))} FROM dbo.{Tabelle} WITH (NOLOCK){verknuepfung}"
