@@ -20,7 +20,7 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         public ObservableCollection<ArtikelSuche> HoleSuchergebnis(ServerParameter parameter, string suchText, int maximaleAnzahlTreffer, string filter)
         {
-            var kriterien = Filterkriterium.FilterkriterienFuer<ArtikelSuche>(Filtertyp.Und, Operator.Like, x => x.agru_anr, Beginnt(suchText));
+            var kriterien = Filterkriterium.FilterkriterienFuer<ArtikelSuche>(Filtertyp.Und, Operator.Like, x => x.agru_anr, suchText.PasseAnFuerBeginnendeSuche());
             if (!string.IsNullOrWhiteSpace(filter))
             {
                 kriterien.Add(Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "agru_warengrp", filter.Trim()));
@@ -43,7 +43,7 @@ namespace ElvoNex.Datenzugriff
 
         public ObservableCollection<ArtikelSuche> HoleSuchergebnisViaModellUndLieferant(ServerParameter parameter, string suchText, string lieferant, int maximaleAnzahlTreffer)
         {
-            return Suche(parameter, "agru_libez", Beginnt(suchText), lieferant, maximaleAnzahlTreffer);
+            return Suche(parameter, "agru_libez", suchText.PasseAnFuerBeginnendeSuche(), lieferant, maximaleAnzahlTreffer);
         }
 
         public ObservableCollection<ArtikelSuche> HoleSuchergebnisViaIdent(ServerParameter parameter, string suchText, int maximaleAnzahlTreffer)
@@ -53,7 +53,7 @@ namespace ElvoNex.Datenzugriff
 
         public ObservableCollection<ArtikelSuche> HoleSuchergebnisViaIdentUndLieferant(ServerParameter parameter, string suchText, string lieferant, int maximaleAnzahlTreffer)
         {
-            return Suche(parameter, "agru_ident", Beginnt(suchText), lieferant, maximaleAnzahlTreffer);
+            return Suche(parameter, "agru_ident", suchText.PasseAnFuerBeginnendeSuche(), lieferant, maximaleAnzahlTreffer);
         }
 
         public ObservableCollection<ArtikelSuche> HoleSuchergebnisViaBemerkung(ServerParameter parameter, string suchText, int maximaleAnzahlTreffer)
@@ -63,7 +63,7 @@ namespace ElvoNex.Datenzugriff
 
         public ObservableCollection<ArtikelSuche> HoleSuchergebnisViaBemerkungUndLieferant(ServerParameter parameter, string suchText, string lieferant, int maximaleAnzahlTreffer)
         {
-            return Suche(parameter, "agru_bemerkung", Beginnt(suchText), lieferant, maximaleAnzahlTreffer);
+            return Suche(parameter, "agru_bemerkung", suchText.PasseAnFuerBeginnendeSuche(), lieferant, maximaleAnzahlTreffer);
         }
 
         public ObservableCollection<ArtikelSuche> HoleSuchergebnisViaSelviroAnr(ServerParameter parameter, string suchText, int maximaleAnzahlTreffer)
@@ -73,7 +73,7 @@ namespace ElvoNex.Datenzugriff
 
         public ObservableCollection<ArtikelSuche> HoleSuchergebnisViaSelviroAnrUndLieferant(ServerParameter parameter, string suchText, string lieferant, int maximaleAnzahlTreffer)
         {
-            return Suche(parameter, "agru_selviro_anr", Beginnt(suchText), lieferant, maximaleAnzahlTreffer);
+            return Suche(parameter, "agru_selviro_anr", suchText.PasseAnFuerBeginnendeSuche(), lieferant, maximaleAnzahlTreffer);
         }
 
         /// <summary>

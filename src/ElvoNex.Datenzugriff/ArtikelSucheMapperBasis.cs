@@ -32,15 +32,7 @@ namespace ElvoNex.Datenzugriff
 
         public ObservableCollection<T> HoleSuchergebnisViaBestellnummerUndLieferant(ServerParameter parameter, string suchText, string lieferant, int maximaleAnzahlTreffer)
         {
-            return Suche(parameter, "agru_lianr", Beginnt(suchText), lieferant, maximaleAnzahlTreffer);
-        }
-
-        /// <summary>
-        /// Das LIKE-Muster der Texte, die mit dem Suchtext beginnen (* und ? als Platzhalter).
-        /// </summary>
-        protected static string Beginnt(string suchText)
-        {
-            return suchText.ErsetzeSuchplatzhalter() + "%";
+            return Suche(parameter, "agru_lianr", suchText.PasseAnFuerBeginnendeSuche(), lieferant, maximaleAnzahlTreffer);
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         public override ObservableCollection<GroesseSuche> HoleSuchergebnis(ServerParameter parameter, string suchText, int maximaleAnzahlTreffer)
         {
-            return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer<GroesseSuche>(Filtertyp.Und, Operator.Like, x => x.grps_gg, suchText.ErsetzeSuchplatzhalter() + "%"),
+            return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer<GroesseSuche>(Filtertyp.Und, Operator.Like, x => x.grps_gg, suchText.PasseAnFuerBeginnendeSuche()),
                 string.Empty, maximaleAnzahlTreffer);
         }
 

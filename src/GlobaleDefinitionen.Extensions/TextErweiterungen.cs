@@ -33,5 +33,13 @@ namespace GlobaleDefinitionen.Extensions
         {
             return "%" + text.ErsetzeSuchplatzhalter() + "%";
         }
+
+        /// <summary>
+        /// Der Suchtext für LIKE, der die Felder findet, die mit ihm beginnen.
+        /// </summary>
+        public static string PasseAnFuerBeginnendeSuche(this string text)
+        {
+            return text.ErsetzeSuchplatzhalter() + "%";
+        }
     }
 }
