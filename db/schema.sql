@@ -199,7 +199,10 @@ CREATE TABLE dbo.bkor (
     bkor_sohle char(3) NULL,
     bkor_weite char(3) NULL,
     bkor_absa char(3) NULL,
-    bkor_lagerplatz char(3) NULL
+    bkor_lagerplatz char(3) NULL,
+    bkor_key_fili int NOT NULL DEFAULT 0,
+    bkor_menge int NOT NULL DEFAULT 0,
+    bkor_dispo int NOT NULL DEFAULT 0
 );
 
 CREATE TABLE dbo.aean (
@@ -228,6 +231,7 @@ CREATE TABLE dbo.abes (
     abes_key_fili int NOT NULL,
     abes_bestand int NOT NULL DEFAULT 0,
     abes_umsatz int NOT NULL DEFAULT 0,
+    abes_dispo int NOT NULL DEFAULT 0,
     PRIMARY KEY (abes_mandant, abes_key_agru, abes_key_aaus, abes_pos_ref, abes_key_fili)
 );
 CREATE TABLE dbo.grps (
@@ -679,7 +683,8 @@ CREATE TABLE dbo.adre (
     adre_plz varchar(10) NULL,
     adre_ort varchar(50) NULL,
     adre_strasse varchar(50) NULL,
-    adre_email varchar(100) NULL
+    adre_email varchar(100) NULL,
+    adre_pofa varchar(20) NULL
 );
 
 GO
@@ -1034,4 +1039,74 @@ CREATE TABLE dbo.kass (
     kass_bez varchar(30) NULL,
     kass_aktiv bit NOT NULL DEFAULT 0,
     PRIMARY KEY (kass_mandant, kass_key_fili, kass_kasse)
+);
+
+CREATE TABLE dbo.bebw (
+    bebw_mandant int NOT NULL,
+    bebw_key_fili int NOT NULL,
+    bebw_menge int NOT NULL DEFAULT 0
+);
+
+CREATE TABLE dbo.bpag (
+    bpag_mandant int NOT NULL,
+    bpag_key_fili int NOT NULL,
+    bpag_menge int NOT NULL DEFAULT 0,
+    bpag_eing_menge int NOT NULL DEFAULT 0,
+    bpag_statusWE tinyint NOT NULL DEFAULT 0
+);
+
+CREATE TABLE dbo.bkop (
+    bkop_mandant int NOT NULL,
+    bkop_key_bkop int NOT NULL,
+    bkop_key_lief int NOT NULL,
+    bkop_auftrag varchar(20) NOT NULL,
+    PRIMARY KEY (bkop_mandant, bkop_key_bkop)
+);
+
+CREATE TABLE dbo.kabk (
+    kabk_mandant int NOT NULL,
+    kabk_key_fili int NOT NULL,
+    kabk_kasse int NOT NULL,
+    kabk_key_kast int NOT NULL,
+    kabk_bonnr int NOT NULL,
+    kabk_bonart tinyint NOT NULL,
+    PRIMARY KEY (kabk_mandant, kabk_key_fili, kabk_kasse, kabk_key_kast, kabk_bonnr)
+);
+
+CREATE TABLE dbo.kabp (
+    kabp_mandant int NOT NULL,
+    kabp_key_fili int NOT NULL,
+    kabp_kasse int NOT NULL,
+    kabp_key_kast int NOT NULL,
+    kabp_bonnr int NOT NULL,
+    kabp_pos smallint NOT NULL,
+    kabp_pos_ref tinyint NOT NULL,
+    kabp_key_agru int NOT NULL DEFAULT 0,
+    kabp_key_aaus tinyint NOT NULL DEFAULT 0,
+    PRIMARY KEY (kabp_mandant, kabp_key_fili, kabp_kasse, kabp_key_kast, kabp_bonnr, kabp_pos)
+);
+
+CREATE TABLE dbo.kund (
+    kund_mandant int NOT NULL,
+    kund_key_kund int NOT NULL,
+    kund_kund int NOT NULL,
+    kund_deldat datetime NULL,
+    PRIMARY KEY (kund_mandant, kund_key_kund)
+);
+
+CREATE TABLE dbo.kdap (
+    kdap_mandant int NOT NULL,
+    kdap_key_kund int NOT NULL,
+    kdap_key_kdap int NOT NULL,
+    kdap_name varchar(50) NULL,
+    kdap_deldat datetime NULL,
+    PRIMARY KEY (kdap_mandant, kdap_key_kund, kdap_key_kdap)
+);
+
+CREATE TABLE dbo.kdau (
+    kdau_mandant int NOT NULL,
+    kdau_key_kdau int NOT NULL,
+    kdau_beleg varchar(20) NOT NULL,
+    kdau_key_kund int NOT NULL,
+    PRIMARY KEY (kdau_mandant, kdau_key_kdau)
 );

@@ -2,11 +2,9 @@
 // kommen, die sie brauchen. Ein Namensraum, der hier steht, wird entfernt, sobald er einen Typ hat.
 namespace Basis.Global { }
 namespace Datenbasis.Datenzugriff.Abbildungen { }
-namespace Datenzugriff.ArtAusZugriff.KnowledgeBase { }
 namespace ElvoNex.Controls { }
 namespace ElvoNex.Datenzugriff.Buchungen { }
 namespace ElvoNex.Datenzugriff.Sql { }
-namespace ElvoNex.GlobaleDefinitionen.Abbildung { }
 namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung { }
 namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.SpAusfuehrer { }
 namespace ElvoNex.GlobaleDefinitionen.Basis.Backend { }
@@ -23,4 +21,3 @@ namespace GlobaleDefinitionen.Stammdaten { }
 namespace GlobaleDefinitionenBack { }
 namespace Implementationen.Datenzugriff { }
 namespace Implementationen.Extensions { }
-namespace WinWa.IO { }

@@ -181,5 +181,23 @@ namespace Implementationen.Tests
             Assert.Empty(suche.HoleSuchergebnisViaArtikelnummer(ArtikelsucheTests.LegeArtikelAn(_Datenbank.Fuer(8), null), string.Empty, "080000100102", 10));
             Assert.Equal(new[] { "10/39/2" }, treffer(Client<IBarcodeSucher>(_Datenbank.Port, "BarcodeSucherIpos").HoleSuchergebnis(parameter, "0000100102", 1)));
         }
+
+        [Fact]
+        public void ClientHoltGruppierungenUndSuchtJeGruppierungsebeneUeberDenHost()
+        {
+            var parameter = _Datenbank.Fuer(9);
+            Datenbank.Sql(parameter, "INSERT INTO dbo.farb (farb_mandant, farb_farbe) VALUES (9, 'ROT')");
+            Datenbank.Sql(parameter, "INSERT INTO dbo.trmk (trmk_mandant, trmk_trademark, trmk_bez) VALUES (9, 'ADI', 'Adidas'), (9, 'NIK', 'Nike')");
+            SuchlistenTests.LegeEtikettenAn(parameter);
+            Func<IEnumerable<GruppierungSuche>, string[]> gruppierungen = x => x.Select(y => $"{y.AnzeigeSchluessel}:{y.KeyGruppierung}:{y.GruppierungBezeichnung}").ToArray();
+            Assert.Equal(gruppierungen(new GruppierungSucheImplementation().HoleSuchergebnis(parameter, string.Empty, 0)),
+                gruppierungen(Client<IGruppierungSucheService>(_Datenbank.Port, "GruppierungSucheImplementation").HoleSuchergebnis(parameter, string.Empty, 0)));
+
+            var suche = Client<IIAbbildungSucheService>(_Datenbank.Port, "AbbildungSucheImplementation");
+            Assert.Equal("Adidas", SuchlistenTests.Bezeichnungen(suche.HoleSuchergebnisFuer(parameter, "AD", 10, GruppierungsebeneTyp.Handelsmarke, string.Empty)));
+            Assert.Equal(SuchlistenTests.Bezeichnungen(new AbbildungSucheImplementation().HoleSuchergebnisFuer(parameter, "e", 10, GruppierungsebeneTyp.EtikettenTyp)),
+                SuchlistenTests.Bezeichnungen(suche.HoleSuchergebnisFuer(parameter, "e", 10, GruppierungsebeneTyp.EtikettenTyp, string.Empty)));
+            Assert.Equal("Artikel Preis", SuchlistenTests.Bezeichnungen(suche.HoleSuchergebnisFuer(parameter, "e", 10, GruppierungsebeneTyp.EtikettenTyp, string.Empty)));
+        }
     }
 }

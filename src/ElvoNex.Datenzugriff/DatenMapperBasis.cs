@@ -121,8 +121,16 @@ namespace ElvoNex.Datenzugriff
         {
             var texte = _GeleseneSpalten.Where(x => x.PropertyType == typeof(string))
                 .Select(x => Filterkriterium.FilterkriteriumFuer(Filtertyp.Oder, Operator.Like, _Spaltenname(x), "%" + suchText + "%")).ToList();
-            var filter = new List<Filterkriterium> { new Filterkriterium { Filtertyp = Filtertyp.Und, FilterListe = texte } };
-            return HoleAlleFuerFilter(parameter, texte.Any() ? filter : null, string.Empty, maximaleAnzahlTreffer);
+            return HoleErsteFuerEinesDer(parameter, texte, maximaleAnzahlTreffer);
+        }
+
+        /// <summary>
+        /// Die ersten <paramref name="anzahl"/> Elemente, die eines der (mit Oder verknüpften) Kriterien erfüllen; alle, wenn es keines gibt.
+        /// </summary>
+        protected ObservableCollection<T> HoleErsteFuerEinesDer(ServerParameter parameter, List<Filterkriterium> kriterien, int anzahl)
+        {
+            var filter = new List<Filterkriterium> { new Filterkriterium { Filtertyp = Filtertyp.Und, FilterListe = kriterien } };
+            return HoleAlleFuerFilter(parameter, kriterien.Any() ? filter : null, string.Empty, anzahl);
         }
 
         /// <summary>

@@ -10,6 +10,11 @@ namespace GlobaleDefinitionen.Extensions
             return text == null || text.Length <= laenge ? text : text.Substring(0, laenge);
         }
 
+        public static bool IsNullOrWhiteSpace(this string text)
+        {
+            return string.IsNullOrWhiteSpace(text);
+        }
+
         /// <summary>
         /// Die ersten <paramref name="laenge"/> Zeichen des Textes.
         /// </summary>

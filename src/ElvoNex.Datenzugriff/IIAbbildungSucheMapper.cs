@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using ElvoNex.GlobaleDefinitionen.Abbildung;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IIAbbildungSucheMapper : IDatenMapper<IAbbildung>
+    {
+        IEnumerable<IAbbildung> HoleSuchergebnisFuer(ServerParameter parameter, string suchText, int maximaleAnzahlTreffer, AbbildungSucheAdapter adapter, string filter);
+    }
+}

@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IEigenschaftsBezeichnungsBereitsteller
+    {
+        string ErmittelBezeichnung(GruppierungsebeneTyp gruppierungsebeneTyp, string standardBezeichnung);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Implementationen
+{
+    public interface IObjektKopierer
+    {
+        T KopiereObjekt<T>(T objekt);
+    }
+}

@@ -1,0 +1,11 @@
+namespace WinWa.IO
+{
+    public interface IWinWaFileSystem
+    {
+        WinWaDirectory Directory();
+
+        WinWaFile File();
+
+        WinWaPath Path();
+    }
+}
