@@ -35,10 +35,11 @@ namespace ElvoNex.Datenzugriff
             {
                 leser.InitialisiereMapper(_DbZugriff);
             }
+            var muster = suchText.PasseAnFuerInSuche();
             return leser.Suche(parameter, new List<Filterkriterium>
             {
-                Filterkriterium.FilterkriteriumFuer(Filtertyp.Oder, Operator.Like, adapter.SpaltennameFuerKennzeichen, suchText.PasseAnFuerInSuche()),
-                Filterkriterium.FilterkriteriumFuer(Filtertyp.Oder, Operator.Like, adapter.SpaltennameFuerBezeichnung, suchText.PasseAnFuerInSuche())
+                Filterkriterium.FilterkriteriumFuer(Filtertyp.Oder, Operator.Like, adapter.SpaltennameFuerKennzeichen, muster),
+                Filterkriterium.FilterkriteriumFuer(Filtertyp.Oder, Operator.Like, adapter.SpaltennameFuerBezeichnung, muster)
             }, maximaleAnzahlTreffer);
         }
 
