@@ -202,7 +202,11 @@ CREATE TABLE dbo.bkor (
     bkor_lagerplatz char(3) NULL,
     bkor_key_fili int NOT NULL DEFAULT 0,
     bkor_menge int NOT NULL DEFAULT 0,
-    bkor_dispo int NOT NULL DEFAULT 0
+    bkor_dispo int NOT NULL DEFAULT 0,
+    bkor_key_kund int NOT NULL DEFAULT 0,
+    bkor_buchart tinyint NOT NULL DEFAULT 0,
+    bkor_pos_ref tinyint NOT NULL DEFAULT 0,
+    bkor_verkaeufer int NOT NULL DEFAULT 0
 );
 
 CREATE TABLE dbo.aean (
@@ -677,6 +681,7 @@ CREATE TABLE dbo.adre (
     adre_key_adre int NULL,
     adre_typ tinyint NULL,
     adre_ansart smallint NULL,
+    adre_firma varchar(50) NULL,
     adre_name1 varchar(50) NULL,
     adre_name2 varchar(50) NULL,
     adre_land varchar(3) NULL,
@@ -1090,8 +1095,26 @@ CREATE TABLE dbo.kund (
     kund_mandant int NOT NULL,
     kund_key_kund int NOT NULL,
     kund_kund int NOT NULL,
+    kund_kurz varchar(12) NULL,
     kund_deldat datetime NULL,
     PRIMARY KEY (kund_mandant, kund_key_kund)
+);
+
+CREATE TABLE dbo.anre (
+    anre_mandant int NOT NULL,
+    anre_key_anre int NOT NULL,
+    anre_bez varchar(30) NULL,
+    PRIMARY KEY (anre_mandant, anre_key_anre)
+);
+
+CREATE TABLE dbo.kond (
+    kond_mandant int NOT NULL,
+    kond_key_kond int NOT NULL,
+    kond_kond varchar(3) NOT NULL,
+    kond_bez varchar(50) NULL,
+    kond_editor smallint NULL,
+    kond_editdat datetime NULL,
+    PRIMARY KEY (kond_mandant, kond_key_kond)
 );
 
 CREATE TABLE dbo.kdap (

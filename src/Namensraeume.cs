@@ -16,8 +16,6 @@ namespace GlobaleDefinitionen.Artikelverwaltung { }
 namespace GlobaleDefinitionen.Auswertung { }
 namespace GlobaleDefinitionen.Datenkontrakte.Abbildungen { }
 namespace GlobaleDefinitionen.Einstellungenverwaltung { }
-namespace GlobaleDefinitionen.Interfaces.Stammdaten { }
-namespace GlobaleDefinitionen.Stammdaten { }
 namespace GlobaleDefinitionenBack { }
 namespace Implementationen.Datenzugriff { }
 namespace Implementationen.Extensions { }

@@ -199,5 +199,17 @@ namespace Implementationen.Tests
                 SuchlistenTests.Bezeichnungen(suche.HoleSuchergebnisFuer(parameter, "e", 10, GruppierungsebeneTyp.EtikettenTyp, string.Empty)));
             Assert.Equal("Artikel Preis", SuchlistenTests.Bezeichnungen(suche.HoleSuchergebnisFuer(parameter, "e", 10, GruppierungsebeneTyp.EtikettenTyp, string.Empty)));
         }
+
+        [Fact]
+        public void ClientSpeichertUndSuchtKundenUeberDenHost()
+        {
+            var parameter = _Datenbank.Fuer(10);
+            var kunden = Client<Interfaces.IKundenadressenService>(_Datenbank.Port, "KundenadressenImplementation");
+            Assert.False(kunden.Speichere(parameter, KundenTests.Kunde(3, KundenTests.Adresse(1, "Sommer", "Ute", "Hamburg"))).HatFehler());
+            var gelesen = kunden.Lade(parameter, 3);
+            Assert.Equal("Sommer,Ute", gelesen.Kundendaten.kund_kurz);
+            Assert.Equal("Hamburg", gelesen.Adressen.Single().adre_ort);
+            Assert.Equal(3, Client<IStKundAuswahlService>(_Datenbank.Port, "StKundAuswahlImplementation").SucheKundenFuer(parameter, new StKundSuche { Name = "Som*" }).Single().kund_kund);
+        }
     }
 }

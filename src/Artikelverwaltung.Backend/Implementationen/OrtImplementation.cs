@@ -8,7 +8,7 @@ namespace Implementationen
 {
     [AspNetCompatibilityRequirements(RequirementsMode = AspNetCompatibilityRequirementsMode.Allowed)]
     [ServiceBehavior(IncludeExceptionDetailInFaults = true)]
-    public class OrtImplementation : IOrtService, IImplementation<Ort>
+    public class OrtImplementation : IOrtService
     {
         #region Membervariable
 
@@ -18,7 +18,7 @@ namespace Implementationen
 
         #region Konstruktoren
 
-        public OrtImplementation() : this(new AdreImplementation())
+        public OrtImplementation() : this(new AdrekImplementation())
         {            
         }
 
