@@ -10,11 +10,7 @@ namespace ElvoNex.Datenzugriff
     {
         public IList<KundHistorie> HoleHistorie(ServerParameter parameter, int keyKund)
         {
-            return HoleAlleFuerFilter(parameter, new List<Filterkriterium>
-            {
-                Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "bkor_mandant", parameter.Mandant),
-                Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "bkor_key_kund", keyKund)
-            });
+            return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "bkor_key_kund", keyKund));
         }
     }
 }

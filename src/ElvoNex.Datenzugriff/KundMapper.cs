@@ -8,7 +8,10 @@ namespace ElvoNex.Datenzugriff
 {
     public class KundMapper : DatenMapperBasis<Kund>, IKundMapper
     {
-        private const string _Kundenadressen = " JOIN dbo.adre WITH (NOLOCK) ON adre_mandant = kund_mandant AND adre_key_adre = kund_key_kund AND adre_typ = 2";
+        /// <summary>
+        /// Verknüpft die Kunden mit ihren Kundenadressen (adre_typ 2).
+        /// </summary>
+        internal const string Kundenadressen = " JOIN dbo.adre WITH (NOLOCK) ON adre_mandant = kund_mandant AND adre_key_adre = kund_key_kund AND adre_typ = 2";
 
         public ObservableCollection<Kund> HoleMitBezeichnungFuerFilter(ServerParameter parameter, IList<Filterkriterium> filterkriterien)
         {
@@ -36,12 +39,12 @@ namespace ElvoNex.Datenzugriff
                 { "adre_plz", adresse.adre_plz },
                 { "adre_ort", adresse.adre_ort }
             };
-            return HoleAlleFuerFilter(parameter, felder.Select(x => Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, x.Key, x.Value ?? string.Empty)).ToList(), _Kundenadressen);
+            return HoleAlleFuerFilter(parameter, felder.Select(x => Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, x.Key, x.Value ?? string.Empty)).ToList(), Kundenadressen);
         }
 
         public ObservableCollection<Kund> ErmittleKundenFuerEmail(ServerParameter parameter, string email)
         {
-            return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer<Adre>(Filtertyp.Und, Operator.Gleich, x => x.adre_email, email), _Kundenadressen);
+            return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer<Adre>(Filtertyp.Und, Operator.Gleich, x => x.adre_email, email), Kundenadressen);
         }
 
         /// <summary>

@@ -17,8 +17,7 @@ namespace ElvoNex.Datenzugriff
         {
             get
             {
-                return "SELECT * FROM dbo.kund WITH (NOLOCK)" +
-                       " JOIN dbo.adre WITH (NOLOCK) ON adre_mandant = kund_mandant AND adre_key_adre = kund_key_kund AND adre_typ = 2" +
+                return "SELECT * FROM dbo.kund WITH (NOLOCK)" + KundMapper.Kundenadressen +
                        (_AlleAdressen ? string.Empty : " AND adre_ansart = 1") +
                        " WHERE kund_deldat IS NULL";
             }

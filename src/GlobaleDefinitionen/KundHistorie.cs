@@ -11,6 +11,9 @@ namespace GlobaleDefinitionen
     [Table("bkor")]
     public class KundHistorie : IAbbildung
     {
+        [DataMember]
+        public int bkor_mandant { get; set; }
+
         [DataMember, Column("bkor_buchart")]
         public byte Buchart { get; set; }
 
