@@ -1094,9 +1094,15 @@ CREATE TABLE dbo.kabp (
 CREATE TABLE dbo.kund (
     kund_mandant int NOT NULL,
     kund_key_kund int NOT NULL,
-    kund_kund int NOT NULL,
+    kund_kund decimal(10, 0) NOT NULL,
     kund_kurz varchar(12) NULL,
+    kund_verbundnr varchar(12) NULL,
+    kund_ust_ident varchar(20) NULL,
+    kund_spr varchar(3) NULL,
+    kund_ist_mitarbeiter bit NOT NULL DEFAULT 0,
+    kund_total_menge decimal(11, 2) NOT NULL DEFAULT 0,
     kund_deldat datetime NULL,
+    kund_deleditor smallint NULL,
     PRIMARY KEY (kund_mandant, kund_key_kund)
 );
 
@@ -1124,6 +1130,54 @@ CREATE TABLE dbo.kdap (
     kdap_name varchar(50) NULL,
     kdap_deldat datetime NULL,
     PRIMARY KEY (kdap_mandant, kdap_key_kund, kdap_key_kdap)
+);
+
+CREATE TABLE dbo.kdat (
+    kdat_mandant int NOT NULL,
+    kdat_key_kdat int NOT NULL,
+    kdat_bez varchar(50) NULL,
+    PRIMARY KEY (kdat_mandant, kdat_key_kdat)
+);
+
+CREATE TABLE dbo.kdte (
+    kdte_mandant int NOT NULL,
+    kdte_key_kdte int NOT NULL,
+    kdte_bez varchar(50) NULL,
+    PRIMARY KEY (kdte_mandant, kdte_key_kdte)
+);
+
+CREATE TABLE dbo.kdza (
+    kdza_mandant int NOT NULL,
+    kdza_key_kund int NOT NULL,
+    kdza_key_kdat int NOT NULL,
+    PRIMARY KEY (kdza_mandant, kdza_key_kund, kdza_key_kdat)
+);
+
+CREATE TABLE dbo.kdzt (
+    kdzt_mandant int NOT NULL,
+    kdzt_key_kund int NOT NULL,
+    kdzt_key_kdzt int NOT NULL,
+    PRIMARY KEY (kdzt_mandant, kdzt_key_kund, kdzt_key_kdzt)
+);
+
+CREATE TABLE dbo.kdzk (
+    kdzk_mandant int NOT NULL,
+    kdzk_key_kdzk int NOT NULL,
+    kdzk_name varchar(50) NULL,
+    PRIMARY KEY (kdzk_mandant, kdzk_key_kdzk)
+);
+
+CREATE TABLE dbo.kube (
+    kube_mandant int NOT NULL,
+    kube_kube int NOT NULL,
+    kube_bez varchar(50) NULL,
+    PRIMARY KEY (kube_mandant, kube_kube)
+);
+
+CREATE TABLE dbo.kudu (
+    kudu_mandant int NOT NULL,
+    kudu_key_kund int NOT NULL,
+    PRIMARY KEY (kudu_mandant, kudu_key_kund)
 );
 
 CREATE TABLE dbo.kdau (

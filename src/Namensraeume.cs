@@ -3,7 +3,6 @@
 namespace Basis.Global { }
 namespace Datenbasis.Datenzugriff.Abbildungen { }
 namespace ElvoNex.Controls { }
-namespace ElvoNex.Datenzugriff.Buchungen { }
 namespace ElvoNex.Datenzugriff.Sql { }
 namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung { }
 namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.SpAusfuehrer { }

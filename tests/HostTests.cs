@@ -211,5 +211,19 @@ namespace Implementationen.Tests
             Assert.Equal("Hamburg", gelesen.Adressen.Single().adre_ort);
             Assert.Equal(3, Client<IStKundAuswahlService>(_Datenbank.Port, "StKundAuswahlImplementation").SucheKundenFuer(parameter, new StKundSuche { Name = "Som*" }).Single().kund_kund);
         }
+
+        [Fact]
+        public void ClientSpeichertUndLaedtGanzenKundenUeberDenHost()
+        {
+            var parameter = _Datenbank.Fuer(11);
+            var kunden = Client<IKundeService>(_Datenbank.Port, "KundeImplementation");
+            var kunde = KundeTests.NeuerKunde(KundenTests.Adresse(1, "Winter", "Jan", "Bremen"));
+            kunde.Banken.Add(new Bank { bank_nummer = 1, Status = ElementStatus.Neu });
+            Assert.False(kunden.Speichere(parameter, kunde).HatFehler());
+            var gelesen = kunden.HoleKundeFuer(parameter, 1);
+            Assert.Equal("070000000001", gelesen.Kundendaten.kund_verbundnr);
+            Assert.Equal(1, gelesen.Banken.Single().bank_key_bank);
+            Assert.False(kunden.Loesche(parameter, gelesen).HatFehler());
+        }
     }
 }

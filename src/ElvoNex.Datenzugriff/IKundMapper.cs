@@ -17,5 +17,7 @@ namespace ElvoNex.Datenzugriff
         Kund HoleKundeFuerKundenNr(ServerParameter parameter, int kundenNr);
 
         decimal ErmittleNochOffenenGwvWertFuer(ServerParameter parameter, int keyKund);
+
+        ObservableCollection<Kudu> ErmittleKundendubletten(ServerParameter parameter, int keyKund);
     }
 }

@@ -23,7 +23,7 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         public ObservableCollection<Kund> ErmittleMaxKundKundFuer(ServerParameter parameter)
         {
-            return new ObservableCollection<Kund> { new Kund { kund_kund = (int)HoleHoechstenWert(parameter, "kund_kund") } };
+            return new ObservableCollection<Kund> { new Kund { kund_kund = HoleHoechstenWert(parameter, "kund_kund") } };
         }
 
         /// <summary>
@@ -61,6 +61,14 @@ namespace ElvoNex.Datenzugriff
         public decimal ErmittleNochOffenenGwvWertFuer(ServerParameter parameter, int keyKund)
         {
             throw new NotSupportedException("Der offene GWV-Wert eines Kunden ist in dieser Datenbank nicht hinterlegt.");
+        }
+
+        /// <summary>
+        /// Die Dublettenzeilen (dbo.kudu) des Kunden.
+        /// </summary>
+        public ObservableCollection<Kudu> ErmittleKundendubletten(ServerParameter parameter, int keyKund)
+        {
+            return new KuduMapper().HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer<Kudu>(Filtertyp.Und, Operator.Gleich, x => x.kudu_key_kund, keyKund));
         }
     }
 }

@@ -17,10 +17,25 @@ namespace GlobaleDefinitionen
         public int kund_key_kund { get; set; }
 
         [DataMember]
-        public int kund_kund { get; set; }
+        public decimal kund_kund { get; set; }
 
         [DataMember]
         public string kund_kurz { get; set; }
+
+        [DataMember]
+        public string kund_verbundnr { get; set; }
+
+        [DataMember]
+        public string kund_ust_ident { get; set; }
+
+        [DataMember]
+        public string kund_spr { get; set; }
+
+        [DataMember]
+        public bool kund_ist_mitarbeiter { get; set; }
+
+        [DataMember]
+        public decimal kund_total_menge { get; set; }
 
         [DataMember]
         public DateTime? kund_deldat { get; set; }

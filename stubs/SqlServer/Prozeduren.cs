@@ -14,6 +14,9 @@ namespace SqlServer.StandIn
             {
                 { "Check_Farbhierarchie", Hierarchie.Farben },
                 { "SWR_Check_Wgruhierarchie", Hierarchie.Warengruppen },
+                { "SWR_Kunden_Umbuchen", Kunden.Umbuchen },
+                { "SWR_Loesche_Kund", Kunden.Loeschen },
+                { "SWR_Loesche_Kund_unverschluesselt", Kunden.Loeschen },
                 { "SWR_Preislagen_Aktualisieren", Auswertungsdaten.PreislagenAktualisieren },
                 { "Update_Bkor_Auswertungsdaten", Auswertungsdaten.AuswertungsdatenAktualisieren }
             };

@@ -1,0 +1,6 @@
+namespace ElvoNex.Datenzugriff.Buchungen
+{
+    public class BuchungsergebnisKundenUmbuchen : Buchungsergebnis
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElvoNex.Datenzugriff.Buchungen
+{
+    public class BuchungsparameterKundenUmbuchen : IBuchungsparameterKundenUmbuchen
+    {
+        public int KeyKundVon { get; set; }
+        public int KeyKundAn { get; set; }
+    }
+}
