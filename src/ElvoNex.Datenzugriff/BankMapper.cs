@@ -1,5 +1,4 @@
 using System.Collections.ObjectModel;
-using System.Linq;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
@@ -13,7 +12,7 @@ namespace ElvoNex.Datenzugriff
 
         public int HoleHoechtseBankNummerFuerBank(ServerParameter parameter, int keyBank)
         {
-            return HoleBankdatenFuer(parameter, keyBank).Select(x => x.bank_nummer).DefaultIfEmpty().Max();
+            return (int)HoleHoechstenWert(parameter, "bank_nummer", Filterkriterium.FilterkriterienFuer<Bank>(Filtertyp.Und, Operator.Gleich, x => x.bank_key_bank, keyBank));
         }
     }
 }

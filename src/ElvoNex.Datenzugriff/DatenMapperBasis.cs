@@ -212,12 +212,13 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
-        /// Der höchste Zahlenwert der Spalte beim Mandanten (0, wenn es keinen gibt); Texte, die keine Zahl sind, zählen nicht.
+        /// Der höchste Zahlenwert der Spalte beim Mandanten unter den Zeilen, die den Filter erfüllen (0, wenn es keinen gibt);
+        /// Texte, die keine Zahl sind, zählen nicht.
         /// </summary>
-        protected long HoleHoechstenWert(ServerParameter parameter, string spalte)
+        protected long HoleHoechstenWert(ServerParameter parameter, string spalte, IList<Filterkriterium> filterkriterien = null)
         {
             var sqlParameter = new List<IDataParameter>();
-            var werte = HoleTexte(parameter, $"SELECT {spalte} FROM dbo.{Tabelle}{_Where(parameter, null, sqlParameter)}", sqlParameter);
+            var werte = HoleTexte(parameter, $"SELECT {spalte} FROM dbo.{Tabelle}{_Where(parameter, filterkriterien, sqlParameter)}", sqlParameter);
             return werte.Select(x => long.TryParse(x, NumberStyles.Integer, CultureInfo.InvariantCulture, out var wert) ? wert : 0).Concat(new long[] { 0 }).Max();
         }
 

@@ -1,4 +1,3 @@
-using System.Linq;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
@@ -10,8 +9,7 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         public int ErmittleMaxKeyKdapFuer(ServerParameter parameter, int keyKund)
         {
-            return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer<Kdap>(Filtertyp.Und, Operator.Gleich, x => x.kdap_key_kund, keyKund))
-                .Select(x => x.kdap_key_kdap).DefaultIfEmpty().Max();
+            return (int)HoleHoechstenWert(parameter, "kdap_key_kdap", Filterkriterium.FilterkriterienFuer<Kdap>(Filtertyp.Und, Operator.Gleich, x => x.kdap_key_kund, keyKund));
         }
     }
 }

@@ -65,10 +65,7 @@ namespace SqlServer.StandIn
 
         private static DataTable _UnbekannteArtikelfarbe(Prozeduraufruf aufruf)
         {
-            var fehler = new DataTable();
-            fehler.Columns.Add("fehler", typeof(string));
-            fehler.Rows.Add(string.Format("Die Artikelfarbe {0}/{1} gibt es nicht.", aufruf.Werte[1], aufruf.Werte[2]));
-            return fehler;
+            return Prozeduraufruf.Fehler(string.Format("Die Artikelfarbe {0}/{1} gibt es nicht.", aufruf.Werte[1], aufruf.Werte[2]));
         }
     }
 }

@@ -29,8 +29,7 @@ namespace SqlServer.StandIn
         {
             var kennzeichen = aufruf.Abfrage($"SELECT RTRIM({spalte}) AS kennzeichen FROM {tabelle} WHERE {tabelle}_mandant = @p0 ORDER BY {spalte}", aufruf.Werte[0])
                 .Rows.Cast<DataRow>().Select(x => (string)x["kennzeichen"]).ToList();
-            var fehler = new DataTable();
-            fehler.Columns.Add("fehler", typeof(string));
+            var fehler = Prozeduraufruf.Fehler();
             foreach (var eines in kennzeichen)
             {
                 var fehlendes = laengen(eines).Where(x => x > 0).Select(x => eines.Substring(0, x)).FirstOrDefault(x => !kennzeichen.Contains(x));

@@ -26,10 +26,7 @@ namespace SqlServer.StandIn
         {
             if (aufruf.Abfrage("SELECT 1 FROM kund WHERE kund_mandant = @p0 AND kund_key_kund = @p1", aufruf.Werte[0], aufruf.Werte[2]).Rows.Count == 0)
             {
-                var fehler = new DataTable();
-                fehler.Columns.Add("fehler", typeof(string));
-                fehler.Rows.Add(string.Format("Den Kunden {0} gibt es nicht.", aufruf.Werte[2]));
-                return fehler;
+                return Prozeduraufruf.Fehler(string.Format("Den Kunden {0} gibt es nicht.", aufruf.Werte[2]));
             }
             foreach (var tabelle in new[] { "lkor", "bkor" })
             {

@@ -24,6 +24,20 @@ namespace SqlServer.StandIn
         public IList<object> Werte { get; }
 
         /// <summary>
+        /// The result set of a procedure that reports errors: one row with one text column per error text.
+        /// </summary>
+        public static DataTable Fehler(params string[] texte)
+        {
+            var fehler = new DataTable();
+            fehler.Columns.Add("fehler", typeof(string));
+            foreach (var text in texte)
+            {
+                fehler.Rows.Add(text);
+            }
+            return fehler;
+        }
+
+        /// <summary>
         /// Runs a statement (SQLite, parameters @p0, @p1, ... from <paramref name="werte"/>) and returns its rows.
         /// </summary>
         public DataTable Abfrage(string sql, params object[] werte)
