@@ -1000,6 +1000,8 @@ CREATE TABLE dbo.mand (
 
 CREATE TABLE dbo.waer (
     waer_waer varchar(3) NOT NULL,
+    waer_rundung tinyint NOT NULL DEFAULT 0,
+    waer_abzug decimal(9, 2) NOT NULL DEFAULT 0,
     PRIMARY KEY (waer_waer)
 );
 
@@ -1186,4 +1188,79 @@ CREATE TABLE dbo.kdau (
     kdau_beleg varchar(20) NOT NULL,
     kdau_key_kund int NOT NULL,
     PRIMARY KEY (kdau_mandant, kdau_key_kdau)
+);
+
+CREATE TABLE dbo.aein (
+    aein_mandant int NOT NULL,
+    aein_kontext varchar(50) NOT NULL,
+    aein_attribut varchar(100) NOT NULL,
+    aein_spalten varchar(1000) NOT NULL,
+    aein_istSichtbar bit NOT NULL DEFAULT 0,
+    aein_istEditierbar bit NOT NULL DEFAULT 0,
+    aein_istPflichtfeld bit NOT NULL DEFAULT 0,
+    aein_editor smallint NULL,
+    aein_edidat datetime NULL,
+    PRIMARY KEY (aein_mandant, aein_kontext, aein_attribut)
+);
+
+CREATE TABLE dbo.aeik (
+    aeik_mandant int NOT NULL,
+    aeik_key_aeik int NOT NULL,
+    aeik_merkmal varchar(100) NOT NULL,
+    PRIMARY KEY (aeik_mandant, aeik_key_aeik)
+);
+
+CREATE TABLE dbo.akep (
+    akep_mandant int NOT NULL,
+    akep_key_akep int NOT NULL,
+    akep_bis_vk decimal(11, 2) NOT NULL DEFAULT 0,
+    akep_abzug decimal(9, 2) NOT NULL DEFAULT 0,
+    akep_rundung tinyint NOT NULL DEFAULT 0,
+    PRIMARY KEY (akep_mandant, akep_key_akep)
+);
+
+CREATE TABLE dbo.akvk (
+    akvk_mandant int NOT NULL,
+    akvk_key_akvk int NOT NULL,
+    akvk_key_lief int NOT NULL DEFAULT 0,
+    akvk_warengrp varchar(20) NULL,
+    akvk_bis_ek decimal(11, 2) NOT NULL DEFAULT 0,
+    akvk_kalkulation decimal(9, 2) NOT NULL DEFAULT 0,
+    akvk_multiplikator decimal(9, 4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (akvk_mandant, akvk_key_akvk)
+);
+
+CREATE TABLE dbo.cein (
+    cein_mandant int NOT NULL,
+    cein_formular varchar(100) NOT NULL,
+    cein_userid smallint NOT NULL,
+    cein_konstante varchar(100) NOT NULL,
+    cein_inhalt int NOT NULL DEFAULT 0,
+    cein_lfdnr tinyint NOT NULL DEFAULT 0,
+    cein_aktiv bit NOT NULL DEFAULT 1,
+    PRIMARY KEY (cein_mandant, cein_formular, cein_userid, cein_konstante, cein_inhalt)
+);
+
+CREATE TABLE dbo.einst (
+    einst_control varchar(100) NOT NULL,
+    einst_bez varchar(100) NOT NULL,
+    einst_editor smallint NOT NULL,
+    einst_wert varchar(max) NULL,
+    PRIMARY KEY (einst_control, einst_bez, einst_editor)
+);
+
+CREATE TABLE dbo.stand (
+    stand_control varchar(100) NOT NULL,
+    stand_bez varchar(100) NOT NULL,
+    stand_editor smallint NOT NULL,
+    stand_wert varchar(max) NULL,
+    PRIMARY KEY (stand_control, stand_bez, stand_editor)
+);
+
+CREATE TABLE dbo.makro (
+    makro_formular varchar(100) NOT NULL,
+    makro_bezeichnung varchar(100) NOT NULL,
+    makro_formularcaption varchar(100) NULL,
+    makro_controls varchar(max) NULL,
+    PRIMARY KEY (makro_formular, makro_bezeichnung)
 );

@@ -6,15 +6,12 @@ namespace ElvoNex.Controls { }
 namespace ElvoNex.Datenzugriff.Sql { }
 namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung { }
 namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.SpAusfuehrer { }
-namespace ElvoNex.GlobaleDefinitionen.Basis.Backend { }
 namespace ElvoNex.Tools.Extensions { }
 namespace ElvoNex.Tools.Extentions { }
-namespace GlobaleDefinitionen.Abbildungen.Auswertung { }
 namespace GlobaleDefinitionen.Abbildungen.Fabriken.Interfaces { }
 namespace GlobaleDefinitionen.Artikelverwaltung { }
 namespace GlobaleDefinitionen.Auswertung { }
 namespace GlobaleDefinitionen.Datenkontrakte.Abbildungen { }
-namespace GlobaleDefinitionen.Einstellungenverwaltung { }
 namespace GlobaleDefinitionenBack { }
 namespace Implementationen.Datenzugriff { }
 namespace Implementationen.Extensions { }

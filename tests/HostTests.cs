@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
 using GlobaleDefinitionen;
+using GlobaleDefinitionen.Einstellungenverwaltung;
 using IPOS.Host;
 using Xunit;
 
@@ -224,6 +225,26 @@ namespace Implementationen.Tests
             Assert.Equal("070000000001", gelesen.Kundendaten.kund_verbundnr);
             Assert.Equal(1, gelesen.Banken.Single().bank_key_bank);
             Assert.False(kunden.Loesche(parameter, gelesen).HatFehler());
+        }
+
+        [Fact]
+        public void ClientSpeichertEinstellungenUndFilterUeberDenHost()
+        {
+            var parameter = _Datenbank.Fuer(12);
+            var filter = Client<IMakroFilterService>(_Datenbank.Port, "MakroFilterImplementation");
+            var objekte = new Filterobjekte { Filterkriterien = Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "agru_farbe", "rot") };
+            Assert.False(filter.FilterSpeichern(parameter, objekte, new List<Gruppierungsebene>(), new Makro { makro_bezeichnung = "Rot" }).HatFehler());
+            Assert.Equal("rot", filter.LadeEinenFilter(parameter, "Rot").Filterkriterien.Single().Wert);
+
+            var konditionen = Client<IArtikelVkKonditionenService>(_Datenbank.Port, "ArtikelVkKonditionenImplementation");
+            var neu = new ArtikelVkKonditionen { Eckpreislagen = new List<Akep> { new Akep { akep_bis_vk = 15, Status = ElementStatus.Neu } }, Zugaben = new List<Akzu>(), Verkaufskonditionen = new List<Akvk>(), Mandantenstammdaten = new GwvMandantendaten() };
+            Assert.False(konditionen.SpeichereKonditionen(parameter, neu).FehlerObjekt.HatFehler());
+            var gelesen = konditionen.HoleKonditionen(parameter);
+            Assert.Equal(new object[] { 15m, Kleinstemuenzeinheit.Cent }, new object[] { gelesen.Eckpreislagen.Single().akep_bis_vk, gelesen.KleinsteMuenzeinheit });
+
+            var einstellungen = Client<IAeinService>(_Datenbank.Port, "AeinImplementation");
+            einstellungen.SpeichereAlle(new ObservableCollection<Aein> { new Aein { aein_kontext = "Artikel", aein_attribut = "Farbe", aein_spalten = "farb_farbe", aein_istSichtbar = true } }, parameter);
+            Assert.Equal("farb_farbe", einstellungen.HoleAnzuzeigendeAttribute(parameter).Single());
         }
     }
 }

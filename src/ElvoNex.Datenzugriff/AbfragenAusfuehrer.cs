@@ -19,6 +19,14 @@ namespace ElvoNex.Datenzugriff
             _DbZugriff = dbZugriff;
         }
 
+        /// <summary>
+        /// Ob die Statements auf dem übergebenen Zugriff laufen, weil er noch aktiv ist (in seiner Transaktion).
+        /// </summary>
+        public bool ArbeitetAufZugriff
+        {
+            get { return _DbZugriff != null && _DbZugriff.IstAktiv; }
+        }
+
         public IDataParameter ErzeugeParameter(string name, object wert)
         {
             var parameter = DbZugriff.Fabrik.CreateParameter();
@@ -52,7 +60,7 @@ namespace ElvoNex.Datenzugriff
 
         public T Fuehre<T>(ServerParameter serverParameter, string statement, IEnumerable<IDataParameter> parameter, CommandType commandType, Func<DbCommand, T> aktion)
         {
-            var eigenerZugriff = _DbZugriff != null && _DbZugriff.IstAktiv ? null : new DbZugriff();
+            var eigenerZugriff = ArbeitetAufZugriff ? null : new DbZugriff();
             try
             {
                 using (var befehl = (eigenerZugriff ?? _DbZugriff).ErzeugeBefehl(serverParameter, statement))

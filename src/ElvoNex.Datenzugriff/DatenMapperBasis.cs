@@ -64,6 +64,7 @@ namespace ElvoNex.Datenzugriff
         public virtual void InitialisiereMapper(IDbZugriff dbZugriff)
         {
             Ausfuehrer.Initialisiere(dbZugriff);
+            AktuelleFehlermeldungen = new FehlerObjekt();
         }
 
         public virtual ObservableCollection<T> HoleAlle(ServerParameter parameter)
@@ -243,11 +244,14 @@ namespace ElvoNex.Datenzugriff
 
         /// <summary>
         /// Führt eine schreibende Operation aus; ein Datenbankfehler wird geloggt und steht danach in den
-        /// <see cref="AktuelleFehlermeldungen"/>.
+        /// <see cref="AktuelleFehlermeldungen"/>, auf dem Zugriff eines Aufrufers bis zu dessen Ende mit denen der vorigen.
         /// </summary>
         protected void _Schreibe(ServerParameter parameter, Action schreiben)
         {
-            AktuelleFehlermeldungen = new FehlerObjekt();
+            if (AktuelleFehlermeldungen == null || !Ausfuehrer.ArbeitetAufZugriff)
+            {
+                AktuelleFehlermeldungen = new FehlerObjekt();
+            }
             try
             {
                 schreiben();

@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
 
 namespace GlobaleDefinitionen
@@ -11,6 +12,12 @@ namespace GlobaleDefinitionen
     {
         [DataMember, Key]
         public string waer_waer { get; set; }
+
+        [DataMember, Column("waer_rundung")]
+        public int Rundung { get; set; }
+
+        [DataMember, Column("waer_abzug")]
+        public decimal Abzug { get; set; }
 
         [DataMember]
         public ElementStatus Status { get; set; }

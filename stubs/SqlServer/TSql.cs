@@ -1,5 +1,5 @@
 // Stand-in for Microsoft SQL Server: rewrites the T-SQL that the project sends and SQLite lacks, and the schema's
-// batch separators (GO), delete triggers that refuse with RAISERROR and ROLLBACK (as BEFORE DELETE ... RAISE(ABORT))
+// batch separators (GO), lengths (max), delete triggers that refuse with RAISERROR and ROLLBACK (as BEFORE DELETE ... RAISE(ABORT))
 // and temporary tables #name (as SQLite's TEMP tables of the connection).
 using System.Text;
 using System.Text.RegularExpressions;
@@ -13,6 +13,7 @@ namespace SqlServer.StandIn
             sql = Regex.Replace(sql, @"\bdbo\.", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\s*WITH\s*\(\s*NOLOCK\s*\)", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\bLEN\s*\(", "length(", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\(\s*max\s*\)", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"^\s*GO\s*$", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Multiline);
             sql = Regex.Replace(sql, @"\bCREATE\s+TABLE\s+#", "CREATE TEMP TABLE ", RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\b(FROM|INTO|JOIN|UPDATE|DROP\s+TABLE)\s+#", "$1 ", RegexOptions.IgnoreCase);

@@ -8,7 +8,7 @@ namespace Implementationen
 {
   public class MakroFilterImplementation : MakroImplementation, IMakroFilterService
   {
-    public IXmlSerialisierer XmlSerialisiererDeSerialisierer { get; set; }
+    public IXmlSerialisierer XmlSerialisiererDeSerialisierer { get; set; } = new XmlSerialisierer();
 
 
     #region IServiceInterface Members

@@ -1,0 +1,8 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class ArtikelFilterMakroMapper : FilterMakroMapperBasis<ArtikelFilterMakro>, IArtikelFilterMakroMapper
+    {
+    }
+}

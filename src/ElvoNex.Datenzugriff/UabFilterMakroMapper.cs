@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+using GlobaleDefinitionen.Abbildungen.Auswertung;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class UabFilterMakroMapper : FilterMakroMapperBasis<UabFilterMakro>, IUabFilterMakroMapper
+    {
+    }
+}
