@@ -1264,3 +1264,44 @@ CREATE TABLE dbo.makro (
     makro_controls varchar(max) NULL,
     PRIMARY KEY (makro_formular, makro_bezeichnung)
 );
+
+CREATE TABLE dbo.guts (
+    guts_mandant int NOT NULL,
+    guts_key_guts int NOT NULL,
+    guts_nummer varchar(50) NOT NULL,
+    guts_vorsatz varchar(20) NULL,
+    guts_key_guta int NULL,
+    guts_betrag_erstellt decimal(11, 2) NOT NULL DEFAULT 0,
+    guts_betrag_eingeloest decimal(11, 2) NOT NULL DEFAULT 0,
+    guts_key_fili int NULL,
+    guts_kass_kasse int NULL,
+    guts_gueltig_von datetime NULL,
+    guts_gueltig_bis datetime NULL,
+    guts_fuer_verkauf bit NOT NULL DEFAULT 0,
+    guts_status tinyint NOT NULL DEFAULT 0,
+    guts_erzeugt datetime NULL,
+    guts_erzeugt_von smallint NOT NULL DEFAULT 0,
+    guts_bemerkung varchar(255) NULL,
+    guts_aktion tinyint NOT NULL DEFAULT 0,
+    guts_nummer_erweitert bit NOT NULL DEFAULT 0,
+    guts_verkauft_an varchar(20) NULL,
+    guts_verkauft datetime NULL,
+    guts_eingeloest datetime NULL,
+    guts_eingeloest_von varchar(20) NULL,
+    guts_key_fili_eingeloest int NULL,
+    guts_gesperrt datetime NULL,
+    guts_gesperrt_von int NOT NULL DEFAULT 0,
+    PRIMARY KEY (guts_mandant, guts_key_guts)
+);
+
+CREATE TABLE dbo.guth (
+    guth_mandant int NOT NULL,
+    guth_key_guth int NOT NULL,
+    guth_nummer varchar(50) NOT NULL,
+    guth_bon_kunde int NULL,
+    guth_bon_key_fili int NULL,
+    guth_key_fili int NULL,
+    guth_kassenbonnummer decimal(15, 3) NULL,
+    guth_editdat datetime NOT NULL,
+    PRIMARY KEY (guth_mandant, guth_key_guth)
+);

@@ -246,5 +246,21 @@ namespace Implementationen.Tests
             einstellungen.SpeichereAlle(new ObservableCollection<Aein> { new Aein { aein_kontext = "Artikel", aein_attribut = "Farbe", aein_spalten = "farb_farbe", aein_istSichtbar = true } }, parameter);
             Assert.Equal("farb_farbe", einstellungen.HoleAnzuzeigendeAttribute(parameter).Single());
         }
+
+        [Fact]
+        public void ClientErzeugtUndSperrtGutscheineUeberDenHost()
+        {
+            var parameter = _Datenbank.Fuer(13);
+            var gutscheine = Client<IGutscheinService>(_Datenbank.Port, "GutscheinImplementation");
+            var erzeugt = gutscheine.ErzeugeGutscheine(parameter, GutscheineTests.Erzeugen("H", 1, 2), false);
+            Assert.Equal(new[] { "H1", "H2" }, erzeugt.Wert.Select(x => x.Nummer).ToArray());
+            var gesperrt = gutscheine.GutscheineSperren(parameter, erzeugt.Wert.ToList());
+            Assert.All(gesperrt.Wert, x => Assert.Equal((byte)GutscheinStatus.Gesperrt, x.GutscheinStatus));
+            Assert.Equal(2, gutscheine.HoleAlle(parameter).Count);
+
+            Datenbank.Sql(parameter, "INSERT INTO dbo.guth (guth_mandant, guth_key_guth, guth_nummer, guth_editdat) VALUES (13, 1, 'H1', '2026-12-01 10:00:00')");
+            var historie = Client<IGutscheinHistorieService>(_Datenbank.Port, "GutscheinHistorieImplementation");
+            Assert.Equal("H1", historie.HoleGutscheinHistorie(parameter, new GutscheinHistorieFilterParameter { Gutscheinnummer = "H1" }).Wert.Single().guth_nummer);
+        }
     }
 }

@@ -1,0 +1,8 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IGutscheinHistorieMapper : IDatenMapper<GutscheinHistorie>
+    {
+    }
+}

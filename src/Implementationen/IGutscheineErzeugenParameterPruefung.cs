@@ -1,0 +1,9 @@
+using GlobaleDefinitionen;
+
+namespace Implementationen
+{
+    public interface IGutscheineErzeugenParameterPruefung
+    {
+        FehlerObjekt FuehrePruefungenDurch(GutscheineErzeugenParameter erzeugenParameter);
+    }
+}
