@@ -185,6 +185,9 @@ CREATE TABLE dbo.bkor (
     bkor_budat datetime NOT NULL,
     bkor_key_prlp tinyint NOT NULL DEFAULT 0,
     bkor_anr char(16) NULL,
+    bkor_libez char(30) NULL,
+    bkor_lianr char(16) NULL,
+    bkor_fedas char(6) NULL,
     bkor_warengrp char(6) NOT NULL,
     bkor_key_lief int NOT NULL,
     bkor_trademark char(3) NULL,
@@ -1304,4 +1307,33 @@ CREATE TABLE dbo.guth (
     guth_kassenbonnummer decimal(15, 3) NULL,
     guth_editdat datetime NOT NULL,
     PRIMARY KEY (guth_mandant, guth_key_guth)
+);
+
+CREATE TABLE dbo.attr (
+    attr_mandant int NOT NULL,
+    attr_key_agru int NOT NULL,
+    PRIMARY KEY (attr_mandant, attr_key_agru)
+);
+
+CREATE TABLE dbo.lims (
+    lims_mandant int NOT NULL,
+    lims_key_limk int NOT NULL,
+    lims_key_lims int NOT NULL,
+    lims_lfdnr int NOT NULL,
+    lims_key_wert_ebene1 int NULL,
+    lims_key_wert_ebene2 int NULL,
+    lims_key_wert_ebene3 int NULL,
+    lims_key_wert_ebene4 int NULL,
+    lims_key_wert_ebene5 int NULL,
+    lims_key_wert_ebene6 int NULL,
+    PRIMARY KEY (lims_mandant, lims_key_limk, lims_key_lims, lims_lfdnr)
+);
+
+CREATE TABLE dbo.mapl (
+    mapl_mandant int NOT NULL,
+    mapl_key_mkto int NOT NULL,
+    mapl_key_agru int NOT NULL,
+    mapl_key_aaus tinyint NOT NULL,
+    mapl_aktiv bit NOT NULL DEFAULT 0,
+    PRIMARY KEY (mapl_mandant, mapl_key_mkto, mapl_key_agru, mapl_key_aaus)
 );

@@ -13,5 +13,4 @@ namespace GlobaleDefinitionen.Artikelverwaltung { }
 namespace GlobaleDefinitionen.Auswertung { }
 namespace GlobaleDefinitionen.Datenkontrakte.Abbildungen { }
 namespace GlobaleDefinitionenBack { }
-namespace Implementationen.Datenzugriff { }
 namespace Implementationen.Extensions { }

@@ -262,5 +262,14 @@ namespace Implementationen.Tests
             var historie = Client<IGutscheinHistorieService>(_Datenbank.Port, "GutscheinHistorieImplementation");
             Assert.Equal("H1", historie.HoleGutscheinHistorie(parameter, new GutscheinHistorieFilterParameter { Gutscheinnummer = "H1" }).Wert.Single().guth_nummer);
         }
+
+        [Fact]
+        public void ClientHoltMarktplaetzeUeberDenHost()
+        {
+            var parameter = _Datenbank.Fuer(14);
+            var marktplaetze = Client<IMaplService>(_Datenbank.Port, "MaplImplementation");
+            Assert.False(marktplaetze.SpeichereListe(parameter, new List<Mapl> { new Mapl { mapl_key_mkto = 2, mapl_key_agru = 10, mapl_key_aaus = 1, Status = ElementStatus.Neu } }).HatFehler());
+            Assert.Equal(2, marktplaetze.HoleAlleMaplAktivUndNichtAktiv(parameter, 10, 1).Single().mapl_key_mkto);
+        }
     }
 }

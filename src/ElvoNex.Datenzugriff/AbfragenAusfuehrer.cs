@@ -52,7 +52,17 @@ namespace ElvoNex.Datenzugriff
                 var tabelle = new DataTable();
                 using (var reader = befehl.ExecuteReader())
                 {
-                    tabelle.Load(reader);
+                    // Ohne die Schlüssel und NOT NULL der Quelltabellen, die ein äußerer Join nicht einhält.
+                    for (var i = 0; i < reader.FieldCount; i++)
+                    {
+                        tabelle.Columns.Add(tabelle.Columns.Contains(reader.GetName(i)) ? null : reader.GetName(i), reader.GetFieldType(i));
+                    }
+                    while (reader.Read())
+                    {
+                        var werte = new object[reader.FieldCount];
+                        reader.GetValues(werte);
+                        tabelle.Rows.Add(werte);
+                    }
                 }
                 return tabelle.CreateDataReader();
             });

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
@@ -10,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
@@ -294,48 +294,12 @@ namespace ElvoNex.Datenzugriff
             }
             if (filterkriterien != null && filterkriterien.Any())
             {
-                bedingungen.Add("(" + _Bedingung(filterkriterien, sqlParameter) + ")");
+                var filterWandler = new FilterWandler(sqlParameter.Count);
+                filterWandler.Wandle(filterkriterien);
+                sqlParameter.AddRange(filterWandler.Parameterliste.Select(x => Ausfuehrer.ErzeugeParameter(x.Key, x.Value)));
+                bedingungen.Add("(" + filterWandler.WhereStatement + ")");
             }
             return bedingungen.Any() ? " WHERE " + string.Join(" AND ", bedingungen) : string.Empty;
-        }
-
-        private string _Bedingung(IEnumerable<Filterkriterium> filterkriterien, List<IDataParameter> sqlParameter)
-        {
-            var sql = new StringBuilder();
-            foreach (var kriterium in filterkriterien)
-            {
-                if (sql.Length > 0)
-                {
-                    sql.Append(kriterium.Filtertyp == Filtertyp.Oder || kriterium.Filtertyp == Filtertyp.OderInKlammer ? " OR " : " AND ");
-                }
-                if (string.IsNullOrEmpty(kriterium.Tabellenfeld) && kriterium.FilterListe != null)
-                {
-                    sql.Append("(").Append(_Bedingung(kriterium.FilterListe, sqlParameter)).Append(")");
-                    continue;
-                }
-                sql.Append(kriterium.Tabellenfeld).Append(' ').Append(kriterium.Operator);
-                if (kriterium.Operator == Operator.SelectIn)
-                {
-                    var werte = kriterium.Wert as string != null
-                        ? ((string)kriterium.Wert).Split(',').Select(x => (object)x.Trim().Trim('\''))
-                        : ((IEnumerable)kriterium.Wert).Cast<object>();
-                    sql.Append(" (").Append(string.Join(", ", werte.Select(x => _Parameter(sqlParameter, x)))).Append(")");
-                }
-                else if (kriterium.Operator == Operator.Between)
-                {
-                    var grenzen = ((IEnumerable)kriterium.Wert).Cast<object>().ToList();
-                    sql.Append(' ').Append(_Parameter(sqlParameter, grenzen[0])).Append(" AND ").Append(_Parameter(sqlParameter, grenzen[1]));
-                }
-                else if (kriterium.Operator != Operator.IstNull && kriterium.Operator != Operator.IstNichtNull)
-                {
-                    sql.Append(' ').Append(_Parameter(sqlParameter, kriterium.Wert));
-                }
-                if (kriterium.FilterListe != null)
-                {
-                    sql.Append(" AND (").Append(_Bedingung(kriterium.FilterListe, sqlParameter)).Append(")");
-                }
-            }
-            return sql.ToString();
         }
 
         private string _Parameter(List<IDataParameter> sqlParameter, object wert)

@@ -1,7 +1,8 @@
 namespace GlobaleDefinitionen
 {
     /// <summary>
-    /// Die Gruppierungsebenen der Auswertungen und Suchen.
+    /// Die Gruppierungsebenen der Auswertungen und Suchen. Der Limitplan ist die Ebene 171 (170 die alte),
+    /// die das Erstellen der Ergebnistabelle auslässt; MandantenNr ist die Ebene Mandant.
     /// </summary>
     public enum GruppierungsebeneTyp
     {
@@ -45,9 +46,9 @@ namespace GlobaleDefinitionen
         JahrFrequenz,
         Lagerplatz,
         Lieferant,
-        Lims,
+        Lims = 171,
         Mandant,
-        MandantenNr,
+        MandantenNr = Mandant,
         Material,
         Modell,
         Monat,

@@ -1,0 +1,7 @@
+namespace Implementationen.Datenzugriff
+{
+    public interface IGuidErzeuger
+    {
+        string ErzeugeGuid();
+    }
+}
