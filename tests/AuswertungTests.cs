@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
@@ -10,7 +11,8 @@ namespace Implementationen.Tests
 {
     /// <summary>
     /// Auswertungen, Teil 1: die Gruppierungsebenen, die Ergebnistabelle (anlegen, füllen, lesen, löschen) auf dem
-    /// Stand-in, der Limitplan, die Listendefinitionen und die Marktplätze. Jeder Test arbeitet unter einem eigenen Mandanten.
+    /// Stand-in, der Limitplan, die Listendefinitionen und die Marktplätze; Teil 2: der AuswertungsDurchfuehrer, die Bilderliste,
+    /// die Auswertungsoptionen, die Kennzahlen und die ObjektFabrik. Jeder Test arbeitet unter einem eigenen Mandanten.
     /// </summary>
     public class AuswertungTests : IClassFixture<Datenbank>
     {
@@ -262,6 +264,167 @@ namespace Implementationen.Tests
             Assert.Equal("189/1/10/1 189/2/10/1", schluessel(service.HoleAlleMaplAktivUndNichtAktiv(parameter, 10, 1)));
             Assert.Equal("189/1/10/1 189/1/11/2", schluessel(service.HoleAktiveMarktplaetzeFuerDieArtikel(parameter, "ART", "mapl", new List<int> { 10, 11 })));
             Assert.Equal("189/1/11/2", schluessel(service.HoleAlleAktiveMaplsFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "mapl_key_agru", 11))));
+        }
+        private static readonly List<Filterkriterium> _KeinFilter = new List<Filterkriterium>();
+
+        /// <summary>
+        /// Bucht Mengen (eine außerhalb des März 2026, eine beim nächsten Mandanten) und führt eine Auswertung über den März nach den Ebenen aus; gibt die Ebenen zurück.
+        /// </summary>
+        private List<Auswertungsgruppierungsebene> Fuehre(ServerParameter parameter, AuswertungsDurchfuehrer durchfuehrer, List<IAuswertungsvorgang> vorgaenge, params GruppierungsebeneTyp[] typen)
+        {
+            Buchung(parameter, 1, 1, 5, "2026-03-05 10:00:00", 2);
+            Buchung(parameter, 2, 1, 6, "2026-03-06 10:00:00", 4);
+            Buchung(parameter, 2, 1, 6, "2026-04-06 10:00:00", 8);
+            Buchung(_Datenbank.Fuer(parameter.Mandant + 1), 1, 1, 5, "2026-03-05 10:00:00", 100);
+            vorgaenge.Add(Vorgang("2026-03-01", "2026-03-31"));
+            var ebenen = Ebenen(typen);
+            durchfuehrer.FuehreDieAuswertungDurch(parameter, vorgaenge, ebenen, _KeinFilter, "Test");
+            return ebenen;
+        }
+
+        [Fact]
+        public void AuswertungDurchfuehren()
+        {
+            var parameter = _Datenbank.Fuer(191);
+            var durchfuehrer = new AuswertungsDurchfuehrer();
+            var vorgaenge = new List<IAuswertungsvorgang>();
+            var ebenen = Fuehre(parameter, durchfuehrer, vorgaenge, GruppierungsebeneTyp.Lieferant);
+            var erste = durchfuehrer.Tabellenname;
+            Assert.Matches("^ZZZ_Test[0-9a-f]{32}$", erste);
+            Assert.Equal(new[] { GruppierungsebeneTyp.Lieferant, GruppierungsebeneTyp.MandantenNr }, ebenen.Select(x => x.EbenenTyp).ToArray());
+            Assert.Equal("5,191,2 6,191,4", Zeilen(Lies(parameter, $"SELECT * FROM [{erste}] ORDER BY data_key_lief")));
+
+            durchfuehrer.FuehreDieAuswertungDurch(parameter, vorgaenge, ebenen, _KeinFilter, "Test");
+            Assert.NotEqual(erste, durchfuehrer.Tabellenname);
+            Assert.Equal(2, ebenen.Count);
+        }
+
+        [Fact]
+        public void AuswertungLesenUndLoeschen()
+        {
+            var parameter = _Datenbank.Fuer(193);
+            Datenbank.Sql(parameter, "INSERT INTO dbo.lief (lief_mandant, lief_key_lief, lief_lief, lief_kurz) VALUES (193, 5, 50, 'Fünf'), (193, 6, 60, 'Sechs')");
+            var durchfuehrer = new AuswertungsDurchfuehrer();
+            durchfuehrer.LoescheTemporaereTabelle();
+            var vorgaenge = new List<IAuswertungsvorgang>();
+            var ebenen = Fuehre(parameter, durchfuehrer, vorgaenge, GruppierungsebeneTyp.Lieferant);
+            var name = durchfuehrer.Tabellenname;
+
+            var tabelle = new DataTable();
+            tabelle.Load(durchfuehrer.HoleDaten(parameter, vorgaenge, ebenen, _KeinFilter, name, "data_key_lief DESC", 1));
+            Assert.Equal("6,193,60,Sechs,4", Zeilen(tabelle));
+
+            durchfuehrer.LoescheTemporaereTabelle();
+            Assert.ThrowsAny<Exception>(() => Lies(parameter, $"SELECT * FROM [{name}]"));
+        }
+
+        [Fact]
+        public void AuswertungOhneNamenVorgaengeFilterOderTabelleWirdAbgelehnt()
+        {
+            var durchfuehrer = new AuswertungsDurchfuehrer();
+            var parameter = _Datenbank.Fuer(195);
+            var vorgaenge = new List<IAuswertungsvorgang> { Vorgang("2026-03-01", "2026-03-31") };
+            Assert.Equal("Auswertungsname ist nicht angegeben", Assert.Throws<ArgumentException>(() => durchfuehrer.FuehreDieAuswertungDurch(parameter, vorgaenge, Ebenen(), _KeinFilter, "")).Message);
+            Assert.Equal("Vorgangsliste ist leer", Assert.Throws<ArgumentException>(() => durchfuehrer.FuehreDieAuswertungDurch(parameter, new List<IAuswertungsvorgang>(), Ebenen(), _KeinFilter, "Test")).Message);
+            Assert.Throws<ArgumentNullException>(() => durchfuehrer.FuehreDieAuswertungDurch(parameter, vorgaenge, Ebenen(), null, "Test"));
+            Assert.Equal("Tabellenname ist nicht angegeben", Assert.Throws<ArgumentException>(() => durchfuehrer.HoleDaten(parameter, vorgaenge, Ebenen(), _KeinFilter, null, null)).Message);
+        }
+
+        [Fact]
+        public void BilderlisteErstellen()
+        {
+            var parameter = _Datenbank.Fuer(196);
+            Buchung(parameter, 1, 1, 5, "2026-03-05 10:00:00", 2);
+            Buchung(parameter, 1, 1, 5, "2026-04-05 10:00:00", 3);
+            Buchung(parameter, 1, 1, 5, "2026-05-05 10:00:00", 7);
+            Buchung(_Datenbank.Fuer(197), 1, 1, 5, "2026-03-05 10:00:00", 100);
+            var durchfuehrer = new AuswertungsDurchfuehrer();
+            var zeitraeume = new List<IZeitraum> { new Zeitraum { Von = new DateTime(2026, 3, 1), Bis = new DateTime(2026, 3, 31) }, new Zeitraum { Von = new DateTime(2026, 4, 1), Bis = new DateTime(2026, 4, 30) } };
+            new Auswertung.Bilderliste(durchfuehrer).ErstelleAuswertung(parameter, zeitraeume, _KeinFilter);
+            Assert.StartsWith("ZZZ_Bilderliste", durchfuehrer.Tabellenname);
+            Assert.Equal("196,1,1,0,0,2,3,, 196,1,1,0,0,,,2,3", Zeilen(Lies(parameter, $"SELECT * FROM [{durchfuehrer.Tabellenname}] ORDER BY data_best_menge0 DESC")));
+        }
+
+        [Fact]
+        public void AuswertungsdatenAlsZeilenHolen()
+        {
+            var parameter = _Datenbank.Fuer(198);
+            Datenbank.Sql(parameter, "INSERT INTO dbo.aaus (aaus_mandant, aaus_key_agru, aaus_key_aaus, aaus_farbe, aaus_vkpreis) VALUES (198, 1, 1, '001', 30), (198, 2, 1, '001', 45.5)");
+            var durchfuehrer = new AuswertungsDurchfuehrer();
+            var vorgaenge = new List<IAuswertungsvorgang>();
+            var ebenen = Fuehre(parameter, durchfuehrer, vorgaenge, GruppierungsebeneTyp.Agru, GruppierungsebeneTyp.Aaus);
+            var optionen = new AuswertungsOptionenService().ErmittleAuswertungsOptionen(parameter);
+
+            var zeilen = durchfuehrer.HoleAuswertungsdaten<BLBestand>(parameter, vorgaenge, ebenen, _KeinFilter, "data_key_agru DESC", new List<int>(), "aaus_vkpreis AS VkIstNetto", _KeinFilter, "BL", 1, optionen);
+            Assert.Equal(new[] { 45.5m, 45.5m }, new[] { zeilen.Single().VkIstNetto, zeilen.Single().Rohertrag });
+            Assert.Throws<NotSupportedException>(() => durchfuehrer.HoleAuswertungsdaten<Auswertungsdaten>(parameter, vorgaenge, ebenen, _KeinFilter, null, null, null, _KeinFilter, "BL", null, optionen));
+        }
+
+        [Fact]
+        public void AuswertungsoptionenErmitteln()
+        {
+            var parameter = _Datenbank.Fuer(200);
+            var optionen = new AuswertungsOptionenService().ErmittleAuswertungsOptionen(parameter);
+            Assert.Equal(new object[] { 2, true, false, false, false, "", null },
+                new object[] { optionen.BerechnungsArtDerKennzahlen, optionen.WirdDerEkNettoBenutzt, optionen.WirdDerVkNettoBenutzt, optionen.WirdReduzierungenVomVkSollBerechnet, optionen.WirdRohertragProzentVonVkNettoBerechnet, optionen.Artikelformat, optionen.KalkulationsBerechnungsArt });
+
+            Datenbank.Sql(parameter, "INSERT INTO dbo.opti (opti_mandant, opti_option, opti_wert) VALUES (200, 29, '0'), (200, 31, '0'), (200, 114, '3'), (200, 116, '1'), (200, 58, '1'), (200, 189, 'AAA'), (200, 26, '0')");
+            var service = new AuswertungsOptionenService();
+            optionen = service.ErmittleAuswertungsOptionen(parameter);
+            Assert.Equal(new object[] { 3, false, true, true, true, "AAA", KalkulationsBerechnungsart.VkDurchEk },
+                new object[] { optionen.BerechnungsArtDerKennzahlen, optionen.WirdDerEkNettoBenutzt, optionen.WirdDerVkNettoBenutzt, optionen.WirdReduzierungenVomVkSollBerechnet, optionen.WirdRohertragProzentVonVkNettoBerechnet, optionen.Artikelformat, optionen.KalkulationsBerechnungsArt });
+            Assert.Equal(new[] { 3, 2, 1, 4 }, new[]
+            {
+                service.ErmittleAuswertungsOptionen(parameter, BruttoNettoEnum.Unbekannt, BruttoNettoEnum.Unbekannt).BerechnungsArtDerKennzahlen,
+                service.ErmittleAuswertungsOptionen(parameter, BruttoNettoEnum.Netto, BruttoNettoEnum.Brutto).BerechnungsArtDerKennzahlen,
+                service.ErmittleAuswertungsOptionen(parameter, BruttoNettoEnum.Netto, BruttoNettoEnum.Unbekannt).BerechnungsArtDerKennzahlen,
+                service.ErmittleAuswertungsOptionen(parameter, BruttoNettoEnum.Brutto, BruttoNettoEnum.Brutto).BerechnungsArtDerKennzahlen
+            });
+            Assert.Equal(new[] { 4, 3 }, new[] { service.LeseBerechnungsArtDerKennzahlenAus(parameter, 4), service.LeseBerechnungsArtDerKennzahlenAus(parameter) });
+            Assert.Equal(new[] { true, true, false, false }, new[] { 1, 2, 3, 4 }.Select(service.WirdDerNettoEkBenutzt).ToArray());
+            Assert.Equal(new[] { true, false, true, false }, new[] { 1, 2, 3, 4 }.Select(service.WirdDerNettoVkBenutzt).ToArray());
+        }
+
+        [Fact]
+        public void KennzahlenBerechnen()
+        {
+            var parameter = _Datenbank.Fuer(201);
+            var berechner = new AuswertungsdatenBerechner(parameter);
+            var daten = new Auswertungsdaten { EkNetto = 50, EkBrutto = 59.5m, VkSollChargeNetto = 100, VkSollChargeBrutto = 119, VkIstNetto = 80, VkIstBrutto = 95.2m, VkAktBrutto = 119, ReduWertBrutto = 23.8m, Menge = 2 };
+            berechner.SetzeBerechneteWerteIn(daten, AuswertungsvorgangTyp.Artikelkarte);
+            berechner.RundeAuswertungsdaten(daten);
+            Assert.Equal(new[] { 2.4m, 58.0m, 24m, 20.0m, 30m, 31.5m, 59.5m, 50m, 38m },
+                new[] { daten.Kalkulation, daten.Spanne, daten.ReduWert, daten.ReduWertProzent, daten.Rohertrag, daten.RohertragProzent, daten.AvgVkBrutto, daten.AvgVkNetto, daten.Rohgewinn });
+
+            var netto = new Auswertungsdaten { EkNetto = 50, VkSollChargeNetto = 100, VkIstNetto = 80, VkIstBrutto = 95.2m };
+            berechner.SetzeBerechneteWerteIn(netto, AuswertungsvorgangTyp.IstAneinanderreihung, 1);
+            Assert.Equal(new[] { 1.6m, 37.5m }, new[] { netto.Kalkulation, netto.RohertragProzent });
+            Assert.Equal(2m, berechner.BerechneSollKalkulationAnhandMwst(50, 59.5m, 119, 19, new AuswertungsOptionen { WirdDerEkNettoBenutzt = true, WirdDerVkNettoBenutzt = true }));
+            Assert.Throws<ArgumentOutOfRangeException>(() => berechner.SetzeBerechneteWerteIn(new Auswertungsdaten(), AuswertungsvorgangTyp.ArtikelVarianteZeitraum));
+
+            var differenz = berechner.BerechneDifferenzen(new Auswertungsdaten { Menge = 10, EkNetto = 200, Kalkulation = 2.5m }, new Auswertungsdaten { Menge = 8, Kalkulation = 2 });
+            Assert.Equal(new[] { 25m, 0m, 0.5m }, new[] { differenz.Menge, differenz.EkNetto, differenz.Kalkulation });
+            Assert.Equal(0, berechner.BerechneDifferenzen(null, daten).Kalkulation);
+        }
+
+        [Fact]
+        public void ObjektFabrikUndImportdatei()
+        {
+            Assert.IsType<MwstImplementation>(ObjektFabrik.Erzeuge<IMwstService>());
+            Assert.Throws<NotSupportedException>(() => ObjektFabrik.Erzeuge<IOptiService>());
+            Assert.Equal(new[] { ReduzierungsBerechnung.UrsprünglichenVkSollNutzen, ReduzierungsBerechnung.VkSollReduzierenUmReduktionspreis },
+                new[] { false, true }.Select(x => ObjektFabrik.ErmittleReduzierungsberechnung(new AuswertungsOptionen { WirdReduzierungenVomVkSollBerechnet = x })).ToArray());
+
+            var datei = Path.GetTempFileName();
+            File.WriteAllText(datei, "Zeile 1");
+            var bereitsteller = ObjektFabrik.Erzeuge<EDI.IImportStreamBereitsteller>();
+            using (var leser = bereitsteller.OeffneDatei(datei))
+            {
+                Assert.Equal("Zeile 1", leser.ReadToEnd());
+            }
+            File.Delete(datei);
+            Assert.Equal("Der Dateiname Wurde Nicht Angegeben", Assert.Throws<ArgumentException>(() => bereitsteller.OeffneDatei("")).Message);
+            Assert.Equal("Die Datei Ist Nicht Vorhanden", Assert.Throws<FileNotFoundException>(() => bereitsteller.OeffneDatei(datei)).Message);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Implementationen.Tests
         public BasisTests(Datenbank datenbank)
         {
             _Datenbank = datenbank;
-            _Ausfuehrer.FuehreStatementAus(_Datenbank.Parameter, "CREATE TABLE IF NOT EXISTS dbo.probe (probe_mandant int, probe_probe varchar(10), probe_bez varchar(50))", null, CommandType.Text);
+            _Ausfuehrer.FuehreStatementAus(_Datenbank.Parameter, "CREATE TABLE IF NOT EXISTS dbo.probe (probe_mandant int, probe_probe varchar(10), probe_bez varchar(50))", new IDataParameter[0], CommandType.Text);
         }
 
         [Table("probe")]

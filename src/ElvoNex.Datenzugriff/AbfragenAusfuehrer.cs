@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Linq;
 using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
@@ -40,6 +41,11 @@ namespace ElvoNex.Datenzugriff
             return Fuehre(serverParameter, statement, parameter, commandType, befehl => befehl.ExecuteNonQuery());
         }
 
+        public int FuehreStatementAus(ServerParameter serverParameter, string statement, Dictionary<string, object> parameter, CommandType commandType)
+        {
+            return FuehreStatementAus(serverParameter, statement, _ErzeugeParameter(parameter), commandType);
+        }
+
         public object ErmittleWertAusStatement(ServerParameter serverParameter, string statement, IDataParameter[] parameter, CommandType commandType)
         {
             return Fuehre(serverParameter, statement, parameter, commandType, befehl => befehl.ExecuteScalar());
@@ -66,6 +72,16 @@ namespace ElvoNex.Datenzugriff
                 }
                 return tabelle.CreateDataReader();
             });
+        }
+
+        public IDataReader ErstelleReader(ServerParameter serverParameter, string statement, Dictionary<string, object> parameter, CommandType commandType)
+        {
+            return ErstelleReader(serverParameter, statement, _ErzeugeParameter(parameter), commandType);
+        }
+
+        private IDataParameter[] _ErzeugeParameter(Dictionary<string, object> parameter)
+        {
+            return parameter?.Select(x => ErzeugeParameter(x.Key, x.Value)).ToArray();
         }
 
         public T Fuehre<T>(ServerParameter serverParameter, string statement, IEnumerable<IDataParameter> parameter, CommandType commandType, Func<DbCommand, T> aktion)

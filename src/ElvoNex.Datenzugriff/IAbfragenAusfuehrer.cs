@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using GlobaleDefinitionen;
 
@@ -12,8 +13,12 @@ namespace ElvoNex.Datenzugriff
 
         int FuehreStatementAus(ServerParameter serverParameter, string statement, IDataParameter[] parameter, CommandType commandType);
 
+        int FuehreStatementAus(ServerParameter serverParameter, string statement, Dictionary<string, object> parameter, CommandType commandType);
+
         object ErmittleWertAusStatement(ServerParameter serverParameter, string statement, IDataParameter[] parameter, CommandType commandType);
 
         IDataReader ErstelleReader(ServerParameter serverParameter, string statement, IDataParameter[] parameter, CommandType commandType);
+
+        IDataReader ErstelleReader(ServerParameter serverParameter, string statement, Dictionary<string, object> parameter, CommandType commandType);
     }
 }

@@ -6,6 +6,21 @@ namespace GlobaleDefinitionen
     public enum AuswertungsvorgangTyp
     {
         ArtikelVarianteZeitraum,
-        FilialeArtikelVarianteZeitraum
+        FilialeArtikelVarianteZeitraum,
+        Artikelkarte,
+        Chargenneuaufteilung,
+        ArtkkMutNetto,
+        ArtkkMutBrutto,
+        ChargenneuaufteilungOhneDatenübernahme,
+        BarcodeGenerieren,
+        IstAneinanderreihung,
+        Barcodeneubau,
+        AuswertungsParameter,
+        DurchschnittlicheEk,
+        Durchschnittspreisrechnung,
+        Reduzieren,
+        VkDatenblatt,
+        Wareneingang,
+        WareneingangStorno
     }
 }

@@ -111,6 +111,7 @@ namespace Implementationen.Auswertung
                                       {
                                           new GlobaleDefinitionen.Auswertungsgruppierungsebene
                                           {
+                                              EbenenTyp = GlobaleDefinitionen.GruppierungsebeneTyp.MandantenNr,
                                               Bezeichnung = "Mandant",
                                               SpaltennameImErgebnis = "data_mandant",
                                               SpaltennameImSelect = "bkor_mandant",

@@ -1,0 +1,16 @@
+using System;
+using System.Globalization;
+
+namespace ElvoNex.Tools
+{
+    public static class TextUmwandlung
+    {
+        /// <summary>
+        /// Der Text als Wert des Typs <typeparamref name="T"/> (invariante Kultur).
+        /// </summary>
+        public static T CastStringToT1<T>(this string text)
+        {
+            return (T)Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);
+        }
+    }
+}

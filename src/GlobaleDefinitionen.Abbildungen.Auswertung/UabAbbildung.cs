@@ -1,0 +1,9 @@
+namespace GlobaleDefinitionen.Abbildungen.Auswertung
+{
+    /// <summary>
+    /// Eine Zeile der Umsatzabfrage.
+    /// </summary>
+    public class UabAbbildung : Auswertungsdaten
+    {
+    }
+}

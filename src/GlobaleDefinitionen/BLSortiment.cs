@@ -1,0 +1,9 @@
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Eine Zeile des Sortiments der Bilderliste.
+    /// </summary>
+    public class BLSortiment : Auswertungsdaten
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace GlobaleDefinitionen
+{
+    /// <summary>
+    /// Eine Zeile des Umsatzes auf der Startseite.
+    /// </summary>
+    public class HomeUmsatzAbbildung : Auswertungsdaten
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Implementationen
+{
+    public interface IDateiBasisOperationen
+    {
+        bool ExistiertDieDatei(string dateiname);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Implementationen
+{
+    public interface IKennzahlenBerechnerMitKalkulation
+    {
+        decimal BerechneRohertrag(decimal ek, decimal vk);
+    }
+}
