@@ -52,11 +52,10 @@ namespace Implementationen.Tests
                                      $"VALUES ({parameter.Mandant}, {agru}, {aaus}, '{budat}', '100', {lief}, 'R', '001', '{trademark}', {prlp}, {menge})");
         }
 
-        private static DataTable Lies(ServerParameter parameter, string sql, IDictionary<string, object> werte = null)
+        private static DataTable Lies(ServerParameter parameter, string sql, Dictionary<string, object> werte = null)
         {
-            var ausfuehrer = new AbfragenAusfuehrer();
             var tabelle = new DataTable();
-            tabelle.Load(ausfuehrer.ErstelleReader(parameter, sql, (werte ?? new Dictionary<string, object>()).Select(x => ausfuehrer.ErzeugeParameter(x.Key, x.Value)).ToArray(), CommandType.Text));
+            tabelle.Load(new AbfragenAusfuehrer().ErstelleReader(parameter, sql, werte, CommandType.Text));
             return tabelle;
         }
 

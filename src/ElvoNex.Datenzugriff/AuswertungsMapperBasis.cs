@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using GlobaleDefinitionen;
@@ -51,14 +50,7 @@ namespace ElvoNex.Datenzugriff
             {
                 while (reader.Read())
                 {
-                    var zeile = new T();
-                    for (var i = 0; i < reader.FieldCount; i++)
-                    {
-                        if (!reader.IsDBNull(i) && _Eigenschaften.TryGetValue(reader.GetName(i), out var eigenschaft))
-                        {
-                            eigenschaft.SetValue(zeile, Convert.ChangeType(reader[i], eigenschaft.PropertyType, CultureInfo.InvariantCulture));
-                        }
-                    }
+                    var zeile = Zeilenleser.Lies<T>(reader, _Eigenschaften);
                     _AuswertungsdatenBerechner.SetzeBerechneteWerteIn(zeile, AuswertungsvorgangTyp.AuswertungsParameter, _BerechnungsArtDerKennzahlen);
                     zeilen.Add(zeile);
                 }

@@ -108,7 +108,7 @@ namespace ElvoNex.Datenzugriff
                 {
                     while (reader.Read())
                     {
-                        liste.Add(_Lies(reader));
+                        liste.Add(Zeilenleser.Lies<T>(reader, _Lesbar));
                     }
                 }
                 return liste;
@@ -307,22 +307,6 @@ namespace ElvoNex.Datenzugriff
             var name = "@p" + sqlParameter.Count.ToString(CultureInfo.InvariantCulture);
             sqlParameter.Add(Ausfuehrer.ErzeugeParameter(name, wert));
             return name;
-        }
-
-        private static T _Lies(IDataRecord reader)
-        {
-            var element = new T();
-            for (var i = 0; i < reader.FieldCount; i++)
-            {
-                var wert = reader[i];
-                if (wert == DBNull.Value || !_Lesbar.TryGetValue(reader.GetName(i), out var spalte))
-                {
-                    continue;
-                }
-                var typ = Nullable.GetUnderlyingType(spalte.PropertyType) ?? spalte.PropertyType;
-                spalte.SetValue(element, typ.IsEnum ? Enum.ToObject(typ, wert) : Convert.ChangeType(wert, typ, CultureInfo.InvariantCulture));
-            }
-            return element;
         }
 
         private static string _Spaltenname(PropertyInfo eigenschaft)
