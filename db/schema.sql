@@ -1337,3 +1337,56 @@ CREATE TABLE dbo.mapl (
     mapl_aktiv bit NOT NULL DEFAULT 0,
     PRIMARY KEY (mapl_mandant, mapl_key_mkto, mapl_key_agru, mapl_key_aaus)
 );
+
+CREATE TABLE dbo.ampl (
+    ampl_mandant int NOT NULL,
+    ampl_key_ampl int NOT NULL,
+    ampl_bez varchar(50) NULL,
+    PRIMARY KEY (ampl_mandant, ampl_key_ampl)
+);
+
+CREATE TABLE dbo.easy (
+    easy_mandant int NOT NULL,
+    easy_key_easy int NOT NULL,
+    easy_bez varchar(50) NULL,
+    PRIMARY KEY (easy_mandant, easy_key_easy)
+);
+
+CREATE TABLE dbo.fein (
+    fein_mandant int NOT NULL,
+    fein_key_fein int NOT NULL,
+    fein_bez varchar(50) NULL,
+    PRIMARY KEY (fein_mandant, fein_key_fein)
+);
+
+CREATE TABLE dbo.ferg (
+    ferg_mandant int NOT NULL,
+    ferg_key_ferg int NOT NULL,
+    ferg_listentyp varchar(20) NOT NULL,
+    ferg_spalte varchar(100) NOT NULL,
+    PRIMARY KEY (ferg_mandant, ferg_key_ferg, ferg_listentyp, ferg_spalte)
+);
+
+CREATE TABLE dbo.mkto (
+    mkto_mandant int NOT NULL,
+    mkto_key_mkto int NOT NULL,
+    mkto_mkto varchar(20) NULL,
+    mkto_bez varchar(100) NULL,
+    mkto_ssl_tls int NOT NULL DEFAULT 0,
+    mkto_format varchar(50) NULL,
+    mkto_mailserververbindungsart int NOT NULL DEFAULT 0,
+    mkto_mailserver varchar(100) NULL,
+    mkto_benutzer varchar(100) NULL,
+    mkto_kennwort varchar(255) NULL,
+    mkto_editor smallint NULL,
+    mkto_editdat datetime NULL,
+    PRIMARY KEY (mkto_mandant, mkto_key_mkto)
+);
+
+CREATE TABLE dbo.blgm (
+    blgm_mandant int NOT NULL,
+    blgm_key_mkto int NOT NULL,
+    blgm_belegart varchar(20) NOT NULL,
+    blgm_text varchar(max) NULL,
+    PRIMARY KEY (blgm_mandant, blgm_key_mkto, blgm_belegart)
+);

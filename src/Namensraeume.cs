@@ -9,8 +9,6 @@ namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.SpAusfuehrer { }
 namespace ElvoNex.Tools.Extensions { }
 namespace ElvoNex.Tools.Extentions { }
 namespace GlobaleDefinitionen.Abbildungen.Fabriken.Interfaces { }
-namespace GlobaleDefinitionen.Artikelverwaltung { }
-namespace GlobaleDefinitionen.Auswertung { }
 namespace GlobaleDefinitionen.Datenkontrakte.Abbildungen { }
 namespace GlobaleDefinitionenBack { }
 namespace Implementationen.Extensions { }

@@ -271,5 +271,23 @@ namespace Implementationen.Tests
             Assert.False(marktplaetze.SpeichereListe(parameter, new List<Mapl> { new Mapl { mapl_key_mkto = 2, mapl_key_agru = 10, mapl_key_aaus = 1, Status = ElementStatus.Neu } }).HatFehler());
             Assert.Equal(2, marktplaetze.HoleAlleMaplAktivUndNichtAktiv(parameter, 10, 1).Single().mapl_key_mkto);
         }
+        [Fact]
+        public void ClientSpeichertMailkontenUndSpaltendefinitionenUeberDenHost()
+        {
+            var parameter = _Datenbank.Fuer(15);
+            var konten = Client<IMktoService>(_Datenbank.Port, "MktoImplementation");
+            var konto = konten.ErstelleNeuesElement(parameter);
+            konto.mkto_format = "Amazon";
+            konto.mkto_mailserververbindungsart = MailserverVerbindungsart.SMTP;
+            konto.mkto_kennwort = "geheim";
+            Assert.False(konten.SpeichereListe(parameter, new List<Mkto> { konto }).HatFehler());
+            Assert.Equal("geheim", konten.HoleAlleMailkontenFuerSmtpVersandMitEntschluesseltemPasswort(parameter).Single().mkto_kennwort);
+
+            var definitionen = Client<IFergService>(_Datenbank.Port, "FergImplementation");
+            Assert.False(definitionen.SpeichereListe(parameter, new List<Ferg> { new Ferg { ferg_key_ferg = 1, ferg_listentyp = "BL", ferg_spalte = "a", Status = ElementStatus.Neu } }).HatFehler());
+            Assert.Equal("a", definitionen.HoleAlleFuer(parameter, "BL", 1).Single().ferg_spalte);
+            Assert.Empty(definitionen.HoleListenDefinitionen(parameter, "BL", false));
+            Assert.Empty(Client<IAmplService>(_Datenbank.Port, "AmplImplementation").HoleAlle(parameter));
+        }
     }
 }

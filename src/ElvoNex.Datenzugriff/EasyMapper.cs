@@ -1,0 +1,8 @@
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class EasyMapper : DatenMapperBasis<Easy>, IEasyMapper
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using GlobaleDefinitionen.Artikelverwaltung;
+
+namespace ElvoNex.Datenzugriff
+{
+    public class FeinMapper : DatenMapperBasis<Fein>, IFeinMapper
+    {
+    }
+}

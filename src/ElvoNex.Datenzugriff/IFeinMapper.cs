@@ -1,0 +1,8 @@
+using GlobaleDefinitionen.Artikelverwaltung;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IFeinMapper : IDatenMapper<Fein>
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using GlobaleDefinitionen;
+
+namespace ElvoNex.Datenzugriff
+{
+    public interface IFergMapper : IDatenMapper<Ferg>
+    {
+        ObservableCollection<Ferg> HoleFilterErgebnisDefinition(ServerParameter parameter, List<string> listenTyp);
+
+        ObservableCollection<Ferg> HolleAlleFuer(ServerParameter parameter, string listenTyp, int keyFerg);
+
+        FehlerObjekt LoescheFilterErgebnisDefinition(ServerParameter parameter, IList<Ferg> spaltenDefinitionen);
+    }
+}
