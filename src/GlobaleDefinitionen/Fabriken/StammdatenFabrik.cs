@@ -1,20 +1,9 @@
-using ElvoNex.Datenzugriff;
-
 namespace GlobaleDefinitionen.Fabriken
 {
     /// <summary>
-    /// Erzeugt die Services der Stammdaten zu ihrem Interface, wie die <see cref="DatenMapperFabrik"/> die Mapper.
+    /// Erzeugt die Services der Stammdaten zu ihrem Interface, genau wie die <see cref="ArtikelverwaltungFabrik"/>.
     /// </summary>
-    public class StammdatenFabrik
+    public class StammdatenFabrik : ArtikelverwaltungFabrik
     {
-        public static StammdatenFabrik Invoke()
-        {
-            return new StammdatenFabrik();
-        }
-
-        public T Erzeuge<T>()
-        {
-            return DatenMapperFabrik.Erzeuge<T>();
-        }
     }
 }
