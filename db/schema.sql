@@ -1390,3 +1390,20 @@ CREATE TABLE dbo.blgm (
     blgm_text varchar(max) NULL,
     PRIMARY KEY (blgm_mandant, blgm_key_mkto, blgm_belegart)
 );
+
+CREATE TABLE dbo.task (
+    task_mandant int NOT NULL,
+    task_vorgang smallint NOT NULL,
+    task_vorgang_name varchar(50) NULL,
+    task_aktiv bit NOT NULL DEFAULT 0,
+    task_wiederholen bit NOT NULL DEFAULT 0,
+    task_letzteausfuehrung datetime NULL,
+    PRIMARY KEY (task_mandant, task_vorgang)
+);
+
+CREATE TABLE dbo.trfs (
+    trfs_mandant int NOT NULL,
+    trfs_key_trfs int NOT NULL,
+    trfs_datum datetime NOT NULL,
+    PRIMARY KEY (trfs_mandant, trfs_key_trfs)
+);

@@ -289,5 +289,14 @@ namespace Implementationen.Tests
             Assert.Empty(definitionen.HoleListenDefinitionen(parameter, "BL", false));
             Assert.Empty(Client<IAmplService>(_Datenbank.Port, "AmplImplementation").HoleAlle(parameter));
         }
+
+        [Fact]
+        public void ClientSpeichertTasksUeberDenHost()
+        {
+            var parameter = _Datenbank.Fuer(16);
+            var tasks = Client<ITaskService>(_Datenbank.Port, "TaskImplementation");
+            Assert.False(tasks.SpeichereListe(parameter, new List<Task> { new Task { task_vorgang = (short) Tasks.AlteTransfersLoeschen, task_aktiv = true, Status = ElementStatus.Neu } }).HatFehler());
+            Assert.True(tasks.HoleAlle(parameter).Single().task_aktiv);
+        }
     }
 }

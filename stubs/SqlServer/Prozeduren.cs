@@ -13,6 +13,7 @@ namespace SqlServer.StandIn
             new Dictionary<string, Func<Prozeduraufruf, DataTable>>(StringComparer.OrdinalIgnoreCase)
             {
                 { "Check_Farbhierarchie", Hierarchie.Farben },
+                { "SWR_Alte_Transfers_Loeschen", Transfers.AlteLoeschen },
                 { "SWR_Check_Wgruhierarchie", Hierarchie.Warengruppen },
                 { "SWR_Kunden_Umbuchen", Kunden.Umbuchen },
                 { "SWR_Loesche_Kund", Kunden.Loeschen },
