@@ -4,6 +4,7 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.Threading;
@@ -15,8 +16,8 @@ namespace IPOS.Host
     /// <summary>
     /// Hostet jede Service-Klasse der Assembly Implementationen, wie es IIS tut: ein ServiceHost je Klasse,
     /// BasicHttpBinding unter http://127.0.0.1:&lt;Port&gt;/&lt;Klassenname&gt;, erzeugt über den öffentlichen
-    /// parameterlosen Konstruktor. Wie IIS öffnet er einen Service erst bei dessen erster Anfrage: bis dahin
-    /// nimmt ein vorgeschalteter HttpListener die Adresse an, öffnet den Host und reicht ihm die Anfrage weiter.
+    /// parameterlosen Konstruktor. Wie IIS öffnet er einen Service erst bei dessen erster Anfrage: ein vorgeschalteter
+    /// HttpListener nimmt die Adressen an, öffnet den Host (auf einem zweiten lokalen Port) und reicht ihm die Anfragen weiter.
     /// </summary>
     public static class Program
     {
@@ -27,7 +28,7 @@ namespace IPOS.Host
             var hosts = StarteDienste(int.Parse(ConfigurationManager.AppSettings["Port"]));
             foreach (var host in hosts)
             {
-                Console.WriteLine(host.BaseAddresses.Single());
+                Console.WriteLine($"http://127.0.0.1:{ConfigurationManager.AppSettings["Port"]}{host.BaseAddresses.Single().AbsolutePath}");
             }
             Console.WriteLine("{0} Services laufen; beenden mit Strg+C.", hosts.Count);
             var ende = new ManualResetEvent(false);
@@ -43,6 +44,11 @@ namespace IPOS.Host
         public static List<ServiceHost> StarteDienste(int port)
         {
             var hosts = new List<ServiceHost>();
+            // Die Hosts lauschen auf einem zweiten lokalen Port, den nur die Vorschaltung anspricht: kein Präfix wechselt den Besitzer.
+            var innen = new TcpListener(IPAddress.Loopback, 0);
+            innen.Start();
+            var innererPort = ((IPEndPoint)innen.LocalEndpoint).Port;
+            innen.Stop();
             var klassen = typeof(IImplementation<>).Assembly.GetTypes()
                 .Where(x => x.IsPublic && x.IsClass && !x.IsAbstract && x.GetConstructor(Type.EmptyTypes) != null)
                 .OrderBy(x => x.Name);
@@ -54,7 +60,7 @@ namespace IPOS.Host
                 {
                     continue;
                 }
-                var host = new ServiceHost(klasse, new Uri($"http://127.0.0.1:{port}/{klasse.Name}"));
+                var host = new ServiceHost(klasse, new Uri($"http://127.0.0.1:{innererPort}/{klasse.Name}"));
                 foreach (var vertrag in vertraege)
                 {
                     host.AddServiceEndpoint(vertrag, Binding(), vertraege.Count == 1 ? string.Empty : vertrag.Name);
@@ -72,7 +78,7 @@ namespace IPOS.Host
             _Vorschaltung = new HttpListener();
             foreach (var host in hosts)
             {
-                _Vorschaltung.Prefixes.Add(_Praefix(host));
+                _Vorschaltung.Prefixes.Add($"http://*:{port}{host.BaseAddresses.Single().AbsolutePath}/");
             }
             _Vorschaltung.Start();
             Task.Run(() => _NimmAnfragenAn(_Vorschaltung, hosts));
@@ -90,15 +96,6 @@ namespace IPOS.Host
             return new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
         }
 
-        /// <summary>
-        /// Mono's WCF lauscht unter http://*:&lt;Port&gt;/&lt;Name&gt;/; die Vorschaltung nimmt dasselbe Präfix.
-        /// </summary>
-        private static string _Praefix(ServiceHost host)
-        {
-            var adresse = host.BaseAddresses.Single();
-            return $"http://*:{adresse.Port}{adresse.AbsolutePath}/";
-        }
-
         private static async Task _NimmAnfragenAn(HttpListener vorschaltung, List<ServiceHost> hosts)
         {
             while (vorschaltung.IsListening)
@@ -113,7 +110,7 @@ namespace IPOS.Host
                     return;
                 }
                 var host = hosts.FirstOrDefault(x => anfrage.Request.Url.AbsolutePath.StartsWith(x.BaseAddresses.Single().AbsolutePath, StringComparison.OrdinalIgnoreCase));
-                var _ = Task.Run(() => _OeffneUndLeiteWeiter(vorschaltung, host, anfrage));
+                var _ = Task.Run(() => _OeffneUndLeiteWeiter(host, anfrage));
             }
         }
 
@@ -121,15 +118,15 @@ namespace IPOS.Host
         /// Öffnet den Host des Services (einmal) und reicht ihm die Anfrage weiter: Status, Inhaltstyp und Inhalt
         /// seiner Antwort, SOAP-Fehler eingeschlossen, gehen an den Aufrufer zurück.
         /// </summary>
-        private static void _OeffneUndLeiteWeiter(HttpListener vorschaltung, ServiceHost host, HttpListenerContext anfrage)
+        private static void _OeffneUndLeiteWeiter(ServiceHost host, HttpListenerContext anfrage)
         {
             try
             {
-                lock (host)
+                // Mono's WCF teilt die Lauscher eines Ports: ein Host öffnet zur Zeit.
+                lock (_Vorschaltung)
                 {
                     if (host.State == CommunicationState.Created)
                     {
-                        vorschaltung.Prefixes.Remove(_Praefix(host));
                         host.Open();
                     }
                 }

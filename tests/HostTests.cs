@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -297,6 +298,31 @@ namespace Implementationen.Tests
             var tasks = Client<ITaskService>(_Datenbank.Port, "TaskImplementation");
             Assert.False(tasks.SpeichereListe(parameter, new List<Task> { new Task { task_vorgang = (short) Tasks.AlteTransfersLoeschen, task_aktiv = true, Status = ElementStatus.Neu } }).HatFehler());
             Assert.True(tasks.HoleAlle(parameter).Single().task_aktiv);
+        }
+
+        [Fact]
+        public void GleichzeitigeErsteAnfragenBeantwortenDieServices()
+        {
+            var neue = _Datenbank.Hosts.Where(x => x.State == CommunicationState.Created).Select(x => x.BaseAddresses.Single().AbsolutePath).Take(21).ToList();
+            var adressen = neue.Take(20).Concat(Enumerable.Repeat(neue[20], 6)).ToList();
+            var antworten = new string[adressen.Count];
+            System.Threading.Tasks.Parallel.For(0, adressen.Count, new System.Threading.Tasks.ParallelOptions { MaxDegreeOfParallelism = 24 }, i =>
+            {
+                using (var client = new WebClient())
+                {
+                    client.Headers["Content-Type"] = "text/xml; charset=utf-8";
+                    client.Headers["SOAPAction"] = "\"x\"";
+                    try
+                    {
+                        client.UploadString($"http://127.0.0.1:{_Datenbank.Port}{adressen[i]}", "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body/></s:Envelope>");
+                    }
+                    catch (WebException fehler) when (fehler.Response != null)
+                    {
+                        antworten[i] = new StreamReader(fehler.Response.GetResponseStream()).ReadToEnd();
+                    }
+                }
+            });
+            Assert.All(antworten, x => Assert.Contains("Action 'x' did not match any operations", x));
         }
     }
 }
