@@ -25,10 +25,11 @@ namespace IPOS.Host
 
         public static void Main()
         {
-            var hosts = StarteDienste(int.Parse(ConfigurationManager.AppSettings["Port"]));
+            var port = int.Parse(ConfigurationManager.AppSettings["Port"]);
+            var hosts = StarteDienste(port);
             foreach (var host in hosts)
             {
-                Console.WriteLine($"http://127.0.0.1:{ConfigurationManager.AppSettings["Port"]}{host.BaseAddresses.Single().AbsolutePath}");
+                Console.WriteLine($"http://127.0.0.1:{port}{host.BaseAddresses.Single().AbsolutePath}");
             }
             Console.WriteLine("{0} Services laufen; beenden mit Strg+C.", hosts.Count);
             var ende = new ManualResetEvent(false);
@@ -45,10 +46,7 @@ namespace IPOS.Host
         {
             var hosts = new List<ServiceHost>();
             // Die Hosts lauschen auf einem zweiten lokalen Port, den nur die Vorschaltung anspricht: kein Präfix wechselt den Besitzer.
-            var innen = new TcpListener(IPAddress.Loopback, 0);
-            innen.Start();
-            var innererPort = ((IPEndPoint)innen.LocalEndpoint).Port;
-            innen.Stop();
+            var innererPort = FreierPort();
             var klassen = typeof(IImplementation<>).Assembly.GetTypes()
                 .Where(x => x.IsPublic && x.IsClass && !x.IsAbstract && x.GetConstructor(Type.EmptyTypes) != null)
                 .OrderBy(x => x.Name);
@@ -89,6 +87,18 @@ namespace IPOS.Host
         {
             _Vorschaltung.Close();
             hosts.ForEach(x => x.Close());
+        }
+
+        /// <summary>
+        /// Ein Port des Rechners, der gerade frei ist.
+        /// </summary>
+        public static int FreierPort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         public static BasicHttpBinding Binding()

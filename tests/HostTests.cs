@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Einstellungenverwaltung;
@@ -22,10 +21,7 @@ namespace Implementationen.Tests
         {
             public Dienste()
             {
-                var listener = new TcpListener(IPAddress.Loopback, 0);
-                listener.Start();
-                Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                listener.Stop();
+                Port = Program.FreierPort();
                 Hosts = Program.StarteDienste(Port);
             }
 
