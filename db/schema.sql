@@ -796,7 +796,8 @@ CREATE TABLE dbo.brei (
     brei_bez varchar(50) NULL,
     brei_editor smallint NULL,
     brei_editdat datetime NULL,
-    PRIMARY KEY (brei_mandant, brei_key_brei)
+    PRIMARY KEY (brei_mandant, brei_key_brei),
+    UNIQUE (brei_mandant, brei_brei)
 );
 
 CREATE TABLE dbo.einl (
@@ -806,7 +807,8 @@ CREATE TABLE dbo.einl (
     einl_bez varchar(50) NULL,
     einl_editor smallint NULL,
     einl_editdat datetime NULL,
-    PRIMARY KEY (einl_mandant, einl_key_einl)
+    PRIMARY KEY (einl_mandant, einl_key_einl),
+    UNIQUE (einl_mandant, einl_einl)
 );
 
 CREATE TABLE dbo.etgr (
@@ -844,7 +846,8 @@ CREATE TABLE dbo.guta (
     guta_bez varchar(50) NULL,
     guta_editor smallint NULL,
     guta_editdat datetime NULL,
-    PRIMARY KEY (guta_mandant, guta_key_guta)
+    PRIMARY KEY (guta_mandant, guta_key_guta),
+    UNIQUE (guta_mandant, guta_nummer)
 );
 
 CREATE TABLE dbo.jzkz (

@@ -165,7 +165,7 @@ namespace Implementationen.Tests
             var parameter = _Datenbank.Fuer(63);
             var waehrungen = new WaerImplementation();
             Assert.False(waehrungen.Speichere(parameter, new Waer { waer_waer = "EUR", Status = ElementStatus.Neu }).HatFehler());
-            Assert.True(waehrungen.IstWaehrungVorhanden(parameter, "EUR"));
+            Assert.True(waehrungen.IstWaehrungVorhanden(parameter, "eur"));
             Assert.False(waehrungen.IstWaehrungVorhanden(parameter, "USD"));
             Assert.False(waehrungen.IstWaehrungVorhanden(parameter, string.Empty));
 

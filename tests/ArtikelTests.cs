@@ -203,17 +203,17 @@ namespace Implementationen.Tests
             Assert.NotNull(_Wert(erstes, tabelle + "_editdat"));
             Assert.False(speichere(erstes).HatFehler());
             Assert.Equal(schluessel == null ? null : (object)1, schluessel?.GetValue(erstes));
-            if (schluessel == null)
-            {
-                var doppelt = erstelle();
-                erstes.GetType().GetProperty(kennzeichen).SetValue(doppelt, _Wert(erstes, kennzeichen));
-                Assert.True(speichere(doppelt).HatFehler());
-            }
 
             var zweites = erstelle();
             Assert.Equal("2", code(zweites));
             Assert.False(((FehlerObjekt)_Rufe(service, "SpeichereListe", parameter, _Liste(zweites.GetType(), zweites))).HatFehler());
             Assert.Equal(schluessel == null ? null : (object)2, schluessel?.GetValue(zweites));
+            if (schluessel == null || new[] { "brei", "einl", "guta" }.Contains(tabelle))
+            {
+                var doppelt = erstelle();
+                erstes.GetType().GetProperty(kennzeichen).SetValue(doppelt, _Wert(erstes, kennzeichen));
+                Assert.Equal(FehlerNummer.DatenbankFehler, speichere(doppelt).Fehlermeldungen.Single().Fehlernummer);
+            }
 
             erstes.GetType().GetProperty(tabelle + "_bez").SetValue(erstes, "geändert");
             erstes.Status = ElementStatus.Geaendert;

@@ -39,10 +39,10 @@ namespace Implementationen.Tests
             var service = new FarbImplementation();
             var neu = service.ErstelleNeuesElement(parameter);
             Assert.Equal(new object[] { 21, "1", string.Empty, (short)7, ElementStatus.Neu }, new object[] { neu.farb_mandant, neu.farb_farbe, neu.farb_bez, neu.farb_editor, neu.Status });
-            Assert.False(service.SpeichereListe(parameter, new List<Farb> { neu, _Farbe("12"), _Farbe("9"), _Farbe("91") }).HatFehler());
+            Assert.False(service.SpeichereListe(parameter, new List<Farb> { neu, _Farbe("12"), _Farbe("6 "), _Farbe("9"), _Farbe("91") }).HatFehler());
             Assert.Equal("92", service.ErstelleNeuesElement(parameter).farb_farbe);
 
-            Assert.Equal(new[] { "1", "9" }, service.HoleAlleEinstellig(parameter).Select(x => x.farb_farbe).OrderBy(x => x));
+            Assert.Equal(new[] { "1", "6 ", "9" }, service.HoleAlleEinstellig(parameter).Select(x => x.farb_farbe).OrderBy(x => x));
             Assert.Equal(new[] { "12", "91" }, service.HoleAlleZweistellig(parameter).Select(x => x.farb_farbe).OrderBy(x => x));
             Assert.Null(service.HoleStandardFarbe(parameter));
             Datenbank.Sql(parameter, "INSERT INTO dbo.opti (opti_mandant, opti_option, opti_wert) VALUES (21, 33, '91')");

@@ -40,7 +40,7 @@ namespace Implementationen.Tests
             Assert.Equal(7, gelesen.fili_editor);
             Assert.NotNull(gelesen.fili_editdat);
             Assert.Empty(service.HoleFuerFiliKurz(parameter, string.Empty));
-            Assert.Equal(1, service.HoleFuerFiliKurz(parameter, "Nord").Single().fili_key_fili);
+            Assert.Equal(1, service.HoleFuerFiliKurz(parameter, "nord").Single().fili_key_fili);
             Assert.Equal(new[] { 2, 1 }, service.HoleSortierteKurzlisteDerFilialen(parameter).Select(x => x.fili_key_fili));
             Assert.Equal(12m, service.ErmittleMaxFilialnummer(parameter));
 
@@ -132,7 +132,7 @@ namespace Implementationen.Tests
             Assert.True(gespeichert.vert_manuelle_eingabe);
             Assert.Equal("14,15", gespeichert.vert_filialkeys);
 
-            var nochmal = (VertSuche)service.HoleSuchergebnisFuer(parameter, "G:S:1,2G:M:3F:5,4", 10, default(GruppierungsebeneTyp)).Wert.Single();
+            var nochmal = (VertSuche)service.HoleSuchergebnisFuer(parameter, "g:S:1,2g:M:3f:5,4", 10, default(GruppierungsebeneTyp)).Wert.Single();
             Assert.Equal(verteilung.vert_key_vert, nochmal.vert_key_vert);
             Assert.Single(service.HoleAlle(parameter));
 

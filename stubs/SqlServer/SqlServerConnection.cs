@@ -1,12 +1,14 @@
 // Stand-in for Microsoft SQL Server: a connection. "Initial Catalog" names the database (without it, the
 // login's default database of the setting "SqlServerStandIn.Standarddatenbank"), which is the
 // SQLite file <catalog>.sqlite in the folder of the setting "SqlServerStandIn.Datenordner"; a new file
-// is created from the T-SQL script of the setting "SqlServerStandIn.Schema" (db/schema.sql).
+// is created from the T-SQL script of the setting "SqlServerStandIn.Schema" (db/schema.sql), its text columns
+// compared without regard to case, as under SQL Server's default collation.
 using System;
 using System.Configuration;
 using System.Data;
 using System.Data.Common;
 using System.IO;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace SqlServer.StandIn
@@ -73,7 +75,8 @@ namespace SqlServer.StandIn
                 {
                     FuehreAus("PRAGMA journal_mode=WAL;");
                     var schema = ConfigurationManager.AppSettings["SqlServerStandIn.Schema"] ?? "schema.sql";
-                    FuehreAus(TSql.Umschreiben(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, schema))));
+                    var skript = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, schema));
+                    FuehreAus(TSql.Umschreiben(Regex.Replace(skript, @"\b(?:var)?char\s*\([^)]*\)", "$0 COLLATE NOCASE", RegexOptions.IgnoreCase)));
                 }
             }
         }

@@ -2,7 +2,8 @@
 // batch separators (GO), lengths (max), delete triggers that refuse with RAISERROR and ROLLBACK (as BEFORE DELETE ... RAISE(ABORT))
 // and temporary tables #name (as SQLite's TEMP tables of the connection). Of the evaluations: the drop of a result
 // table if it exists, INSERT without INTO, SET DATEFIRST 1 (WEEKDAY counts from Monday), DATEPART, GETDATE, CONVERT
-// to a date or text, '...' + text, and dbo.FRD_Get_Ref_GG (a size range here has no reference size range but itself).
+// to a date or text, LEN (without trailing blanks), '...' + text, and dbo.FRD_Get_Ref_GG (a size range here has no
+// reference size range but itself).
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -14,7 +15,7 @@ namespace SqlServer.StandIn
         {
             sql = Regex.Replace(sql, @"\bdbo\.", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"\s*WITH\s*\(\s*NOLOCK\s*\)", string.Empty, RegexOptions.IgnoreCase);
-            sql = Regex.Replace(sql, @"\bLEN\s*\(", "length(", RegexOptions.IgnoreCase);
+            sql = Funktion(sql, "LEN", (text, keiner) => $"length(rtrim({text}))");
             sql = Regex.Replace(sql, @"\(\s*max\s*\)", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"^\s*GO\s*$", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Multiline);
             sql = Regex.Replace(sql, @"\bCREATE\s+TABLE\s+#", "CREATE TEMP TABLE ", RegexOptions.IgnoreCase);
@@ -60,7 +61,7 @@ namespace SqlServer.StandIn
         }
 
         /// <summary>
-        /// Replaces each call NAME(a, b) (not NAME JOIN) with the SQLite expression for its two arguments.
+        /// Replaces each call NAME(a, b) or NAME(a) (not NAME JOIN) with the SQLite expression for its arguments.
         /// </summary>
         private static string Funktion(string sql, string name, System.Func<string, string, string> ersatz)
         {
@@ -83,7 +84,7 @@ namespace SqlServer.StandIn
                     argumente.Append(sql[i]);
                 }
                 teile.Add(argumente.ToString().Trim());
-                sql = sql.Substring(0, treffer.Index) + ersatz(teile[0], teile[1]) + sql.Substring(i + 1);
+                sql = sql.Substring(0, treffer.Index) + ersatz(teile[0], teile.Count > 1 ? teile[1] : null) + sql.Substring(i + 1);
             }
             return sql;
         }
