@@ -110,6 +110,7 @@ namespace Implementationen.Tests
             Assert.Equal("K", service.HoleDiePassendenGroessengaengeFuer(parameter, groesseM, 2).Single().grps_gg);
             Assert.Empty(service.HoleDiePassendenGroessengaengeFuer(parameter, groesseM, 3));
             Assert.Empty(service.HoleDiePassendenGroessengaengeFuer(parameter, new List<Filterkriterium>(), 0));
+            Assert.Equal(new[] { "36", "37", "38" }, service.HoleDiePassendenGroessengaengeFuer(parameter, new List<Filterkriterium>(), 3).Select(x => x.grps_groesse).OrderBy(x => x));
             Assert.Throws<ArgumentNullException>(() => service.HoleDiePassendenGroessengaengeFuer(parameter, null, 3));
             Assert.Equal(new[] { "D:38", "K:M" }, service.HoleGroessteGroessePerGroessenGang(parameter).Select(x => x.grps_gg + ":" + x.grps_groesse).OrderBy(x => x));
 
@@ -269,12 +270,9 @@ namespace Implementationen.Tests
             Assert.False(((FehlerObjekt)_Rufe(service, "SpeichereListe", parameter, liste)).HatFehler());
             var filter = Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, schluessel[0].Name, 2);
             var zweite = ((IEnumerable)_Rufe(service, "HoleAlleFuerFilter", parameter, filter)).Cast<IAbbildung>().Single();
-            if (bezeichnung != null)
-            {
-                bezeichnung.SetValue(zweite, "geändert");
-                zweite.Status = ElementStatus.Geaendert;
-                Assert.False(((FehlerObjekt)_Rufe(service, "Speichere", parameter, zweite)).HatFehler());
-            }
+            bezeichnung?.SetValue(zweite, "geändert");
+            zweite.Status = ElementStatus.Geaendert;
+            Assert.False(((FehlerObjekt)_Rufe(service, "Speichere", parameter, zweite)).HatFehler());
             Assert.False(((FehlerObjekt)_Rufe(service, "Loesche", parameter, liste[0])).HatFehler());
 
             var uebrig = ((IEnumerable)_Rufe(service, "HoleAlle", parameter)).Cast<IAbbildung>().Single();

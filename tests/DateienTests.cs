@@ -221,6 +221,15 @@ namespace Implementationen.Tests
             Assert.Null(service.HoleEmailKontodatenFuerMailVersand(parameter, "Ebay"));
             Assert.Null(service.HoleEmailKontodatenFuerMailVersand(parameter, ""));
 
+            var gelesen = service.HoleAlle(parameter).Single(x => x.mkto_key_mkto == abruf.mkto_key_mkto);
+            gelesen.mkto_benutzer = "abrufer";
+            var geaendert = service.HoleEmailKontodatenFuer(parameter, versand.mkto_key_mkto);
+            geaendert.mkto_kennwort = "neu";
+            gelesen.Status = geaendert.Status = ElementStatus.Geaendert;
+            Assert.False(service.SpeichereListe(parameter, new List<Mkto> { gelesen, geaendert }).HatFehler());
+            Assert.Equal("abruf", service.HoleEmailKontodatenMitEntschluesseltemKennwortFuer(parameter, abruf.mkto_key_mkto).mkto_kennwort);
+            Assert.Equal("neu", service.HoleEmailKontodatenMitEntschluesseltemKennwortFuer(parameter, versand.mkto_key_mkto).mkto_kennwort);
+
             Datenbank.Sql(parameter, $"INSERT INTO dbo.blgm (blgm_mandant, blgm_key_mkto, blgm_belegart, blgm_text) VALUES (210, {versand.mkto_key_mkto}, 'RE', 'a'), (210, {versand.mkto_key_mkto}, 'LS', 'b'), (210, {abruf.mkto_key_mkto}, 'RE', 'c')");
             Assert.False(service.Loesche(parameter, service.HoleEmailKontodatenFuer(parameter, versand.mkto_key_mkto)).HatFehler());
             Assert.Equal("Abruf,Ebay", string.Join(",", service.HoleAlle(parameter).Select(x => x.mkto_bez).OrderBy(x => x)));

@@ -138,7 +138,7 @@ namespace Implementationen.Tests
             Datenbank.Sql(parameter, $"INSERT INTO dbo.mans (mans_mandant, mans_gwv_betrag, mans_gwv_redgru) VALUES ({m}, 25, 'GW')");
             Datenbank.Sql(parameter, $"INSERT INTO dbo.redu (redu_mandant, redu_redgru, redu_bez) VALUES ({m}, 'GW', 'Gutschein'), ({m}, 'RP', 'Restposten')");
             Datenbank.Sql(parameter, $"INSERT INTO dbo.akvk (akvk_mandant, akvk_key_akvk, akvk_key_lief, akvk_warengrp) VALUES ({m}, 1, 0, 'HO'), ({m}, 2, 3, 'DA')");
-            Datenbank.Sql(parameter, $"INSERT INTO dbo.akzu (akzu_mandant, akzu_key_akzu, akzu_bez) VALUES ({m}, 1, 'Tasche')");
+            Assert.False(new AkzuImplementation().Speichere(parameter, new Akzu { akzu_bez = "Tasche", Status = ElementStatus.Neu }).HatFehler());
         }
 
         [Fact]
@@ -163,10 +163,12 @@ namespace Implementationen.Tests
             konditionen.ZugabeReduzierungsgrund = "GW";
             konditionen.Eckpreislagen.Add(new Akep { akep_bis_vk = 20, akep_rundung = 9, Status = ElementStatus.Neu });
             konditionen.Mandantenstammdaten.GwvBetrag = 30;
+            konditionen.Zugaben.Add(new Akzu { akzu_bez = "Schnuersenkel", Status = ElementStatus.Neu });
             Assert.False(service.SpeichereKonditionen(parameter, konditionen).FehlerObjekt.HatFehler());
             var gelesen = service.HoleKonditionen(parameter);
             Assert.Equal(new object[] { Rundungsart.EinsNachKommaStelle, Kleinstemuenzeinheit.ZehnCent, "GW Gutschein", 30m, 20m },
                 new object[] { gelesen.Rundungsart, gelesen.KleinsteMuenzeinheit, gelesen.ReduzierungsgrundBezeichnung, gelesen.Mandantenstammdaten.GwvBetrag, gelesen.Eckpreislagen.Single().akep_bis_vk });
+            Assert.Equal(new[] { "Schnuersenkel", "Tasche" }, gelesen.Zugaben.Select(x => x.akzu_bez).OrderBy(x => x));
         }
 
         [Fact]

@@ -38,7 +38,7 @@ namespace Implementationen.Tests
             var kunden = new KundImplementation();
             Assert.Equal(1m, kunden.ErmittleNeueKundennummer(parameter));
             Assert.Equal(1, kunden.ErmittleNeuenKundenSchluessel(parameter));
-            Assert.False(new KundenadressenImplementation().Speichere(parameter, Kunde(41, Adresse(1, "Meier", "Hans", "Köln", "hans@meier.de"))).HatFehler());
+            Assert.False(new KundenadressenImplementation().Speichere(parameter, Kunde(41, Adresse(1, "Meier", "Hans", "Köln", "hans@meier.de"), Adresse(2, "Meier", "Hans", "Köln", "hans@meier.de"))).HatFehler());
             Assert.False(new KundenadressenImplementation().Speichere(parameter, Kunde(7, Adresse(1, "Schulz", "Eva", "Bonn"))).HatFehler());
             Assert.False(new KundenadressenImplementation().Speichere(_Datenbank.Fuer(112), Kunde(90, Adresse(1, "Meier", "Hans", "Köln", "hans@meier.de"))).HatFehler());
 
@@ -57,7 +57,7 @@ namespace Implementationen.Tests
         public void KundeMitAdressenSpeichernUndLaden()
         {
             var parameter = _Datenbank.Fuer(113);
-            var kunde = Kunde(5, Adresse(1, "Meier-Lüdenscheid", "Hans", "Köln", "hm@x.de"), Adresse(2, "Meier", "Lieferung", "Bonn"));
+            var kunde = Kunde(5, Adresse(1, "Meier-Lüdenscheid", "Hans", "Köln", "hm@x.de"), Adresse(2, "Meier", "Lieferung", "Bonn", "hm@x.de"));
             kunde.Adressen[1].adre_firma = "Meier GmbH";
             Assert.False(new KundenadressenImplementation().Speichere(parameter, kunde).HatFehler());
 

@@ -194,7 +194,7 @@ namespace Implementationen.Tests
             Datenbank.Sql(parameter, "INSERT INTO dbo.adre (adre_mandant, adre_key_adre, adre_typ, adre_ansart, adre_name1, adre_name2, adre_strasse, adre_plz, adre_ort, adre_pofa) VALUES " +
                                      "(105, 100, 2, 1, 'Anna', 'Zander', 'Weg 1', '48683', 'Ahaus', '4711'), (105, 100, 2, 2, 'Anna', 'Zander Lager', 'Hof 2', '48683', 'Ahaus', NULL), " +
                                      "(105, 101, 2, 1, 'Bert', 'Becker', NULL, NULL, NULL, '99'), (105, 102, 2, 1, 'Gelöscht', 'Becker', 'Weg 3', '1', 'Ort', NULL)");
-            Datenbank.Sql(parameter, "INSERT INTO dbo.kdap (kdap_mandant, kdap_key_kund, kdap_key_kdap, kdap_name) VALUES (105, 101, 1, 'Carl')");
+            Datenbank.Sql(parameter, "INSERT INTO dbo.kdap (kdap_mandant, kdap_key_kund, kdap_key_kdap, kdap_name) VALUES (105, 101, 1, 'Carl'), (105, 101, 2, 'Dora')");
             Func<IEnumerable<KundSuche>, string[]> zeilen = liste => liste.Select(x => $"{x.kund_kund}:{x.adre_name2}:{x.adre_strasse}:{x.istPostfachAdresse}").ToArray();
             var suche = new KundSucheImplementation();
 

@@ -52,6 +52,14 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
+        /// Ob jede Zeile nur einmal gelesen wird (SELECT DISTINCT), auch wenn eine Verknüpfung sie vervielfacht.
+        /// </summary>
+        protected virtual bool JedeZeileEinmal
+        {
+            get { return false; }
+        }
+
+        /// <summary>
         /// Die Spalten, die gelesen werden: die der Tabelle oder alle der eigenen <see cref="Abfrage"/>.
         /// </summary>
         private IEnumerable<PropertyInfo> _GeleseneSpalten
@@ -96,10 +104,10 @@ namespace ElvoNex.Datenzugriff
             {
                 _Parameter(sqlParameter, wert);
             }
-            var top = anzahl > 0 ? "TOP " + anzahl.ToString(CultureInfo.InvariantCulture) + " " : string.Empty;
+            var top = (JedeZeileEinmal ? "DISTINCT " : string.Empty) + (anzahl > 0 ? "TOP " + anzahl.ToString(CultureInfo.InvariantCulture) + " " : string.Empty);
             var sql = Abfrage == null
                 ? $"SELECT {top}{string.Join(", ", _Spalten.Select(_Spaltenname))} FROM dbo.{Tabelle} WITH (NOLOCK){verknuepfung}"
-                : $"SELECT {top}* FROM ({Abfrage}) AS abfrage{verknuepfung}";
+                : $"SELECT {top}{(JedeZeileEinmal ? "abfrage." : string.Empty)}* FROM ({Abfrage}) AS abfrage{verknuepfung}";
             sql += _Where(parameter, filterkriterien, sqlParameter);
             return Ausfuehrer.Fuehre(parameter, sql, sqlParameter, CommandType.Text, befehl =>
             {
@@ -171,7 +179,11 @@ namespace ElvoNex.Datenzugriff
                 foreach (var element in liste)
                 {
                     var sqlParameter = new List<IDataParameter>();
-                    Ausfuehrer.Fuehre(parameter, _Schreibstatement(parameter, element, sqlParameter), sqlParameter, CommandType.Text, befehl => befehl.ExecuteNonQuery());
+                    var sql = _Schreibstatement(parameter, element, sqlParameter);
+                    if (sql != null)
+                    {
+                        Ausfuehrer.Fuehre(parameter, sql, sqlParameter, CommandType.Text, befehl => befehl.ExecuteNonQuery());
+                    }
                 }
             });
         }
@@ -263,6 +275,9 @@ namespace ElvoNex.Datenzugriff
             }
         }
 
+        /// <summary>
+        /// Das INSERT, DELETE oder UPDATE des Elements; null, wenn es nichts zu ändern gibt (alle Spalten sind Schlüssel).
+        /// </summary>
         private string _Schreibstatement(ServerParameter parameter, T element, List<IDataParameter> sqlParameter)
         {
             switch (element.Status)
@@ -275,7 +290,7 @@ namespace ElvoNex.Datenzugriff
                 default:
                     var zuweisungen = _Spalten.Where(x => x != _Mandant && !Schluessel.Contains(x))
                         .Select(x => _Spaltenname(x) + " = " + _Parameter(sqlParameter, x.GetValue(element))).ToList();
-                    return $"UPDATE dbo.{Tabelle} SET {string.Join(", ", zuweisungen)}{_WhereSchluessel(parameter, element, sqlParameter)}";
+                    return zuweisungen.Any() ? $"UPDATE dbo.{Tabelle} SET {string.Join(", ", zuweisungen)}{_WhereSchluessel(parameter, element, sqlParameter)}" : null;
             }
         }
 

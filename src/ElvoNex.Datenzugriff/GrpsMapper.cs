@@ -26,16 +26,17 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
-        /// Die Größen, die den Filter erfüllen, aus den Größengängen mit genau <paramref name="anzahlGroessen"/> Größen.
+        /// Die Größen, die den Filter erfüllen (alle bei einem leeren), aus den Größengängen mit genau <paramref name="anzahlGroessen"/> Größen.
         /// </summary>
         public IList<Grps> HolePassendeGroessengaenge(ServerParameter serverParameter, IList<Filterkriterium> filterkriterien, int anzahlGroessen)
         {
-            return HoleAlleFuerFilter(serverParameter, new List<Filterkriterium>
+            var filter = Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich,
+                "(SELECT COUNT(*) FROM dbo.grps AS gang WHERE gang.grps_mandant = grps.grps_mandant AND gang.grps_gg = grps.grps_gg)", anzahlGroessen);
+            if (filterkriterien.Any())
             {
-                new Filterkriterium { Filtertyp = Filtertyp.Und, FilterListe = new List<Filterkriterium>(filterkriterien) },
-                Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich,
-                    "(SELECT COUNT(*) FROM dbo.grps AS gang WHERE gang.grps_mandant = grps.grps_mandant AND gang.grps_gg = grps.grps_gg)", anzahlGroessen)
-            });
+                filter.Add(new Filterkriterium { Filtertyp = Filtertyp.Und, FilterListe = new List<Filterkriterium>(filterkriterien) });
+            }
+            return HoleAlleFuerFilter(serverParameter, filter);
         }
 
         /// <summary>

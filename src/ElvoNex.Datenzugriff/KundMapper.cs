@@ -13,6 +13,14 @@ namespace ElvoNex.Datenzugriff
         /// </summary>
         internal const string Kundenadressen = " JOIN dbo.adre WITH (NOLOCK) ON adre_mandant = kund_mandant AND adre_key_adre = kund_key_kund AND adre_typ = 2";
 
+        /// <summary>
+        /// Ein Kunde, dessen Kundenadressen mehrfach passen, wird einmal gelesen.
+        /// </summary>
+        protected override bool JedeZeileEinmal
+        {
+            get { return true; }
+        }
+
         public ObservableCollection<Kund> HoleMitBezeichnungFuerFilter(ServerParameter parameter, IList<Filterkriterium> filterkriterien)
         {
             return HoleAlleFuerFilter(parameter, filterkriterien);

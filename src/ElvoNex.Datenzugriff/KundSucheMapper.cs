@@ -23,6 +23,14 @@ namespace ElvoNex.Datenzugriff
             }
         }
 
+        /// <summary>
+        /// Ein Kunde mit mehreren passenden Ansprechpartnern wird einmal gelesen.
+        /// </summary>
+        protected override bool JedeZeileEinmal
+        {
+            get { return true; }
+        }
+
         public void SucheKundenMitAllenAdressen()
         {
             _AlleAdressen = true;

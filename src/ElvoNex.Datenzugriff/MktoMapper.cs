@@ -48,14 +48,16 @@ namespace ElvoNex.Datenzugriff
         }
 
         /// <summary>
-        /// Speichert die Konten mit verschlüsseltem Kennwort; die übergebenen Elemente behalten ihr Kennwort.
+        /// Speichert die Konten mit verschlüsseltem Kennwort; ein Kennwort, das noch so wie gespeichert ist, bleibt so.
+        /// Die übergebenen Elemente behalten ihr Kennwort.
         /// </summary>
         public override void SpeichereListe(ServerParameter parameter, IList<Mkto> liste)
         {
             var kennwoerter = liste.Select(x => x.mkto_kennwort).ToList();
             try
             {
-                liste.Where(x => !string.IsNullOrEmpty(x.mkto_kennwort)).ToList().ForEach(x => x.mkto_kennwort = _Verschluessele(x.mkto_kennwort));
+                liste.Where(x => !string.IsNullOrEmpty(x.mkto_kennwort) && (x.Status == ElementStatus.Neu || x.mkto_kennwort != LadeEinen(parameter, x.mkto_key_mkto)?.mkto_kennwort))
+                    .ToList().ForEach(x => x.mkto_kennwort = _Verschluessele(x.mkto_kennwort));
                 base.SpeichereListe(parameter, liste);
             }
             finally

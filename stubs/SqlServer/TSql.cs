@@ -36,7 +36,7 @@ namespace SqlServer.StandIn
             sql = Funktion(sql, "DATEPART", Datumsteil);
             sql = Funktion(sql, "LEFT", (text, anzahl) => $"substr({text}, 1, {anzahl})");
             sql = Funktion(sql, "RIGHT", (text, anzahl) => $"substr({text}, max(length({text}) - ({anzahl}) + 1, 1))");
-            var top = Regex.Match(sql, @"^(\s*SELECT\s+)TOP\s*\(?\s*(\d+)\s*\)?\s+(.*?)[\s;]*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            var top = Regex.Match(sql, @"^(\s*SELECT\s+(?:DISTINCT\s+)?)TOP\s*\(?\s*(\d+)\s*\)?\s+(.*?)[\s;]*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (top.Success)
             {
                 sql = top.Groups[1].Value + top.Groups[3].Value + " LIMIT " + top.Groups[2].Value;
