@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 using Xunit;
 
@@ -226,6 +227,31 @@ namespace Implementationen.Tests
             Assert.False(((FehlerObjekt)_Rufe(service, "Loesche", parameter, zweites)).HatFehler());
             Assert.Equal("1", code(((IEnumerable<IAbbildung>)_Rufe(service, "HoleAlle", parameter)).Single()));
             Assert.Empty((IEnumerable<IAbbildung>)_Rufe(service, "HoleAlle", _Datenbank.Fuer(19)));
+        }
+
+        [Fact]
+        public void Kennzeichentabellen_ueber_die_Konstruktoren_mit_Mapper()
+        {
+            var parameter = _Datenbank.Fuer(20);
+            var sitzungen = new DbSessionFactory();
+            var services = new object[]
+            {
+                new NaveImplementation(DatenMapperFabrik.Erzeuge<INaveMapper>(), sitzungen),
+                new AnlaImplementation(DatenMapperFabrik.Erzeuge<IAnlaMapper>()), new AnlaImplementation(DatenMapperFabrik.Erzeuge<IAnlaMapper>(), sitzungen),
+                new HochImplementation(DatenMapperFabrik.Erzeuge<IHochMapper>()), new HochImplementation(DatenMapperFabrik.Erzeuge<IHochMapper>(), sitzungen),
+                new WassImplementation(DatenMapperFabrik.Erzeuge<IWassMapper>()), new WassImplementation(DatenMapperFabrik.Erzeuge<IWassMapper>(), sitzungen),
+                new OfarImplementation(DatenMapperFabrik.Erzeuge<IOfarMapper>()), new OfarImplementation(DatenMapperFabrik.Erzeuge<IOfarMapper>(), sitzungen),
+                new OkatImplementation(DatenMapperFabrik.Erzeuge<IOkatMapper>()), new OkatImplementation(DatenMapperFabrik.Erzeuge<IOkatMapper>(), sitzungen),
+                new OmatImplementation(DatenMapperFabrik.Erzeuge<IOmatMapper>()), new OmatImplementation(DatenMapperFabrik.Erzeuge<IOmatMapper>(), sitzungen)
+            };
+            var schluessel = services.Select(service =>
+            {
+                var neu = (IAbbildung)_Rufe(service, "ErstelleNeuesElement", parameter);
+                var tabelle = neu.GetType().Name.ToLowerInvariant();
+                Assert.False(((FehlerObjekt)_Rufe(service, "Speichere", parameter, neu)).HatFehler());
+                return $"{tabelle}:{_Wert(neu, $"{tabelle}_key_{tabelle}")}";
+            });
+            Assert.Equal("nave:1 anla:1 anla:2 hoch:1 hoch:2 wass:1 wass:2 ofar:1 ofar:2 okat:1 okat:2 omat:1 omat:2", string.Join(" ", schluessel));
         }
 
         [Theory]

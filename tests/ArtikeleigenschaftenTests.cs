@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 using Xunit;
 
@@ -72,6 +73,9 @@ namespace Implementationen.Tests
             Assert.False(service.Speichere(parameter, geaendert).HatFehler());
             Assert.False(service.Speichere(parameter, _Farbe("5")).HatFehler());
             Assert.False(service.Speichere(_Datenbank.Fuer(23), _Farbe("78")).HatFehler());
+            Func<FarbImplementation, string, IEnumerable<string>> speichere = (farben, farbe) => farben.Speichere(parameter, _Farbe(farbe)).Fehlermeldungen.Select(x => x.Fehlermeldung);
+            Assert.Contains("Farbe 78: die übergeordnete Farbe 7 gibt es nicht.", speichere(new FarbImplementation(DatenMapperFabrik.Erzeuge<IFarbMapper>()), "78"));
+            Assert.Contains("Farbe 89: die übergeordnete Farbe 8 gibt es nicht.", speichere(new FarbImplementation(DatenMapperFabrik.Erzeuge<IFarbMapper>(), new DbSessionFactory(), new OptiImplementation()), "89"));
         }
 
         [Fact]
@@ -128,7 +132,7 @@ namespace Implementationen.Tests
 
             var zweiStufen = service.HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "fedas", "123")).Single();
             Assert.Equal("1|23|Fußball||123", $"{zweiStufen.FkatWert}|{zweiStufen.FerlWert}|{zweiStufen.FerlBezeichnung}|{zweiStufen.FhptWert}|{zweiStufen.FedasWert}");
-            Assert.Null(service.HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "fedas", "9")).Single());
+            Assert.Empty(service.HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "fedas", "9")));
 
             Assert.True(service.IstFedasGueltig(parameter, "110011"));
             Assert.False(service.IstFedasGueltig(parameter, "12345"));

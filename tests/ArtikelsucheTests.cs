@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 using Xunit;
 
@@ -94,6 +95,8 @@ namespace Implementationen.Tests
             Assert.Equal("10/1/4711/38/1 10/1/4711/39/2 10/1/4711/40/3 12/1/4711//0", _Treffer(suche.HoleSuchergebnisViaArtikelnummer(parameter, string.Empty, "4711", 4)));
             Assert.Equal("11/1/4712//0", _Treffer(suche.HoleSuchergebnisViaArtikelnummer(parameter, "TAS", "47*", 10)));
             Assert.Equal("10/1/4711//255", _Treffer(suche.HoleSuchergebnisViaArtikelnummer(parameter, string.Empty, "840000100102", 10)));
+            var ueberSitzungen = new ArtikelSucheImplementation(new ArtikelSucheMapper(), new DbSessionFactory());
+            Assert.Equal("10/1/4711//255", _Treffer(ueberSitzungen.HoleSuchergebnisViaArtikelnummer(parameter, string.Empty, "840000100102", 10)));
         }
 
         [Fact]
@@ -144,6 +147,8 @@ namespace Implementationen.Tests
             Assert.Equal("10/1/4711//0", _Treffer(suche.HoleSuchergebnisViaArtikelnummer(parameter, "870000100102", 10)));
             Assert.Equal("11/1/4712//0 12/1/4711//0", _Treffer(suche.HoleSuchergebnisViaArtikelnummer(parameter, "870000110100", 10)));
             Assert.Empty(suche.HoleSuchergebnisViaArtikelnummer(parameter, "999", 10));
+            var ueberSitzungen = new RvwArtikelSucheImplementation(new RvwArtikelSucheMapper(), new DbSessionFactory());
+            Assert.Equal("10/1/4711/39/2", _Treffer(ueberSitzungen.HoleSuchergebnisViaArtikelnummer(parameter, "0000100102", 10)));
             Assert.Equal(new[] { 12 }, suche.HoleSuchergebnisViaBestellnummer(parameter, "L-1@@@6", 10).Select(x => x.agru_key_agru));
 
             Assert.Throws<ArgumentNullException>(() => suche.HoleSuchergebnisViaArtikelnummer(parameter, null, 10));

@@ -98,7 +98,7 @@ namespace Implementationen.Tests
             var fedas = Client<IFedasService>(_Datenbank.Port, "FedasImplementation");
             var filter = Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "fedas", "1");
             Assert.Equal(new FedasImplementation().HoleAlleFuerFilter(parameter, filter).Single().FkatBezeichnung, fedas.HoleAlleFuerFilter(parameter, filter).Single().FkatBezeichnung);
-            Assert.Null(fedas.HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "fedas", "9")).Single());
+            Assert.Empty(fedas.HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "fedas", "9")));
             Assert.False(fedas.IstFedasGueltig(parameter, "12345"));
         }
 

@@ -62,6 +62,8 @@ namespace Implementationen.Tests
             Assert.Null(service.ErmittleAktuelleSaison(ohneSaisons));
             Assert.Null(service.ErmittleSaisonBeiNeuanlage(ohneSaisons));
             Assert.Empty(service.ErmittleAktuelleListeFuer(ohneSaisons, 1));
+            Datenbank.Sql(ohneSaisons, "INSERT INTO dbo.sais (sais_mandant, sais_key_saison, sais_saison, sais_aktiv, sais_bez) VALUES (32, 1, 1, 1, 'S1')");
+            Assert.Equal(new short[] { 1 }, schluessel(service.ErmittleAktuelleUndVorSaison(ohneSaisons)));
         }
 
         [Fact]
@@ -77,9 +79,11 @@ namespace Implementationen.Tests
 
             var gruppen = new WgruImplementation().HoleAlle(parameter).OrderBy(x => x.wgru_warengrp).Select(x => $"{x.wgru_warengrp}:{x.wgru_bez}:{x.wgru_kurz}");
             Assert.Equal(new[] { "1:Herrenschuhe Business:Herrenschuhe Bu", "12:Herrenschuhe Business:Herrenschuhe Bu", "123:Herrenschuhe Business:Herrenschuhe Bu", "124:124:124" }, gruppen);
-            Assert.Equal("1", new WgruImplementation().HoleAlleEinstellig(parameter).Single().wgru_warengrp);
-            Assert.Equal("12", new WgruImplementation().HoleAlleZweistellig(parameter).Single().wgru_warengrp);
-            Assert.Equal(2, new WgruImplementation().HoleAlleDreistellig(parameter).Count);
+            var service = new WgruImplementation();
+            Assert.Equal("1", service.HoleAlleEinstellig(parameter).Single().wgru_warengrp);
+            Assert.Equal("12", service.HoleAlleZweistellig(parameter).Single().wgru_warengrp);
+            Assert.Equal(2, service.HoleAlleDreistellig(parameter).Count);
+            Assert.Equal("1", service.HoleAlleEinstellig(parameter).Single().wgru_warengrp);
             Assert.True(new WgruImplementation().WarengruppeExistiert(parameter, "12"));
             Assert.False(new WgruImplementation().WarengruppeExistiert(parameter, "13"));
             Assert.Empty(new WgruImplementation().HoleAlle(_Datenbank.Fuer(34)));

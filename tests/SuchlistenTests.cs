@@ -62,6 +62,9 @@ namespace Implementationen.Tests
                                  "6:3:2:Erlebnisbereich", "7:3:1:Kategorie", "8:2:1:Farbe. 1-Stellig", "9:2:2:Farbe. 2-Stellig", "10:4:0:Filiale" }, liste(92).Take(10));
             Assert.Equal(new[] { "1:2:1:Farbe. 1-Stellig", "2:2:2:Farbe. 2-Stellig", "3:4:0:Filiale" }, liste(93).Take(3));
             Assert.Contains("8:9:0:Absatz", liste(93));
+            Datenbank.Sql(parameter, "INSERT INTO dbo.farb (farb_mandant, farb_farbe) VALUES (90, 'ZZ'), (90, 'ABC')");
+            Assert.Equal(new[] { "1:2:1:Farbe. 1-Stellig", "2:2:2:Farbe. 2-Stellig", "3:2:3:Farbe. 3-Stellig", "4:4:0:Filiale" }, liste(90).Take(4));
+            Assert.Equal("1:4:0:Filiale", liste(89).First());
         }
 
         [Fact]

@@ -25,6 +25,7 @@ namespace Implementationen
         public BrilImplementation(IBrilMapper mapper)
             : base(mapper)
         {
+            _WinWaResourcenManager = new WinWaResourcenManager();
         }
 
         public BrilImplementation(IBrilMapper mapper, IDbSessionFactory sessionFactory, IWinWaResourcenManager resourcenManager):base(mapper, sessionFactory)
@@ -88,7 +89,7 @@ namespace Implementationen
                 if (string.IsNullOrEmpty(pfad)) return new FehlerObjekt(_WinWaResourcenManager["KeinPfad"]);
 
                 _ErstelleServerParameter();
-                var listeMitVorhandenenEintraegen = HoleAlleFuerHaendlerId(haendlerId);
+                var listeMitVorhandenenEintraegen = Mapper.HoleFuerHaendlerId(_ServerParameter, haendlerId);
                 if (listeMitVorhandenenEintraegen != null && listeMitVorhandenenEintraegen.Any())
                 {
                     _Bril = listeMitVorhandenenEintraegen.FirstOrDefault();

@@ -38,9 +38,9 @@ namespace Implementationen
         private IList<Filterkriterium> _ErstelleFilter(string suchText)
         {
             var filterkriterien = new List<Filterkriterium>();
-            var suchParameter = suchText.Split(new[] { "@@@" }, StringSplitOptions.RemoveEmptyEntries);
+            var suchParameter = suchText.Split(new[] { "@@@" }, StringSplitOptions.None);
             string keyAebe;
-            if (suchParameter.Count() == 2)
+            if (suchParameter[0].Length > 0)
             {
                 keyAebe = suchParameter[1];
                 suchText = suchParameter[0].ErsetzeSuchplatzhalter();
@@ -66,7 +66,7 @@ namespace Implementationen
             }
             else
             {
-                keyAebe = suchParameter[0];
+                keyAebe = suchParameter[1];
                 filterkriterien.Add(Filterkriterium.FilterkriteriumFuer(Filtertyp.PASST, Operator.Gleich, "aeig_key_aebe", keyAebe));
             }
 

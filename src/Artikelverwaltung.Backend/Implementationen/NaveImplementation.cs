@@ -35,6 +35,7 @@ namespace Implementationen
         public NaveImplementation(INaveMapper mapper, IDbSessionFactory sessionFactory)
             : base(mapper, sessionFactory)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         #endregion

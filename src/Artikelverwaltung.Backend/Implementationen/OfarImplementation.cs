@@ -36,10 +36,12 @@ namespace Implementationen
         public OfarImplementation(IOfarMapper mapper)
             : base(mapper)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         public OfarImplementation(IOfarMapper mapper, IDbSessionFactory sessionFactory) : base(mapper, sessionFactory)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         #endregion

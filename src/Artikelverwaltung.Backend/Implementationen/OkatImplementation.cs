@@ -36,10 +36,12 @@ namespace Implementationen
         public OkatImplementation(IOkatMapper mapper)
             : base(mapper)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         public OkatImplementation(IOkatMapper mapper, IDbSessionFactory sessionFactory) : base(mapper, sessionFactory)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         #endregion

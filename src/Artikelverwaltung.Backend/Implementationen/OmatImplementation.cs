@@ -36,10 +36,12 @@ namespace Implementationen
         public OmatImplementation(IOmatMapper mapper)
             : base(mapper)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         public OmatImplementation(IOmatMapper mapper, IDbSessionFactory sessionFactory) : base(mapper, sessionFactory)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         #endregion

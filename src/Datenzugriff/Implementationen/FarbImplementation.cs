@@ -41,7 +41,7 @@ namespace Implementationen
         /// </summary>
         /// <param name="mapper">Der Mapper.</param>
         public FarbImplementation(IFarbMapper mapper)
-            : base(mapper)
+            : this(mapper, new OptiImplementation(), new SpAusfuehrerCheckFrabhierarchie(), new WinWaResourcenManager())
         {
         }
 
@@ -70,6 +70,8 @@ namespace Implementationen
             : base(mapper, sessionFactory)
         {
             _OptiImplementation = optiImplementation;
+            _SpAusfuehrerCheckFrabhierarchie = new SpAusfuehrerCheckFrabhierarchie();
+            _WinWaResourcenManager = new WinWaResourcenManager();
         }
 
         /// <summary>

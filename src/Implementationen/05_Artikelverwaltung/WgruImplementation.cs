@@ -60,6 +60,7 @@ namespace Implementationen
         [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]
         public ObservableCollection<Wgru> HoleAlleEinstellig(ServerParameter parameter)
         {
+            _Filter.Clear();
             _Filter.Add(_ErstelleFilterFuerWarengruppenlaenge(1));
             return Mapper.HoleAlleFuerFilter(parameter, _Filter);
         }
@@ -67,6 +68,7 @@ namespace Implementationen
         [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]
         public ObservableCollection<Wgru> HoleAlleZweistellig(ServerParameter parameter)
         {
+            _Filter.Clear();
             _Filter.Add(_ErstelleFilterFuerWarengruppenlaenge(2));
             return Mapper.HoleAlleFuerFilter(parameter, _Filter);
         }
@@ -74,6 +76,7 @@ namespace Implementationen
         [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]
         public ObservableCollection<Wgru> HoleAlleDreistellig(ServerParameter parameter)
         {
+            _Filter.Clear();
             _Filter.Add(_ErstelleFilterFuerWarengruppenlaenge(3));
             return Mapper.HoleAlleFuerFilter(parameter, _Filter);
         }

@@ -190,7 +190,7 @@ namespace Implementationen
                _PruefeServerParameter( serverParameter );
                var aktuelleSaison = _HoleAktiveSaison();
                var vorherigeSaison = _HoleVorherigeSaison( aktuelleSaison );
-               var saisons = new List<Sais> { aktuelleSaison, vorherigeSaison };
+               var saisons = new List<Sais> { aktuelleSaison, vorherigeSaison }.Where( x => x != null );
                return saisons.OrderBy( x => x.sais_key_saison ).ToList();
           }
 
@@ -280,6 +280,11 @@ namespace Implementationen
           {
                _PruefeServerParameter( serverParameter );
                var aktuelleSaison = _HoleAktiveSaison();
+               if( aktuelleSaison == null )
+               {
+                    return new List<Sais>();
+               }
+
                int[] wert = { aktuelleSaison.sais_key_saison - 1,
                               aktuelleSaison.sais_key_saison + 1 };
                var saisFilterkriterien = new List<Filterkriterium>
@@ -495,7 +500,7 @@ namespace Implementationen
                if( saison == null )
                {
                     LogSchreiber.SchreibeLogEintrag( LogLevel.Error,
-                                                     "Fehler in SaisImplementation - _ErmittleSaisonFuer. Konnte keine Saison für sais_saison = {0} ermitteln.",
+                                                     string.Format( "Fehler in SaisImplementation - _ErmittleSaisonFuer. Konnte keine Saison für sais_saison = {0} ermitteln.", saisSaison ),
                                                      _ServerParameter.UserId,
                                                      "IPOS" );
                }

@@ -30,6 +30,9 @@ namespace Implementationen
 		public GruppierungSucheImplementation(IGruppierungSucheMapper mapper, IDbSessionFactory sessionFactory)
 			: base(mapper, sessionFactory)
 		{
+			_OptiImplementation = new OptiImplementation();
+			_GebeImplementation = new GebeImplementation();
+			_FarbImplementation = new FarbImplementation();
 		}
 
 		public GruppierungSucheImplementation(
@@ -203,7 +206,12 @@ namespace Implementationen
 		{
 			var farben = _FarbImplementation.HoleAlle(parameter);
 
-			int anzahlStellenDerFarbe = farben.Max(x => x.farb_farbe).Length;
+			if (!farben.HatElemente())
+			{
+				return;
+			}
+
+			int anzahlStellenDerFarbe = farben.Max(x => x.farb_farbe.Length);
 
 			for (byte i = (byte)anzahlStellenDerFarbe; i > 0; i--)
 			{

@@ -75,7 +75,7 @@ namespace Implementationen
 
             var fedasObjektResultat = _RufeFedasBestandteileAb(parameter, fedasNummer);
                 
-            return new ObservableCollection<Fedas>{ fedasObjektResultat };
+            return fedasObjektResultat == null ? new ObservableCollection<Fedas>() : new ObservableCollection<Fedas>{ fedasObjektResultat };
         }
 
         private Fedas _RufeFedasBestandteileAb(ServerParameter parameter, string fedasnummer)

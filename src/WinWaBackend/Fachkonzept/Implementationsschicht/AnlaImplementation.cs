@@ -36,6 +36,7 @@ namespace Implementationen
         /// </summary>
         public AnlaImplementation(IAnlaMapper mapper) : base(mapper)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         /// <summary>
@@ -44,6 +45,7 @@ namespace Implementationen
         /// <param name="mapper"><see cref="AnlaMapper"/> für die Datenbankvorgänge.</param>
         public AnlaImplementation(IAnlaMapper mapper, IDbSessionFactory sessionFactory) : base(mapper, sessionFactory)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
         #endregion
 

@@ -28,6 +28,7 @@ namespace Implementationen
     public ArtikelSucheImplementation(IArtikelSucheMapper mapper, IDbSessionFactory sessionFactory) :
       base(mapper, sessionFactory)
     {
+      this._BarcodeSucheImplementation = new BarcodeSucheImplementation();
     }
 
     [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]

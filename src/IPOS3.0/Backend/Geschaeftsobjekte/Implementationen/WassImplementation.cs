@@ -24,11 +24,15 @@ namespace Implementationen
 
         public WassImplementation(IWassMapper mapper)
             : base(mapper)
-        { }
+        {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
+        }
 
         public WassImplementation(IWassMapper mapper, IDbSessionFactory sessionFactory)
             : base(mapper, sessionFactory)
-        { }
+        {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
+        }
 
         [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]
         public Wass ErstelleNeuesElement(ServerParameter serverParameter)

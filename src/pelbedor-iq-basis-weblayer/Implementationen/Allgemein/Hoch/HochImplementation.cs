@@ -37,6 +37,7 @@ namespace Implementationen
         public HochImplementation(IHochMapper mapper)
             : base(mapper)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         /// <summary>
@@ -47,6 +48,7 @@ namespace Implementationen
         public HochImplementation(IHochMapper mapper, IDbSessionFactory sessionFactory)
             : base(mapper, sessionFactory)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         /// <summary>

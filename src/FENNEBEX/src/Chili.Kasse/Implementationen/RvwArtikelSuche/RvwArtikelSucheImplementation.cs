@@ -34,6 +34,7 @@ namespace Implementationen
             IDbSessionFactory sessionFactory)
             : base(mapper, sessionFactory)
         {
+            _BarcodeSucheImplementation = new BarcodeSucheImplementation();
         }
 
         ///<summary>
@@ -75,7 +76,7 @@ namespace Implementationen
             }
             catch (Exception exception)
             {
-                LogSchreiber.SchreibeException(exception, parameter.UserId, "IPOS");
+                LogSchreiber.SchreibeException(exception, parameter?.UserId, "IPOS");
                 throw;
             }
         }
@@ -235,7 +236,7 @@ namespace Implementationen
             }
             catch (Exception exception)
             {
-                LogSchreiber.SchreibeException(exception, parameter.UserId, "IPOS");
+                LogSchreiber.SchreibeException(exception, parameter?.UserId, "IPOS");
                 throw;
             }
         }
