@@ -39,10 +39,9 @@ namespace Implementationen
         {
             var filterkriterien = new List<Filterkriterium>();
             var suchParameter = suchText.Split(new[] { "@@@" }, StringSplitOptions.None);
-            string keyAebe;
+            string keyAebe = suchParameter[1];
             if (suchParameter[0].Length > 0)
             {
-                keyAebe = suchParameter[1];
                 suchText = suchParameter[0].ErsetzeSuchplatzhalter();
                 var filterkriterium = new Filterkriterium
                 {
@@ -66,7 +65,6 @@ namespace Implementationen
             }
             else
             {
-                keyAebe = suchParameter[1];
                 filterkriterien.Add(Filterkriterium.FilterkriteriumFuer(Filtertyp.PASST, Operator.Gleich, "aeig_key_aebe", keyAebe));
             }
 
