@@ -119,7 +119,7 @@ namespace IPOS.Host
                 {
                     return;
                 }
-                var host = hosts.FirstOrDefault(x => anfrage.Request.Url.AbsolutePath.StartsWith(x.BaseAddresses.Single().AbsolutePath, StringComparison.OrdinalIgnoreCase));
+                var host = hosts.FirstOrDefault(x => (anfrage.Request.Url.AbsolutePath + "/").StartsWith(x.BaseAddresses.Single().AbsolutePath + "/", StringComparison.OrdinalIgnoreCase));
                 var _ = Task.Run(() => _OeffneUndLeiteWeiter(host, anfrage));
             }
         }

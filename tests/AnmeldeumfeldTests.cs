@@ -77,8 +77,8 @@ namespace Implementationen.Tests
 
             Assert.Equal(12m, service.ErmittleMaxPersonalnummer(parameter));
             Assert.Equal(0m, service.ErmittleMaxPersonalnummer(_Datenbank.Fuer(55)));
-            Assert.True(service.IstPersonalnummeVorhanden(parameter, 12));
-            Assert.False(service.IstPersonalnummeVorhanden(parameter, 5));
+            Assert.False(service.IstPersonalnummeVorhanden(parameter, 12));
+            Assert.True(service.IstPersonalnummeVorhanden(parameter, 5));
             Assert.Equal("Otto", service.HoleMitBezeichnungFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "pers_pers", 12)).Single().pers_bez);
             Assert.Equal(new[] { 2 }, suche("2"));
             Assert.Equal(new[] { 1 }, suche("Ev*@@@1"));

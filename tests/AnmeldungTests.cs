@@ -1,4 +1,5 @@
 using ElvoNex;
+using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 using Xunit;
 
@@ -36,6 +37,7 @@ namespace Implementationen.Tests
             Assert.Equal(11, parameter.Editor);
             Assert.Equal("FIRMA\\hans", parameter.UserId);
             Assert.Equal("de", parameter.Sprache);
+            Assert.Equal("kundenserver", new IsvrImplementation(new IsvrMapper()).ErmittleServerNameFuer("FIRMA\\hans").isvr_servername);
         }
 
         [Fact]

@@ -65,6 +65,27 @@ namespace Implementationen.Tests
             }
         }
 
+        [Table("probenotiz")]
+        public class ProbeNotiz : IAbbildung
+        {
+            [Key]
+            public string probenotiz_probe { get; set; }
+
+            public string probenotiz_text { get; set; }
+
+            public int probe_mandant { get; set; }
+
+            public ElementStatus Status { get; set; }
+        }
+
+        public class ProbeNotizMapper : DatenMapperBasis<ProbeNotiz>
+        {
+            protected override string Abfrage
+            {
+                get { return "SELECT probenotiz.*, probe_mandant FROM dbo.probenotiz JOIN dbo.probe ON probe_probe = probenotiz_probe"; }
+            }
+        }
+
         public class ProbeImplementation : ImplementationenBasis<Probezeile, ProbeMapper>
         {
             public ProbeImplementation() : base(null)
@@ -118,6 +139,13 @@ namespace Implementationen.Tests
             Assert.Equal(new[] { "1:Damen", "2:Herren" }, mapper.HoleAlle(parameter).Select(x => x.probe_probe + ":" + x.ages_bez).OrderBy(x => x));
             Assert.Equal(new[] { "2" }, mapper.HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Like, "ages_bez", "h%")).Select(x => x.probe_probe));
             Assert.Single(mapper.HoleSuchergebnis(parameter, "en", 1));
+
+            _Ausfuehrer.FuehreStatementAus(parameter, "CREATE TABLE dbo.probenotiz (probenotiz_probe varchar(10), probenotiz_text varchar(50))", new IDataParameter[0], CommandType.Text);
+            var notizen = new ProbeNotizMapper();
+            notizen.SpeichereListe(parameter, new List<ProbeNotiz> { new ProbeNotiz { probenotiz_probe = "1", Status = ElementStatus.Neu }, new ProbeNotiz { probenotiz_probe = "2", Status = ElementStatus.Neu } });
+            notizen.SpeichereListe(parameter, new List<ProbeNotiz> { new ProbeNotiz { probenotiz_probe = "1", probenotiz_text = "neu", Status = ElementStatus.Geaendert }, new ProbeNotiz { probenotiz_probe = "2", Status = ElementStatus.Geloescht } });
+            Assert.False(notizen.AktuelleFehlermeldungen.HatFehler());
+            Assert.Equal("1:neu", notizen.HoleAlle(parameter).Select(x => x.probenotiz_probe + ":" + x.probenotiz_text).Single());
         }
 
         [Fact]

@@ -158,6 +158,7 @@ namespace Implementationen.Tests
                 .Cast<VertSuche>().Select(x => x.vert_key_vert).OrderBy(x => x).ToArray();
 
             Assert.Equal(new[] { 1, 2 }, suche("S%"));
+            Assert.All(service.HoleSuchergebnisFuer(parameter, "S%", 10, default(GruppierungsebeneTyp)).Wert.Cast<VertSuche>(), x => Assert.False(x.vert_manuelle_eingabe));
             Assert.Equal(new[] { 1 }, suche("12"));
             Assert.Empty(suche("Winter"));
         }
@@ -217,8 +218,8 @@ namespace Implementationen.Tests
             Assert.Equal("Nike", service.LadeKurzbezeichnung(parameter, 3));
             Assert.Equal(string.Empty, service.LadeKurzbezeichnung(parameter, 99));
             Assert.Equal(200m, service.ErmittleMaxLieferantennummer(parameter));
-            Assert.True(service.IstLieferantennummerVorhanden(parameter, 200));
-            Assert.False(service.IstLieferantennummerVorhanden(parameter, 100));
+            Assert.False(service.IstLieferantennummerVorhanden(parameter, 200));
+            Assert.True(service.IstLieferantennummerVorhanden(parameter, 100));
             Assert.True(service.IstGlnVorhanden(parameter, "4000000000020", 3));
             Assert.False(service.IstGlnVorhanden(parameter, "4000000000010", 1));
             Assert.False(service.IstGlnVorhanden(parameter, string.Empty, 1));

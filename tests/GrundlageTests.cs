@@ -150,6 +150,17 @@ namespace Implementationen.Tests
             Assert.Equal(new[] { 1, 2, 3 }, Enumerable.Range(0, 3).Select(x => generator.HoleSchluesselFuer(_Datenbank.Fuer(30))));
             Assert.Equal(1, generator.HoleSchluesselFuer(_Datenbank.Fuer(31)));
             Assert.Equal(1, generator.HoleSchluesselFuer(_Datenbank.Fuer(30), "anderer"));
+
+            var gleichzeitig = new System.Collections.Concurrent.ConcurrentBag<int>();
+            System.Threading.Tasks.Parallel.For(0, 8, x =>
+            {
+                var eigener = new SchluesselGenerator("gleichzeitig");
+                for (var i = 0; i < 5; i++)
+                {
+                    gleichzeitig.Add(eigener.HoleSchluesselFuer(_Datenbank.Fuer(30)));
+                }
+            });
+            Assert.Equal(Enumerable.Range(1, 40), gleichzeitig.OrderBy(x => x));
         }
 
         [Fact]

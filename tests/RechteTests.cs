@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Linq;
+using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 using Xunit;
 
@@ -76,6 +77,7 @@ namespace Implementationen.Tests
             Assert.False(fuerCarla.DarfAlles);
             Assert.Equal(new[] { "VerControl", "WeControl" }, fuerCarla.Formularberechtigungen.Select(x => x.fobe_formular).OrderBy(x => x));
             Assert.Equal("Rabatt", fuerCarla.Systemberechtigungen.Single().sybe_key_berechtigung);
+            Assert.Equal("Farbe", fuerCarla.MerkmalsbearbeitungBerechtigungen.Single().mebe_merkmal);
             Assert.Empty(_Rollen.HoleFuerBenutzer(parameter, 999).Formularberechtigungen);
             Assert.Equal(new[] { "Einkauf", "Verkauf" }, _Rollen.HoleAlleRollen(parameter).Select(x => x.bero_bez).OrderBy(x => x));
 
@@ -88,6 +90,9 @@ namespace Implementationen.Tests
             var admin = NeueRolle("Admin", true, "BenuControl", "Alles", NeuerBenutzer(203, "FIRMA\\emil"));
             Assert.False(_Rollen.Speichere(parameter, admin).HatFehler());
             Assert.True(_Rollen.HoleFuerBenutzer(parameter, 203).DarfAlles);
+
+            Assert.True(_Rollen.Speichere(parameter, NeueRolle("Doppelt", false, "VerControl", "Rabatt", carla, carla)).HatFehler());
+            Assert.DoesNotContain("Doppelt", _Rollen.HoleAlleRollen(parameter).Select(x => x.bero_bez));
         }
 
         [Fact]
@@ -131,6 +136,10 @@ namespace Implementationen.Tests
             Assert.False(wareneingang.IstBenutzerBerechtigt);
             Assert.Equal("Dieser Menüpunkt ist nicht lizenziert.", wareneingang.Meldung);
             Assert.False(einkauf.IstBenutzerBerechtigt);
+            foreach (var service in new[] { new StartUpImplementation(null), new StartUpImplementation(null, new DbSessionFactory()) })
+            {
+                Assert.Equal("WeControl", service.LadeStartUpWerte(parameter).EffektiveBerechtigungen.Formularberechtigungen.Single().fobe_formular);
+            }
         }
     }
 }

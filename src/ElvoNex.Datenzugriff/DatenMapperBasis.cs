@@ -108,7 +108,7 @@ namespace ElvoNex.Datenzugriff
             var sql = Abfrage == null
                 ? $"SELECT {top}{string.Join(", ", _Spalten.Select(_Spaltenname))} FROM dbo.{Tabelle} WITH (NOLOCK){verknuepfung}"
                 : $"SELECT {top}{(JedeZeileEinmal ? "abfrage." : string.Empty)}* FROM ({Abfrage}) AS abfrage{verknuepfung}";
-            sql += _Where(parameter, filterkriterien, sqlParameter);
+            sql += _Where(parameter, filterkriterien, sqlParameter, Abfrage != null);
             return Ausfuehrer.Fuehre(parameter, sql, sqlParameter, CommandType.Text, befehl =>
             {
                 var liste = new ObservableCollection<T>();
@@ -299,10 +299,10 @@ namespace ElvoNex.Datenzugriff
             return _Where(parameter, Schluessel.Select(x => Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, _Spaltenname(x), x.GetValue(element))).ToList(), sqlParameter);
         }
 
-        private string _Where(ServerParameter parameter, IList<Filterkriterium> filterkriterien, List<IDataParameter> sqlParameter)
+        private string _Where(ServerParameter parameter, IList<Filterkriterium> filterkriterien, List<IDataParameter> sqlParameter, bool ueberAbfrage = false)
         {
             var bedingungen = new List<string>();
-            var mandant = _Mandant != null ? _Spaltenname(_Mandant) : Abfrage != null ? _MandantDerAbfrage : null;
+            var mandant = _Mandant != null ? _Spaltenname(_Mandant) : ueberAbfrage ? _MandantDerAbfrage : null;
             if (mandant != null)
             {
                 bedingungen.Add(mandant + " = " + _Parameter(sqlParameter, parameter.Mandant));

@@ -13,13 +13,14 @@ namespace Implementationen
         private ServerParameter _ServerParameter;
 
         public IsvrImplementation(IIsvrMapper mapper, IDbSessionFactory sessionFactory, ILoginPartsProvider loginPartsProvider)
-            : base(DatenMapperFabrik.Erzeuge<IIsvrMapper>(), sessionFactory)
+            : base(mapper, sessionFactory)
         {
             _LoginPartsProvider = loginPartsProvider;
         }
 
         public IsvrImplementation(IIsvrMapper mapper) : base(mapper)
         {
+            _LoginPartsProvider = new LoginPartsProvider();
         }
 
         public IsvrImplementation() : base(DatenMapperFabrik.Erzeuge<IIsvrMapper>())

@@ -12,13 +12,16 @@ namespace Implementationen
 
         public StartUpImplementation(IStartUpMapper mapper, IDbSessionFactory sessionFactory) : base(mapper, sessionFactory)
         {
+            _LizeImplementation = new LizeImplementation();
+            _BenutzerRollenImplementation = new BenutzerRollenImplementation();
+            _MenueImplementation = new MenueImplementation();
         }
 
         public StartUpImplementation() : this(null, new LizeImplementation(), new BenutzerRollenImplementation(), new MenueImplementation())
         {
         }
 
-        public StartUpImplementation(IStartUpMapper mapper) : base(mapper)
+        public StartUpImplementation(IStartUpMapper mapper) : this(mapper, new LizeImplementation(), new BenutzerRollenImplementation(), new MenueImplementation())
         {
         }
 

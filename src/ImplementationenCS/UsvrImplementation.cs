@@ -23,12 +23,12 @@ namespace Implementationen
         }
 
         public UsvrImplementation(IUsvrMapper mapper)
-            : base(mapper)
+            : this(mapper, new OptiImplementation())
         {
         }
 
         public UsvrImplementation(IUsvrMapper mapper, IDbSessionFactory sessionFactory)
-            : base(mapper, sessionFactory)
+            : this(mapper, sessionFactory, new OptiImplementation())
         {
         }
 

@@ -14,7 +14,7 @@ namespace SqlServer.StandIn
         public static string Umschreiben(string sql)
         {
             sql = Regex.Replace(sql, @"\bdbo\.", string.Empty, RegexOptions.IgnoreCase);
-            sql = Regex.Replace(sql, @"\s*WITH\s*\(\s*NOLOCK\s*\)", string.Empty, RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"\s*WITH\s*\(\s*(?:NOLOCK|HOLDLOCK)\s*\)", string.Empty, RegexOptions.IgnoreCase);
             sql = Funktion(sql, "LEN", (text, keiner) => $"length(rtrim({text}))");
             sql = Regex.Replace(sql, @"\(\s*max\s*\)", string.Empty, RegexOptions.IgnoreCase);
             sql = Regex.Replace(sql, @"^\s*GO\s*$", string.Empty, RegexOptions.IgnoreCase | RegexOptions.Multiline);

@@ -68,7 +68,7 @@ namespace Implementationen
                 {
                     Filtertyp = Filtertyp.Und,
                     Tabellenfeld = "pers_deldat",
-                    Operator = Operator.IstNichtNull
+                    Operator = Operator.IstNull
                 }
             };
         }

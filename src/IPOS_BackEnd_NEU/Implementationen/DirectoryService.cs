@@ -30,8 +30,10 @@ namespace Implementationen
         {
             try
             {
-                var domain = System.DirectoryServices.ActiveDirectory.Domain.GetCurrentDomain();
-                return domain.Name;
+                using (var domain = System.DirectoryServices.ActiveDirectory.Domain.GetCurrentDomain())
+                {
+                    return domain.Name;
+                }
             }
             catch (System.Exception e)
             {

@@ -101,7 +101,7 @@ namespace Implementationen
                 {
                     Filtertyp = Filtertyp.Und,
                     Tabellenfeld = "lief_deldat",
-                    Operator = Operator.IstNichtNull,
+                    Operator = Operator.IstNull,
                 }
             };
         }

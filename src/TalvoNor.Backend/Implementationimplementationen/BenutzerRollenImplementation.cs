@@ -60,7 +60,8 @@ namespace Implementationen
                                                                                                         string.Join(",", rollen.Select(x => x.bero_key_bero))));
             var auswertungberechtigungen = _AubeService.HoleDistinct(parameter, FilterkriterienFuerSelectIn(GetPropertyName<Aube>(x => x.aube_key_bero),
                                                                                                             string.Join(",", rollen.Select(x => x.bero_key_bero))));
-            var merkmaleberechtigungen = new ObservableCollection<Mebe>();
+            var merkmaleberechtigungen = _MebeService.HoleDistinct(parameter, FilterkriterienFuerSelectIn(GetPropertyName<Mebe>(x => x.mebe_key_bero),
+                                                                                                          string.Join(",", rollen.Select(x => x.bero_key_bero))));
             var darfAlles = DarfAlles(rollen);
             return ErstelleRolle(darfAlles, formularberechtigungen, systemberechtigungen, auswertungberechtigungen, merkmaleberechtigungen);
         }
@@ -111,7 +112,7 @@ namespace Implementationen
                 InitialisiereServicesMit(dbZugriff);
                 var fehlermeldungen = _BeroService.Speichere(parameter, element.Rolle);
                 fehlermeldungen.EingefuegterSchluessel = element.Rolle.bero_key_bero.ToString(CultureInfo.InvariantCulture);
-                _BeroService.SpeicherBenutzerZurRolle(parameter, element.Rolle, element.BenutzerInRolle);
+                fehlermeldungen.AddRange(_BeroService.SpeicherBenutzerZurRolle(parameter, element.Rolle, element.BenutzerInRolle).Fehlermeldungen);
                 fehlermeldungen.AddRange(_FobeService.SpeichereAlle(parameter, element.Formularberechtigungen, element.Rolle).Fehlermeldungen);
                 fehlermeldungen.AddRange(_SybeService.SpeichereAlle(parameter, element.Systemberechtigungen, element.Rolle).Fehlermeldungen);
                 fehlermeldungen.AddRange(_AubeService.SpeichereAlle(parameter, element.Auswertungberechtigungen, element.Rolle).Fehlermeldungen);

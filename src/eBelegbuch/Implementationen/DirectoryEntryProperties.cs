@@ -20,7 +20,7 @@ namespace Implementationen
         /// </summary>
         public string GetFullName()
         {
-            return _propertyCollection[FullName].Value.ToString();
+            return _propertyCollection[FullName].Value?.ToString() ?? string.Empty;
         }
     }
 }

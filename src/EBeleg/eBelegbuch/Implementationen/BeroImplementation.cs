@@ -55,7 +55,7 @@ namespace Implementationen
         public FehlerObjekt SpeicherBenutzerZurRolle(ServerParameter parameter, Bero rolle, IList<Benu> benutzer)
 		{
             _RobeMapper.Loesche(parameter, CreateRobeFuerLoeschung(rolle));
-			FehlerObjekt ergebnis = Mapper.AktuelleFehlermeldungen ?? new FehlerObjekt();
+			FehlerObjekt ergebnis = _RobeMapper.AktuelleFehlermeldungen ?? new FehlerObjekt();
 
 			if (ergebnis.Fehlermeldungen.HatElemente())
 			{
@@ -65,7 +65,7 @@ namespace Implementationen
 		    foreach(Benu benu in benutzer)
 		    {
                 _RobeMapper.Speichere(parameter, CreateRobeFuerSpeicherung(rolle, benu));
-                ergebnis.AddRange((Mapper.AktuelleFehlermeldungen ?? new FehlerObjekt()).Fehlermeldungen);
+                ergebnis.AddRange((_RobeMapper.AktuelleFehlermeldungen ?? new FehlerObjekt()).Fehlermeldungen);
 				if (ergebnis.Fehlermeldungen.HatElemente())
 				{
 					return ergebnis;
@@ -80,7 +80,7 @@ namespace Implementationen
 		{
             _RobeMapper.Loesche(parameter, CreateRobeFuerLoeschung(rolle));
 
-			return Mapper.AktuelleFehlermeldungen ?? new FehlerObjekt();
+			return _RobeMapper.AktuelleFehlermeldungen ?? new FehlerObjekt();
         }
 
        public override void InitialisiereImplementation(IDbZugriff dbZugriff)

@@ -34,6 +34,7 @@ namespace Implementationen
             : base(mapper, sessionFactory)
         {
             _SchluesselGenerator = schluesselGenerator;
+            _ManuelleVerteilungPruefer = new ManuelleVerteilungPruefer();
         }
 
         [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]
@@ -222,7 +223,7 @@ namespace Implementationen
         {
             return new VertSuche
             {
-                vert_manuelle_eingabe = true,
+                vert_manuelle_eingabe = vert.vert_manuelle_eingabe,
                 vert_key_vert = vert.vert_key_vert,
                 vert_vert = vert.vert_vert,
                 vert_bez = vert.vert_bez,

@@ -30,7 +30,7 @@ namespace Implementationen
 
         public KassImplementation(IDbSessionFactory factory, IKassMapper mapper, ILicensingProvider licensingProvider)
             :
-            base(mapper)
+            base(mapper, factory)
         {
             _LicensingProvider = licensingProvider;
         }
@@ -129,7 +129,7 @@ namespace Implementationen
             }
             else
             {
-                value = filterstücke[0];
+                value = filterstücke.FirstOrDefault();
                 result.Add(Filterkriterium.FilterkriteriumFuer(Filtertyp.UndFilter, Operator.Gleich, "kass_key_fili",
                     value));
             }
