@@ -1063,8 +1063,11 @@ CREATE TABLE dbo.bebw (
 CREATE TABLE dbo.bpag (
     bpag_mandant int NOT NULL,
     bpag_key_fili int NOT NULL,
+    bpag_key_agru int NOT NULL DEFAULT 0,
+    bpag_key_aaus tinyint NOT NULL DEFAULT 0,
     bpag_menge int NOT NULL DEFAULT 0,
     bpag_eing_menge int NOT NULL DEFAULT 0,
+    bpag_liefzeit datetime NULL,
     bpag_statusWE tinyint NOT NULL DEFAULT 0
 );
 

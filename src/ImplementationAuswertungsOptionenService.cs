@@ -66,7 +66,9 @@ namespace Implementationen
         {
             if (berechnungsArtDerKennzahlen == 0)
             {
+                _AuswertungsOptionen = _AuswertungsOptionen ?? new AuswertungsOptionen();
                 _LeseOptionBerechnungsArtDerKennzahlen();
+                berechnungsArtDerKennzahlen = _AuswertungsOptionen.BerechnungsArtDerKennzahlen;
             }
 
             auswertungsOptionen.BerechnungsArtDerKennzahlen = berechnungsArtDerKennzahlen;
@@ -283,7 +285,7 @@ namespace Implementationen
                 .FirstOrDefault(o => o.opti_option == (int)OptionenService.VkIstNetto);
 
             _StandardeinstellungFuerVk = optionNettoVk == null || optionNettoVk.opti_wert == "1" ?
-                BruttoNettoEnum.Brutto : BruttoNettoEnum.Netto;
+                BruttoNettoEnum.Netto : BruttoNettoEnum.Brutto;
         }
 
         private int _ErmittleBerechnungsArtDerKennzahlen(BruttoNettoEnum ekWerte,

@@ -200,6 +200,12 @@ namespace Implementationen.Tests
             var zeile = Lies(parameter, select, erzeuger.LiesSelectStatementParameter()).Rows.Cast<DataRow>().Single();
             Assert.Equal(new object[] { 2, "Marke eins", "A-2", 4 }, new[] { zeile["data_key_agru"], zeile["trmk_bez"], zeile["agru_anr"], zeile["data_best_menge0"] }.Select(x => x is string ? x : (object)Convert.ToInt32(x)));
             Assert.StartsWith("bis 50", (string)zeile["prlp_preis"]);
+
+            Datenbank.Sql(parameter, "CREATE TABLE dbo.[ZZZ_Saison] (data_mandant INT, data_key_saison_agru SMALLINT, data_key_saison_dispo SMALLINT)");
+            Datenbank.Sql(parameter, "INSERT INTO dbo.[ZZZ_Saison] VALUES (185, 1, 2)");
+            Datenbank.Sql(parameter, "INSERT INTO dbo.sais (sais_mandant, sais_key_saison, sais_saison, sais_bez) VALUES (185, 1, 1, 'Sommer'), (185, 2, 2, 'Winter')");
+            erzeuger.SetzeSelectStatement(parameter, new List<IAuswertungsvorgang>(), Ebenen(GruppierungsebeneTyp.SaisonAgru, GruppierungsebeneTyp.DispoSaison), _KeinFilter, "ZZZ_Saison", null, null, null);
+            Assert.Equal("1,2,1,Sommer,2,Winter", Zeilen(Lies(parameter, erzeuger.LiesSelectStatement(), erzeuger.LiesSelectStatementParameter())));
         }
 
         [Fact]
@@ -357,6 +363,13 @@ namespace Implementationen.Tests
             var zeilen = durchfuehrer.HoleAuswertungsdaten<BLBestand>(parameter, vorgaenge, ebenen, _KeinFilter, "data_key_agru DESC", new List<int>(), "aaus_vkpreis AS VkIstNetto", _KeinFilter, "BL", 1, optionen);
             Assert.Equal(new[] { 45.5m, 45.5m }, new[] { zeilen.Single().VkIstNetto, zeilen.Single().Rohertrag });
             Assert.Throws<NotSupportedException>(() => durchfuehrer.HoleAuswertungsdaten<Auswertungsdaten>(parameter, vorgaenge, ebenen, _KeinFilter, null, null, null, _KeinFilter, "BL", null, optionen));
+
+            Datenbank.Sql(parameter, "INSERT INTO dbo.agru (agru_mandant, agru_key_agru, agru_warengrp, agru_key_lief) VALUES (198, 1, '100', 5), (198, 2, '100', 6)");
+            Datenbank.Sql(parameter, "INSERT INTO dbo.bpag (bpag_mandant, bpag_key_fili, bpag_key_agru, bpag_key_aaus, bpag_menge, bpag_liefzeit) VALUES (198, 1, 2, 1, 5, '2099-05-01'), (198, 1, 2, 2, 5, '2099-06-01')");
+            var ueberErzeuger = new AuswertungsDurchfuehrer(new SqlErzeuger(), new AbfragenAusfuehrer(), _Fabrik);
+            vorgaenge.Clear();
+            ebenen = Fuehre(parameter, ueberErzeuger, vorgaenge, GruppierungsebeneTyp.Agru, GruppierungsebeneTyp.Aaus);
+            Assert.Equal(2, ueberErzeuger.HoleAuswertungsdaten<BLBestand>(parameter, vorgaenge, ebenen, _KeinFilter, null, new List<int>(), "agru_key_agru, bpag_liefzeit", _KeinFilter, "BL", null, optionen).Count);
         }
 
         [Fact]
@@ -372,7 +385,7 @@ namespace Implementationen.Tests
             optionen = service.ErmittleAuswertungsOptionen(parameter);
             Assert.Equal(new object[] { 3, false, true, true, true, "AAA", KalkulationsBerechnungsart.VkDurchEk },
                 new object[] { optionen.BerechnungsArtDerKennzahlen, optionen.WirdDerEkNettoBenutzt, optionen.WirdDerVkNettoBenutzt, optionen.WirdReduzierungenVomVkSollBerechnet, optionen.WirdRohertragProzentVonVkNettoBerechnet, optionen.Artikelformat, optionen.KalkulationsBerechnungsArt });
-            Assert.Equal(new[] { 3, 2, 1, 4 }, new[]
+            Assert.Equal(new[] { 4, 2, 2, 4 }, new[]
             {
                 service.ErmittleAuswertungsOptionen(parameter, BruttoNettoEnum.Unbekannt, BruttoNettoEnum.Unbekannt).BerechnungsArtDerKennzahlen,
                 service.ErmittleAuswertungsOptionen(parameter, BruttoNettoEnum.Netto, BruttoNettoEnum.Brutto).BerechnungsArtDerKennzahlen,
@@ -380,6 +393,8 @@ namespace Implementationen.Tests
                 service.ErmittleAuswertungsOptionen(parameter, BruttoNettoEnum.Brutto, BruttoNettoEnum.Brutto).BerechnungsArtDerKennzahlen
             });
             Assert.Equal(new[] { 4, 3 }, new[] { service.LeseBerechnungsArtDerKennzahlenAus(parameter, 4), service.LeseBerechnungsArtDerKennzahlenAus(parameter) });
+            var neu = new[] { service, new AuswertungsOptionenService() }.Select(x => { var o = new AuswertungsOptionen { BerechnungsArtDerKennzahlen = 1 }; x.BerechneEkUndVkNeu(o, 0); return o; }).ToList();
+            Assert.Equal(new object[] { 3, false, true, 2 }, new object[] { neu[0].BerechnungsArtDerKennzahlen, neu[0].WirdDerEkNettoBenutzt, neu[0].WirdDerVkNettoBenutzt, neu[1].BerechnungsArtDerKennzahlen });
             Assert.Equal(new[] { true, true, false, false }, new[] { 1, 2, 3, 4 }.Select(service.WirdDerNettoEkBenutzt).ToArray());
             Assert.Equal(new[] { true, false, true, false }, new[] { 1, 2, 3, 4 }.Select(service.WirdDerNettoVkBenutzt).ToArray());
         }
@@ -401,8 +416,8 @@ namespace Implementationen.Tests
             Assert.Equal(2m, berechner.BerechneSollKalkulationAnhandMwst(50, 59.5m, 119, 19, new AuswertungsOptionen { WirdDerEkNettoBenutzt = true, WirdDerVkNettoBenutzt = true }));
             Assert.Throws<ArgumentOutOfRangeException>(() => berechner.SetzeBerechneteWerteIn(new Auswertungsdaten(), AuswertungsvorgangTyp.ArtikelVarianteZeitraum));
 
-            var differenz = berechner.BerechneDifferenzen(new Auswertungsdaten { Menge = 10, EkNetto = 200, Kalkulation = 2.5m }, new Auswertungsdaten { Menge = 8, Kalkulation = 2 });
-            Assert.Equal(new[] { 25m, 0m, 0.5m }, new[] { differenz.Menge, differenz.EkNetto, differenz.Kalkulation });
+            var differenz = berechner.BerechneDifferenzen(new Auswertungsdaten { Menge = 10, EkNetto = 200, Kalkulation = 2.5m }, new Auswertungsdaten { Menge = 8, Kalkulation = 2, VkIstNetto = 50, AnzahlArtikel = 4 });
+            Assert.Equal(new[] { 25m, 20000m, 0.5m, -100m, -100m }, new[] { differenz.Menge, differenz.EkNetto, differenz.Kalkulation, differenz.VkIstNetto, differenz.AnzahlArtikel });
             Assert.Equal(0, berechner.BerechneDifferenzen(null, daten).Kalkulation);
         }
 

@@ -5,6 +5,7 @@ using System.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
+using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Artikelverwaltung;
 using GlobaleDefinitionen.Auswertung;
@@ -161,8 +162,12 @@ namespace Implementationen.Tests
 
             var analyse = Zellen(konfiguration.ExcelDatei, "DOB");
             Assert.Equal(new[] { "L1", "10", "1", "20", "0.5", "3" }, new[] { "A", "B", "C", "D", "E", "F" }.Select(x => analyse[x + 5]));
-            Assert.Equal(new[] { "L2", "L3", "9" }, new[] { "A6", "A7", "A8" }.Select(x => analyse[x]));
+            Assert.Equal(new[] { "L2", "9", "9" }, new[] { "A6", "A7", "A8" }.Select(x => analyse[x]));
             Assert.Contains("Zur Warengruppe HAKA wurden keine Analysedaten gefunden.", Datenbank.Log());
+            var operationen = new ExcelOperationen();
+            Assert.True(operationen.Init(parameter, konfiguration.ExcelDatei, "DOB"));
+            Assert.Equal(new[] { "L1", "10", "9" }, new[] { "A5", "B5", "A8" }.Select(operationen.HoleZelleninhalt));
+            operationen.Close();
         }
 
         [Fact]
@@ -233,6 +238,13 @@ namespace Implementationen.Tests
             Datenbank.Sql(parameter, $"INSERT INTO dbo.blgm (blgm_mandant, blgm_key_mkto, blgm_belegart, blgm_text) VALUES (210, {versand.mkto_key_mkto}, 'RE', 'a'), (210, {versand.mkto_key_mkto}, 'LS', 'b'), (210, {abruf.mkto_key_mkto}, 'RE', 'c')");
             Assert.False(service.Loesche(parameter, service.HoleEmailKontodatenFuer(parameter, versand.mkto_key_mkto)).HatFehler());
             Assert.Equal("Abruf,Ebay", string.Join(",", service.HoleAlle(parameter).Select(x => x.mkto_bez).OrderBy(x => x)));
+            Assert.Equal("c", new BlgmImplementation().HoleAlle(parameter).Single().blgm_text);
+
+            var ueberSitzungen = new MktoImplementation(new MktoMapper(), new DbSessionFactory());
+            var neu = Konto("5", "Neu", "Otto", MailserverVerbindungsart.SMTP, null);
+            Assert.False(ueberSitzungen.SpeichereListe(parameter, new List<Mkto> { neu }).HatFehler());
+            Datenbank.Sql(parameter, $"INSERT INTO dbo.blgm (blgm_mandant, blgm_key_mkto, blgm_belegart, blgm_text) VALUES (210, {neu.mkto_key_mkto}, 'RE', 'd')");
+            Assert.False(ueberSitzungen.Loesche(parameter, ueberSitzungen.HoleEmailKontodatenFuer(parameter, neu.mkto_key_mkto)).HatFehler());
             Assert.Equal("c", new BlgmImplementation().HoleAlle(parameter).Single().blgm_text);
         }
 

@@ -47,6 +47,7 @@ namespace Implementationen
             _SqlErzeuger = sqlErzeuger;
             _AbfragenAusfuehrer = abfragenAusfuehrer;
             _GruppierungsebeneFabrik = gruppierungsebeneFabrik;
+            _DefinitionenErmittler = new DefinitionenErmittler();
         }
 
         public String Tabellenname

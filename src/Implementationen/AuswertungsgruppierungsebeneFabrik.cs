@@ -704,8 +704,8 @@ namespace Implementationen
             _Gruppierungsebene.SpaltennameImErgebnis = "data_key_saison_agru";
             _Gruppierungsebene.SpaltennameImSelect = "bkor_key_saison_agru";
             _Gruppierungsebene.Spaltentyp = "SMALLINT NOT NULL DEFAULT 0";
-            _Gruppierungsebene.SpaltennameFuerKennzeichen = "sais_saison";
-            _Gruppierungsebene.SpaltennameFuerBezeichnung = "sais_bez";
+            _Gruppierungsebene.SpaltennameFuerKennzeichen = "sais.sais_saison";
+            _Gruppierungsebene.SpaltennameFuerBezeichnung = "sais.sais_bez";
         }
 
         private void _FuelleDiePropertiesFuerFedasKategorie()
@@ -872,8 +872,8 @@ namespace Implementationen
             _Gruppierungsebene.SpaltennameImErgebnis = "data_key_saison_dispo";
             _Gruppierungsebene.SpaltennameImSelect = "bkor_key_saison_dispo";
             _Gruppierungsebene.Spaltentyp = "SMALLINT NULL";
-            _Gruppierungsebene.SpaltennameFuerKennzeichen = "sais_key_saison";
-            _Gruppierungsebene.SpaltennameFuerBezeichnung = "sais_bez";
+            _Gruppierungsebene.SpaltennameFuerKennzeichen = "saisdispo.sais_key_saison";
+            _Gruppierungsebene.SpaltennameFuerBezeichnung = "saisdispo.sais_bez";
         }
 
         private void _SetSpracheFuerResourcen(ServerParameter serverParameter)

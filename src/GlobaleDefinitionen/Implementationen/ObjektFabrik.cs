@@ -8,7 +8,9 @@ namespace Implementationen
 {
     public class ObjektFabrik
     {
+        [ThreadStatic]
         private static ServerParameter _ServerParameter;
+        [ThreadStatic]
         private static IAuswertungsdatenBerechner _AuswertungsdatenBerechner;
 
         internal static Func<IDateiBasisOperationen> _DateiBasisOperationen = () => new DateiBasisOperationen();
@@ -28,6 +30,7 @@ namespace Implementationen
             _BenuService = () => new BenuImplementation();
             _MwstService = () => new MwstImplementation();
             _FiliService = () => new FiliImplementation();
+            _MandService = () => new MandImplementation();
             _AuswertungsdatenBerechner = null;
         }
 

@@ -225,7 +225,7 @@ namespace Implementationen.Auswertung
                         analyseWarengruppe.BestandMenge);
 
                     rowNr++;
-                    if (rowNr > lastRowNr)
+                    if (rowNr >= lastRowNr)
                     {
                         break;
                     }

@@ -85,7 +85,7 @@ namespace Implementationen
                                   {
                                       {"farb", "  JOIN dbo.farb WITH (NOLOCK) ON farb_mandant = data_mandant AND farb_farbe = data_farbe\n"},
                                       {"fili", "  JOIN dbo.fili WITH (NOLOCK) ON fili_mandant = data_mandant AND fili_key_fili = data_key_fili\n"},
-                                      {"sais", "  JOIN dbo.sais WITH (NOLOCK) ON sais_mandant = data_mandant AND sais_key_saison = data_key_saison_agru\n"},
+                                      {"sais", "  JOIN dbo.sais WITH (NOLOCK) ON sais.sais_mandant = data_mandant AND sais.sais_key_saison = data_key_saison_agru\n"},
                                       {"lief", "  JOIN dbo.lief WITH (NOLOCK) ON lief_mandant = data_mandant AND lief_key_lief = data_key_lief\n"},
                                       {"wgru", "  JOIN dbo.wgru WITH (NOLOCK) ON wgru_mandant = data_mandant AND wgru_warengrp = data_warengrp\n"},
                                       {"bran", "  JOIN dbo.bran WITH (NOLOCK) ON bran_mandant = data_mandant AND bran_branche = data_branche\n"},
@@ -106,7 +106,7 @@ namespace Implementationen
                                       {"fhpt", "  JOIN dbo.fhpt WITH (NOLOCK) ON fhpt_fhpt = SUBSTRING(data_Fedas, 4, 2) AND fhpt_ferl = SUBSTRING(data_Fedas, 2, 2) AND fhpt_fkat = LEFT(data_Fedas, 1)\n"},
                                       {"funt", "  JOIN dbo.funt WITH (NOLOCK) ON funt_fhpt = SUBSTRING(data_Fedas, 4, 2) AND funt_ferl = SUBSTRING(data_Fedas, 2, 2) AND funt_fkat = LEFT(data_Fedas, 1) AND funt_funt = RIGHT(data_Fedas, 1)\n"},
                                       {"arlt", "  LEFT JOIN dbo.arlt WITH (NOLOCK) ON arlt_mandant = data_mandant AND arlt_key_agru = data_key_agru AND arlt_key_aaus = data_key_aaus\n"},
-                                      {"saisdispo", "  JOIN dbo.sais WITH (NOLOCK) ON sais_mandant = data_mandant AND sais_key_saison = data_key_saison_dispo\n"}
+                                      {"saisdispo", "  JOIN dbo.sais AS saisdispo WITH (NOLOCK) ON saisdispo.sais_mandant = data_mandant AND saisdispo.sais_key_saison = data_key_saison_dispo\n"}
                                   };
 
             _BLJoinStatements = new Dictionary<string, string>
@@ -159,7 +159,7 @@ namespace Implementationen
                                                 "                                            WHERE bpag_statusWE < 4 \r\n" +
                                                 "                                            AND bpag_menge - bpag_eing_menge <> 0 \r\n" +
                                                 "                                            GROUP BY CASE WHEN bpag_liefzeit >= CONVERT(DATE, CONVERT(CHAR(10), GETDATE(), 104), 104) THEN 1 ELSE 0 END , bpag_mandant, bpag_key_agru, bpag_key_aaus) as b\r\n" +
-                                                "                                            GROUP BY bpag_mandant, bpag_key_agru, bpag_key_aaus) AS b1 ON b1.bpag_mandant = agru_mandant AND b1.bpag_key_agru = agru_key_agru AND b1.bpag_key_aaus = bpag_key_aaus"
+                                                "                                            GROUP BY bpag_mandant, bpag_key_agru, bpag_key_aaus) AS b1 ON b1.bpag_mandant = agru_mandant AND b1.bpag_key_agru = agru_key_agru AND b1.bpag_key_aaus = data_key_aaus"
                                     },
                                     {"arlt", "  LEFT JOIN dbo.arlt WITH (NOLOCK) ON arlt_mandant = data_mandant AND arlt_key_agru = data_key_agru AND arlt_key_aaus = data_key_aaus\n"},
                                     {"okat", "  LEFT JOIN dbo.okat WITH (NOLOCK) ON okat_mandant = data_mandant AND okat_key_okat = attr_key_okat"},

@@ -35,7 +35,10 @@ namespace Implementationen
         }
 
         public MktoImplementation(IMktoMapper mapper, IDbSessionFactory sessionFactory) : base(mapper, sessionFactory)
-        { }
+        {
+            _SchluesselGenerator = ElvoNex.Backend.Basis.DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
+            _BlgmImplementation = StammdatenFabrik.Invoke().Erzeuge<IBlgmService>();
+        }
 
         /// <summary>
         /// Leere Marktplatzinstanz mit Startwerten für ein neue Anlage

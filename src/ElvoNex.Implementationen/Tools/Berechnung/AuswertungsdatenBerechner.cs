@@ -191,7 +191,7 @@ namespace Implementationen
 
         public int ErmittleAbweichung(int daten, int vergleichsDaten)
         {
-            if (vergleichsDaten != 0 && daten != 0)
+            if (vergleichsDaten != 0 || daten != 0)
             {
                 if (vergleichsDaten == 0)
                 {
@@ -204,7 +204,7 @@ namespace Implementationen
 
         public decimal ErmittleAbweichung(decimal daten, decimal vergleichsDaten)
         {
-            if (vergleichsDaten != 0 && daten != 0)
+            if (vergleichsDaten != 0 || daten != 0)
             {
                 if (vergleichsDaten == 0)
                 {

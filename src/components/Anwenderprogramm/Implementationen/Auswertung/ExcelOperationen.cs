@@ -176,10 +176,9 @@ namespace Implementationen.Auswertung
             {
                 return null;
             }
-            string value = null;
+            string value = cell.InnerText;
             if (cell.DataType != null)
             {
-                value = cell.InnerText;
                 SharedStringTablePart stringTable;
                 switch (cell.DataType.Value)
                 {
