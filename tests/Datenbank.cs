@@ -41,11 +41,14 @@ namespace Implementationen.Tests
         }
 
         /// <summary>
-        /// Der Inhalt der Logdatei des Testlaufs.
+        /// Der Inhalt der Logdatei des Testlaufs; gelesen, ohne das Schreiben anderer Testklassen zu sperren.
         /// </summary>
         public static string Log()
         {
-            return File.ReadAllText(Path.Combine(_Ordner, "IPOS.log"));
+            using (var leser = new StreamReader(new FileStream(Path.Combine(_Ordner, "IPOS.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return leser.ReadToEnd();
+            }
         }
 
         public void Dispose()
