@@ -242,7 +242,9 @@ namespace Implementationen.Tests
                 new WassImplementation(DatenMapperFabrik.Erzeuge<IWassMapper>()), new WassImplementation(DatenMapperFabrik.Erzeuge<IWassMapper>(), sitzungen),
                 new OfarImplementation(DatenMapperFabrik.Erzeuge<IOfarMapper>()), new OfarImplementation(DatenMapperFabrik.Erzeuge<IOfarMapper>(), sitzungen),
                 new OkatImplementation(DatenMapperFabrik.Erzeuge<IOkatMapper>()), new OkatImplementation(DatenMapperFabrik.Erzeuge<IOkatMapper>(), sitzungen),
-                new OmatImplementation(DatenMapperFabrik.Erzeuge<IOmatMapper>()), new OmatImplementation(DatenMapperFabrik.Erzeuge<IOmatMapper>(), sitzungen)
+                new OmatImplementation(DatenMapperFabrik.Erzeuge<IOmatMapper>()), new OmatImplementation(DatenMapperFabrik.Erzeuge<IOmatMapper>(), sitzungen),
+                new BreiImplementation(new BreiMapper()), new BreiImplementation(new BreiMapper(), sitzungen),
+                new EinlImplementation(new EinlMapper()), new EinlImplementation(new EinlMapper(), sitzungen)
             };
             var schluessel = services.Select(service =>
             {
@@ -251,7 +253,7 @@ namespace Implementationen.Tests
                 Assert.False(((FehlerObjekt)_Rufe(service, "Speichere", parameter, neu)).HatFehler());
                 return $"{tabelle}:{_Wert(neu, $"{tabelle}_key_{tabelle}")}";
             });
-            Assert.Equal("nave:1 anla:1 anla:2 hoch:1 hoch:2 wass:1 wass:2 ofar:1 ofar:2 okat:1 okat:2 omat:1 omat:2", string.Join(" ", schluessel));
+            Assert.Equal("nave:1 anla:1 anla:2 hoch:1 hoch:2 wass:1 wass:2 ofar:1 ofar:2 okat:1 okat:2 omat:1 omat:2 brei:1 brei:2 einl:1 einl:2", string.Join(" ", schluessel));
         }
 
         [Theory]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Abbildungen.Auswertung;
 using GlobaleDefinitionen.Einstellungenverwaltung;
@@ -169,6 +170,12 @@ namespace Implementationen.Tests
             Assert.Equal(new object[] { Rundungsart.EinsNachKommaStelle, Kleinstemuenzeinheit.ZehnCent, "GW Gutschein", 30m, 20m },
                 new object[] { gelesen.Rundungsart, gelesen.KleinsteMuenzeinheit, gelesen.ReduzierungsgrundBezeichnung, gelesen.Mandantenstammdaten.GwvBetrag, gelesen.Eckpreislagen.Single().akep_bis_vk });
             Assert.Equal(new[] { "Schnuersenkel", "Tasche" }, gelesen.Zugaben.Select(x => x.akzu_bez).OrderBy(x => x));
+
+            var ueberSitzungen = new ArtikelVkKonditionenImplementation(new ArtikelVkKonditionenMapper(), new DbSessionFactory());
+            gelesen.KleinsteMuenzeinheit = Kleinstemuenzeinheit.FuenfCent;
+            Assert.False(ueberSitzungen.SpeichereKonditionen(parameter, gelesen).FehlerObjekt.HatFehler());
+            var neuGelesen = ueberSitzungen.HoleKonditionen(parameter);
+            Assert.Equal(new object[] { Kleinstemuenzeinheit.FuenfCent, "GW Gutschein" }, new object[] { neuGelesen.KleinsteMuenzeinheit, neuGelesen.ReduzierungsgrundBezeichnung });
         }
 
         [Fact]

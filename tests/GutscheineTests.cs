@@ -202,6 +202,8 @@ namespace Implementationen.Tests
             var ohneOption = _Datenbank.Fuer(180);
             Assert.Equal(StaticsResourcen.Resourcen["VorgangFehlgeschlagen"], Meldung(gutscheine.GutscheineExportieren(ohneOption, new GutscheinFilterParameter())));
             Assert.Equal(StaticsResourcen.Resourcen["VorgangFehlgeschlagen"], Meldung(new GutscheinHistorieImplementation().GutscheineHistorieExportieren(ohneOption, new GutscheinHistorieFilterParameter())));
+            Assert.Contains("Error [GutscheinExportDateinamenErsteller]", Datenbank.Log());
+            Assert.Contains("Error [GutscheinHistorieExportDateinamenErsteller]", Datenbank.Log());
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using ElvoNex.Datenzugriff;
 using ElvoNex.Resourcen;
 using GlobaleDefinitionen;
 using Xunit;
@@ -55,6 +56,14 @@ namespace Implementationen.Tests
             Assert.Equal("Hinweis", texte.HoleAlle(parameter).Single().kdte_bez);
             texte.Loesche(parameter, notiz);
             Assert.Empty(texte.HoleAlle(parameter));
+
+            var sitzungen = new DbSessionFactory();
+            Assert.False(new KdatImplementation(new KdatMapper()).Speichere(parameter, new Kdat { kdat_bez = "Alter", Status = ElementStatus.Neu }).HatFehler());
+            Assert.False(new KdatImplementation(new KdatMapper(), sitzungen).Speichere(parameter, new Kdat { kdat_bez = "Kinder", Status = ElementStatus.Neu }).HatFehler());
+            Assert.False(new KdteImplementation(new KdteMapper()).Speichere(parameter, new Kdte { kdte_bez = "Info", Status = ElementStatus.Neu }).HatFehler());
+            Assert.False(new KdteImplementation(new KdteMapper(), sitzungen).Speichere(parameter, new Kdte { kdte_bez = "Merker", Status = ElementStatus.Neu }).HatFehler());
+            Assert.Equal(new[] { "2:Branche", "3:Alter", "4:Kinder" }, felder.HoleAlle(parameter).Select(x => $"{x.kdat_key_kdat}:{x.kdat_bez}").OrderBy(x => x));
+            Assert.Equal(new[] { "2:Info", "3:Merker" }, texte.HoleAlle(parameter).Select(x => $"{x.kdte_key_kdte}:{x.kdte_bez}").OrderBy(x => x));
         }
 
         [Fact]

@@ -223,6 +223,9 @@ namespace Implementationen.Tests
             konditionen.Speichere(parameter, gelesen);
             konditionen.Loesche(parameter, konditionen.HoleAlle(parameter).Single(x => x.kond_kond == "2"));
             Assert.Equal("Vip", konditionen.HoleAlle(parameter).Single().kond_bez);
+            var ueberSitzungen = new KondImplementation(new KondMapper(), new DbSessionFactory());
+            Assert.False(ueberSitzungen.Speichere(parameter, ueberSitzungen.ErstelleNeuesElement(parameter)).HatFehler());
+            Assert.Equal(new[] { 1, 3 }, konditionen.HoleAlle(parameter).Select(x => x.kond_key_kond).OrderBy(x => x));
             Assert.Empty(konditionen.HoleAlle(_Datenbank.Fuer(125)));
         }
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 using Xunit;
 
@@ -202,6 +203,7 @@ namespace Implementationen.Tests
             var suche = new KundSucheImplementation();
 
             Assert.Equal(new[] { "12:Zander:Weg 1:False", "12:Zander:Weg 1:True" }, zeilen(suche.HoleSuchergebnis(parameter, "12", 10)));
+            Assert.Equal(new[] { "12:Zander:Weg 1:False", "12:Zander:Weg 1:True" }, zeilen(new KundSucheImplementation(new KundSucheMapper()).HoleSuchergebnis(parameter, "12", 10)));
             Assert.Equal(new[] { "123:Becker::True", "12:Zander:Weg 1:False", "12:Zander:Weg 1:True" }, zeilen(suche.HoleSuchergebnis(parameter, "e", 10)));
             Assert.Equal(new[] { "12:Zander:Weg 1:False", "12:Zander:Weg 1:True", "12:Zander Lager:Hof 2:False" },
                 zeilen(new KundSucheImplementation().HoleSuchergebnisAlleAdressen(parameter, "zand", 10)));

@@ -118,7 +118,11 @@ namespace Implementationen
                     : new FehlerObjekt(string.Format(StaticsResourcen.Resourcen["KundeKonnteNichtGeloeschtWerden"],
                         "Nr.: " + element.Kundendaten.kund_kund), null, FehlerNummer.Undefiniert);
             }
-            catch (Exception) { return new FehlerObjekt(StaticsResourcen.Resourcen["VorgangFehlgeschlagen"], null, FehlerNummer.Undefiniert); }
+            catch (Exception ex)
+            {
+                LogSchreiber.SchreibeException(ex, parameter.UserId, "IPOS");
+                return new FehlerObjekt(StaticsResourcen.Resourcen["VorgangFehlgeschlagen"], null, FehlerNummer.Undefiniert);
+            }
         }
 
         [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]

@@ -46,6 +46,12 @@ namespace Implementationen
         public ArtikelVkKonditionenImplementation(IArtikelVkKonditionenMapper mapper, IDbSessionFactory sessionFactory)
             : base(mapper, sessionFactory)
         {
+            _OptiService = new OptiImplementation();
+            _AkepService = new AkepImplementation();
+            _AkzuService = new AkzuImplementation();
+            _AkvkService = new AkvkImplementation();
+            _ReduService = new ReduImplementation();
+            _MansService = new MansImplementation();
         }
 
         #endregion

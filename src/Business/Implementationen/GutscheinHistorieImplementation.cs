@@ -37,6 +37,7 @@ namespace Implementationen {
 
         public GutscheinHistorieImplementation(IGutscheinHistorieMapper mapper, IDbSessionFactory sessionFactory) :
             base(mapper, sessionFactory) {
+            _GutscheinHistorieExportImplementation = new GutscheinHistorieExportImplementation();
         }
 
         #endregion

@@ -25,6 +25,7 @@ namespace Implementationen
         public KondImplementation(IKondMapper mapper, IDbSessionFactory sessionFactory)
             : base(mapper, sessionFactory)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]

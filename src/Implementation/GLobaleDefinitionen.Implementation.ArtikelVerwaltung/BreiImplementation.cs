@@ -23,10 +23,12 @@ namespace Implementationen
 
         public BreiImplementation(IBreiMapper mapper) : base(mapper)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         public BreiImplementation(IBreiMapper mapper, IDbSessionFactory sessionFactory) : base(mapper, sessionFactory)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]

@@ -23,10 +23,12 @@ namespace Implementationen
 
         public EinlImplementation(IEinlMapper mapper) : base(mapper)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         public EinlImplementation(IEinlMapper mapper, IDbSessionFactory sessionFactory) : base(mapper, sessionFactory)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
 
         [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]

@@ -24,11 +24,13 @@ namespace Implementationen
 		public KdatImplementation(IKdatMapper mapper)
 			: base(mapper)
 		{
+			_SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
 		}
 
 		public KdatImplementation(IKdatMapper mapper, IDbSessionFactory sessionFactory)
 			: base(mapper, sessionFactory)
 		{
+			_SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
 		}
 
 		[OperationBehavior(Impersonation = ImpersonationOption.Allowed)]

@@ -23,11 +23,13 @@ namespace Implementationen
 		public KdteImplementation(IKdteMapper mapper)
 			: base(mapper)
 		{
+			_SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
 		}
 
 		public KdteImplementation(IKdteMapper mapper, IDbSessionFactory sessionFactory)
 			: base(mapper, sessionFactory)
 		{
+			_SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
 		}
 
 		protected override void _TrageSchluesselEinIn(ServerParameter parameter, Kdte element)

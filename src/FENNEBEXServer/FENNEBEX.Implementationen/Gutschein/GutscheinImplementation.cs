@@ -44,6 +44,9 @@ namespace Implementationen
         public GutscheinImplementation(IGutscheinMapper mapper, IDbSessionFactory sessionFactory)
             : base(mapper, sessionFactory)
         {
+            _GutscheineErzeugenParameterPruefung = new GutscheineErzeugenParameterPruefung();
+            _GutscheinExportImplementation = new GutscheinExportImplementation();
+            _OptiService = new OptiImplementation();
         }
 
         #region IGutscheinService Members

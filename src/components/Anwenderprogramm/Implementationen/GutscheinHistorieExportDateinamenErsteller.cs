@@ -42,7 +42,7 @@ namespace Implementationen
             }
             catch (Exception exception)
             {
-                LogSchreiber.SchreibeException(LogLevel.Info, exception, parameter.UserId, nameof(GutscheinHistorieExportDateinamenErsteller));
+                LogSchreiber.SchreibeException(LogLevel.Fehler, exception, parameter.UserId, nameof(GutscheinHistorieExportDateinamenErsteller));
             }
             return String.Empty;
         }

@@ -26,6 +26,7 @@ namespace Implementationen
     public KundSucheImplementation(IKundSucheMapper mapper) :
       base(mapper)
     {
+      _ObjektKopierer = new ObjektKopierer();
     }
 
     public KundSucheImplementation(IKundSucheMapper mapper, IDbSessionFactory sessionFactory,

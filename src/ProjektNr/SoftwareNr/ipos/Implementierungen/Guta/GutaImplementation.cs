@@ -25,6 +25,7 @@ namespace Implementationen
 
         public GutaImplementation(IGutaMapper mapper) : base(mapper)
         {
+            _SchluesselGenerator = DatenMapperFabrikBackendBasis.Erzeuge<ISchluesselGeneratorBasis>();
         }
         #endregion
 
