@@ -3,7 +3,6 @@ using ElvoNex.Datenzugriff;
 using ElvoNex.Datenzugriff.Buchungen;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Extensions;
-using Implementationen.Extensions;
 using Implementationen.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -12,9 +11,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using ElvoNex.Resourcen;
 using System.ServiceModel;
-using GlobaleDefinitionen.Datenkontrakte.Abbildungen;
-using Basis.Global;
-using Datenbasis.Datenzugriff.Abbildungen;
 
 namespace Implementationen
 {

@@ -1,14 +1,12 @@
 using ElvoNex;
 using ElvoNex.Backend.Basis;
 using ElvoNex.Datenzugriff;
-using ElvoNex.Datenzugriff.Sql;
 using GlobaleDefinitionen;
 using System;
 using System.ServiceModel;
 
 namespace Implementationen
 {
-    using Basis.Global;
 
     public class NamaImplementation : ImplementationenBasis<Nama, INamaMapper>, INamaService
     {

@@ -5,7 +5,6 @@ using ElvoNex.GlobaleDefinitionen.Basis.Backend;
 using ElvoNex.Resourcen;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Abbildungen;
-using GlobaleDefinitionen.Abbildungen.Fabriken.Interfaces;
 using Implementationen.Interfaces;
 
 namespace Implementationen

@@ -9,7 +9,6 @@ using GlobaleDefinitionen;
 using GlobaleDefinitionen.Extensions;
 using System.ServiceModel;
 using WinWa.IO;
-using ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.SpAusfuehrer;
 using System.Data;
 using ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.Sp;
 

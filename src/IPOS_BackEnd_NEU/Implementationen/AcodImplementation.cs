@@ -1,7 +1,6 @@
 using ElvoNex;
 using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
-using GlobaleDefinitionenBack;
 using System;
 using System.ServiceModel;
 

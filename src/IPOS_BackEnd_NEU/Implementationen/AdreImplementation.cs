@@ -1,7 +1,6 @@
 using ElvoNex;
 using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
-using GlobaleDefinitionenBack;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ServiceModel;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ServiceModel;
 using ElvoNex;
-using ElvoNex.Controls;
 using ElvoNex.Datenzugriff;
 using GlobaleDefinitionen;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using ElvoNex.Tools.Extensions;
 using GlobaleDefinitionen;
 using GlobaleDefinitionen.Extensions;
 using Implementationen.Auswertung;

@@ -1,7 +1,5 @@
 using ElvoNex;
 using ElvoNex.Datenzugriff;
-using ElvoNex.GlobaleDefinitionen.Artikelverwaltung;
-using ElvoNex.Tools.Extentions;
 using GlobaleDefinitionen;
 using System;
 using System.Collections.Generic;

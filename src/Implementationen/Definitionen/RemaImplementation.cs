@@ -1,6 +1,5 @@
 using ElvoNex;
 using ElvoNex.Datenzugriff;
-using ElvoNex.Tools.Extentions;
 using GlobaleDefinitionen;
 using System;
 using System.ServiceModel;

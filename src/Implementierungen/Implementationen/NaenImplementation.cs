@@ -7,7 +7,6 @@ using System.ServiceModel;
 
 namespace Implementationen
 {
-    using Basis.Global;
 
     public class NaenImplementation : ImplementationenBasis<Naen, INaenMapper>, INaenService
     {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.ServiceModel;
 using ElvoNex;
 using ElvoNex.Datenzugriff;
-using ElvoNex.GlobaleDefinitionen.Artikelverwaltung;
 using GlobaleDefinitionen;
 
 namespace Implementationen
