@@ -14,7 +14,7 @@ namespace ElvoNex.Datenzugriff
             return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.SelectIn, "ferg_listentyp", listenTyp));
         }
 
-        public ObservableCollection<Ferg> HolleAlleFuer(ServerParameter parameter, string listenTyp, int keyFerg)
+        public ObservableCollection<Ferg> HoleAlleFuer(ServerParameter parameter, string listenTyp, int keyFerg)
         {
             var filter = Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, "ferg_listentyp", listenTyp);
             filter.Add(Filterkriterium.FilterkriteriumFuer(Filtertyp.Und, Operator.Gleich, "ferg_key_ferg", keyFerg));

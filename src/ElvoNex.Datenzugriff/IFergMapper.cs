@@ -8,7 +8,7 @@ namespace ElvoNex.Datenzugriff
     {
         ObservableCollection<Ferg> HoleFilterErgebnisDefinition(ServerParameter parameter, List<string> listenTyp);
 
-        ObservableCollection<Ferg> HolleAlleFuer(ServerParameter parameter, string listenTyp, int keyFerg);
+        ObservableCollection<Ferg> HoleAlleFuer(ServerParameter parameter, string listenTyp, int keyFerg);
 
         FehlerObjekt LoescheFilterErgebnisDefinition(ServerParameter parameter, IList<Ferg> spaltenDefinitionen);
     }

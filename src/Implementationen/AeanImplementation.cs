@@ -182,7 +182,7 @@ namespace Implementationen
         {
             foreach (var barcode in liste.Where(_BarcodeWurdeAutomatischHinzugefuegt))
             {
-                _ErsetzeBarodeFuer(parameter, barcode);
+                _ErsetzeBarcodeFuer(parameter, barcode);
             }
         }
 
@@ -191,7 +191,7 @@ namespace Implementationen
             return !string.IsNullOrEmpty(x.aean_ean13) && x.aean_ean13.Equals(_AutoBarcode);
         }
 
-        private void _ErsetzeBarodeFuer(ServerParameter parameter, Aean barcode)
+        private void _ErsetzeBarcodeFuer(ServerParameter parameter, Aean barcode)
         {
             string aean13 = _SchluesselGenerator.HoleSchluesselFuer(parameter).ToString();
 
@@ -203,7 +203,7 @@ namespace Implementationen
         {
             try
             {
-                return DbSession.FuehreInTransaktionAus(_SpeichereListeUndAkutalisiereArtikel(serverParameter, liste));
+                return DbSession.FuehreInTransaktionAus(_SpeichereListeUndAktualisiereArtikel(serverParameter, liste));
             }
             catch (Exception e)
             {
@@ -212,7 +212,7 @@ namespace Implementationen
             }
         }
 
-        protected Func<IDbZugriff, FehlerObjekt> _SpeichereListeUndAkutalisiereArtikel(ServerParameter serverParameter,
+        protected Func<IDbZugriff, FehlerObjekt> _SpeichereListeUndAktualisiereArtikel(ServerParameter serverParameter,
             IList<Aean> liste)
         {
             return dbZugriff => _SpeichereListe(serverParameter, liste, dbZugriff);

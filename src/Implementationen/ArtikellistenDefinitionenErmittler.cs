@@ -12,9 +12,9 @@ namespace Implementationen
         {
         }
 
-        public ArtikellistenDefinitionenErmittler(IMaplService maplMapper)
+        public ArtikellistenDefinitionenErmittler(IMaplService maplService)
         {
-             _MaplService = maplMapper;
+             _MaplService = maplService;
         }
 
         public ArtikellistenDefinitionen HoleArtikellistenDefinitionen(ServerParameter serverParameter)

@@ -21,7 +21,7 @@ namespace Implementationen
         private const int _OptionsnummerFuerFarbhierarchie = 512;
 
         private readonly IOptiService _OptiImplementation;
-        private readonly ISpAusfuehrerCheckFrabhierarchie _SpAusfuehrerCheckFrabhierarchie;
+        private readonly ISpAusfuehrerCheckFarbhierarchie _SpAusfuehrerCheckFarbhierarchie;
         private readonly IWinWaResourcenManager _WinWaResourcenManager;
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace Implementationen
         public FarbImplementation()
             : this(DatenMapperFabrik.Erzeuge<IFarbMapper>(),
                 new OptiImplementation(),
-                new SpAusfuehrerCheckFrabhierarchie(),
+                new SpAusfuehrerCheckFarbhierarchie(),
                 new WinWaResourcenManager())
         {
             _OptiImplementation = new OptiImplementation();
@@ -41,7 +41,7 @@ namespace Implementationen
         /// </summary>
         /// <param name="mapper">Der Mapper.</param>
         public FarbImplementation(IFarbMapper mapper)
-            : this(mapper, new OptiImplementation(), new SpAusfuehrerCheckFrabhierarchie(), new WinWaResourcenManager())
+            : this(mapper, new OptiImplementation(), new SpAusfuehrerCheckFarbhierarchie(), new WinWaResourcenManager())
         {
         }
 
@@ -51,12 +51,12 @@ namespace Implementationen
         public FarbImplementation(
             IFarbMapper mapper,
             IOptiService optiImplementation,
-            ISpAusfuehrerCheckFrabhierarchie spAusfuehrerCheckFrabhierarchie,
+            ISpAusfuehrerCheckFarbhierarchie spAusfuehrerCheckFarbhierarchie,
             IWinWaResourcenManager winWaResourcenManager)
             : base(mapper)
         {
             _OptiImplementation = optiImplementation;
-            _SpAusfuehrerCheckFrabhierarchie = spAusfuehrerCheckFrabhierarchie;
+            _SpAusfuehrerCheckFarbhierarchie = spAusfuehrerCheckFarbhierarchie;
             _WinWaResourcenManager = winWaResourcenManager;
         }
 
@@ -70,7 +70,7 @@ namespace Implementationen
             : base(mapper, sessionFactory)
         {
             _OptiImplementation = optiImplementation;
-            _SpAusfuehrerCheckFrabhierarchie = new SpAusfuehrerCheckFrabhierarchie();
+            _SpAusfuehrerCheckFarbhierarchie = new SpAusfuehrerCheckFarbhierarchie();
             _WinWaResourcenManager = new WinWaResourcenManager();
         }
 
@@ -212,7 +212,7 @@ namespace Implementationen
                     {
                         Bezeichnung = _WinWaResourcenManager["Farbe"]
                     };
-                    speicherfehler.AddRange(_SpAusfuehrerCheckFrabhierarchie.Execute(serverParameter, certificateBuchungsparameter).Buchungsfehler);
+                    speicherfehler.AddRange(_SpAusfuehrerCheckFarbhierarchie.Execute(serverParameter, certificateBuchungsparameter).Buchungsfehler);
                     return speicherfehler;
                 }
                 return speicherfehler;
@@ -265,7 +265,7 @@ namespace Implementationen
             {
                 Bezeichnung = _WinWaResourcenManager["Farbe"]
             };
-            return _SpAusfuehrerCheckFrabhierarchie.Execute(serverParameter, certificateBuchungsparameter).Buchungsfehler;
+            return _SpAusfuehrerCheckFarbhierarchie.Execute(serverParameter, certificateBuchungsparameter).Buchungsfehler;
         }
 
     }

@@ -63,7 +63,7 @@ namespace Implementationen
     [OperationBehaviorAttribute(Impersonation = ImpersonationOption.Allowed)]
     public ObservableCollection<Ferg> HoleAlleFuer(ServerParameter parameter, string listenTyp, int keyFerg)
     {
-      try { return Mapper.HolleAlleFuer(parameter, listenTyp, keyFerg); }
+      try { return Mapper.HoleAlleFuer(parameter, listenTyp, keyFerg); }
       catch (Exception e)
       {
         LogSchreiber.SchreibeException(e, (parameter == null) ? string.Empty : parameter.UserId, "IPOS");

@@ -15,7 +15,7 @@ namespace Implementationen.Auswertung
         private const string _JsonExtension = ".json";
         private const string _ReportUnterverzeichnis = "other";
 
-        private readonly IOptiService _OptiImplemantation;
+        private readonly IOptiService _OptiImplementation;
         private readonly IVerzeichnisBasisOperationen _VerzeichnisBasisOperationen;
         private readonly IDateiBasisOperationen _DateiBasisOperationen;
         private WinWaResourcenManager _ResourcenManager;
@@ -46,17 +46,17 @@ namespace Implementationen.Auswertung
         /// Konstruktor
         /// </summary>
         /// <param name="namesteil"></param>
-        /// <param name="optiImplemantation"></param>
+        /// <param name="optiImplementation"></param>
         /// <param name="verzeichnisBasisOperationen"></param>
         /// <param name="dateiBasisOperationen"></param>
         public ELDateiOperationen(
             string namesteil,
-            IOptiService optiImplemantation,
+            IOptiService optiImplementation,
             IVerzeichnisBasisOperationen verzeichnisBasisOperationen,
             IDateiBasisOperationen dateiBasisOperationen)
         {
             _Namesteil = namesteil;
-            _OptiImplemantation = optiImplemantation;
+            _OptiImplementation = optiImplementation;
             _VerzeichnisBasisOperationen = verzeichnisBasisOperationen;
             _DateiBasisOperationen = dateiBasisOperationen;
         }
@@ -140,7 +140,7 @@ namespace Implementationen.Auswertung
             {
                 //BasisVerzeichnis
                 var basisPfad =
-                    _OptiImplemantation.HoleStringWert(_ServerParameter, (int)OptiNummer.IPOS_EXE_Pfad);
+                    _OptiImplementation.HoleStringWert(_ServerParameter, (int)OptiNummer.IPOS_EXE_Pfad);
                 if (string.IsNullOrEmpty(basisPfad))
                 {
                     return

@@ -306,7 +306,7 @@ namespace Implementationen
           /// </returns>
           private Trmk _ErstelleNeuesElement( ServerParameter serverParameter )
           {
-               _UebenehmeServerParameter( serverParameter );
+               _UebernehmeServerParameter( serverParameter );
                string neuesKennzeichen = _ErzeugeEinenNeuenTrmkKey();
                var trmk = new Trmk();
                trmk.trmk_mandant = serverParameter.Mandant;
@@ -324,7 +324,7 @@ namespace Implementationen
           /// <param name="serverParameter">
           /// Die Serverparameter.
           /// </param>
-          private void _UebenehmeServerParameter( ServerParameter serverParameter )
+          private void _UebernehmeServerParameter( ServerParameter serverParameter )
           {
                _ServerParameter = serverParameter;
           }

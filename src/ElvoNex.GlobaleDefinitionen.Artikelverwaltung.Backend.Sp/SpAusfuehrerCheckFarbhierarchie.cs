@@ -8,7 +8,7 @@ namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend.Sp
     /// Prüft mit "EXEC dbo.Check_Farbhierarchie @viMandant, @viBezeichnung" die Farben des Mandanten: je Farbe
     /// ab zwei Stellen, deren übergeordnete Farbe (das Kennzeichen ohne die letzte Stelle) fehlt, eine Meldung.
     /// </summary>
-    public class SpAusfuehrerCheckFrabhierarchie : SpAusfuehrerBasis<BuchungsparameterFarbhierarchie, Buchungsergebnis>, ISpAusfuehrerCheckFrabhierarchie
+    public class SpAusfuehrerCheckFarbhierarchie : SpAusfuehrerBasis<BuchungsparameterFarbhierarchie, Buchungsergebnis>, ISpAusfuehrerCheckFarbhierarchie
     {
         protected override string Prozedur => "Check_Farbhierarchie";
 

@@ -3,7 +3,7 @@ using GlobaleDefinitionen;
 
 namespace Implementationen
 {
-    public interface ISpAusfuehrerCheckFrabhierarchie
+    public interface ISpAusfuehrerCheckFarbhierarchie
     {
         Buchungsergebnis Execute(ServerParameter serverParameter, BuchungsparameterFarbhierarchie parameter);
     }
