@@ -108,7 +108,7 @@ namespace Implementationen
             var aean = aeanListe.FirstOrDefault(ae => ae.aean_key_lief != null);
             return aean == null
                 ? aeanListe[0].agru_key_lief
-                : (int?)null;
+                : null;
         }
 
         private string _ErmittleLiefKurz(ObservableCollection<AeanAnzeige> aeanListe)

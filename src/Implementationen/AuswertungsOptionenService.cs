@@ -79,7 +79,16 @@ namespace Implementationen
 
         private string _ErstelleFilterFuerOptionen()
         {
-            var optionsNamen = new[] {29, 31, 114, 116, 58, 189, 26};
+            var optionsNamen = new[]
+            {
+                (int)OptionenService.EkIstNetto,
+                (int)OptionenService.VkIstNetto,
+                (int)OptionenService.BerechnungsArtDerProzentBeiKennzahlen,
+                (int)OptionenService.ProzentIncMwStIst,
+                (int)OptionenService.BerechnungVonReduzierungenImIstVerkauf,
+                (int)OptionenService.Artikelformat,
+                (int)OptionenService.KalkulationsBerechnungsart
+            };
 
             return string.Join(",", optionsNamen);
         }
@@ -165,15 +174,15 @@ namespace Implementationen
         {
             if (!_SindOptionenGueltig())
             {
-                _AuswertungsOptionen.BerechnungsArtDerKennzahlen = 2;
+                _AuswertungsOptionen.BerechnungsArtDerKennzahlen = _BerechnungsartEkNettoUndVkBrutto;
                 return;
             }
 
-            var optionProzentBiIst = _Optionen.FirstOrDefault(o => o.opti_option == (int) OptionenService.BerechnungsArtDerProzentBeiKennzahlen);
+            var optionProzentBeiIst = _Optionen.FirstOrDefault(o => o.opti_option == (int) OptionenService.BerechnungsArtDerProzentBeiKennzahlen);
 
-            _AuswertungsOptionen.BerechnungsArtDerKennzahlen = optionProzentBiIst == null
-                ? 2
-                : optionProzentBiIst.opti_wert.CastStringToT1<int>();
+            _AuswertungsOptionen.BerechnungsArtDerKennzahlen = optionProzentBeiIst == null
+                ? _BerechnungsartEkNettoUndVkBrutto
+                : optionProzentBeiIst.opti_wert.CastStringToT1<int>();
         }
 
         private void _WerteOptionBerechnungsArtDerKennzahlenAus()

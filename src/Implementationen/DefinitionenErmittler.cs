@@ -34,7 +34,7 @@ namespace Implementationen
             var artDef = new ARTDefinitionen();
             foreach (var keyValuePair in artDef)
             {
-                blDefinitionen.Add((int)keyValuePair.Value.Reihenfolge, keyValuePair.Value);
+                blDefinitionen.Add(keyValuePair.Value.Reihenfolge, keyValuePair.Value);
             }
             return blDefinitionen;
         }
