@@ -55,7 +55,7 @@ namespace Implementationen.Tests
             Assert.Matches(@"^easy@limit 2\.1 IPOS[0-9a-f-]{36}\.xlsm$", Path.GetFileName(kopie));
             Assert.Equal(new[] { "mappe", "{}" }, new[] { File.ReadAllText(kopie), File.ReadAllText(json) });
 
-            Assert.False(operationen.LoescheEasyLimitDateienImTempVerzeichns(parameter).HatFehler());
+            Assert.False(operationen.LoescheEasyLimitDateienImTempVerzeichnis(parameter).HatFehler());
             Assert.False(File.Exists(kopie) || File.Exists(json));
         }
 
@@ -74,7 +74,7 @@ namespace Implementationen.Tests
             Assert.Equal("Das Verzeichnis mit den easy@limit-Dateien ist nicht vorhanden.", Meldung(ohneOrdner));
             Assert.Equal("Fehler beim Kopieren der easy@limit-Dateien ins Temp-Verzeichnis.", Meldung(ohneVorlage));
             Assert.Equal("Keine Serverparameter uebergeben.", Meldung(null));
-            Assert.Equal(FehlerNummer.Unbekannt, new ELDateiOperationen().LoescheEasyLimitDateienImTempVerzeichns(null).Fehlermeldungen.Single().Fehlernummer);
+            Assert.Equal(FehlerNummer.Unbekannt, new ELDateiOperationen().LoescheEasyLimitDateienImTempVerzeichnis(null).Fehlermeldungen.Single().Fehlernummer);
         }
 
         private class Konfiguration : IELExcelKonfiguration, IELWarengruAnalyseWertZuSpalte

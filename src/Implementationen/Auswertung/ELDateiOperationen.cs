@@ -85,7 +85,7 @@ namespace Implementationen.Auswertung
         /// </summary>
         /// <param name="serverParameter"></param>
         /// <returns></returns>
-        public FehlerObjekt LoescheEasyLimitDateienImTempVerzeichns(ServerParameter serverParameter)
+        public FehlerObjekt LoescheEasyLimitDateienImTempVerzeichnis(ServerParameter serverParameter)
         {
             if (serverParameter == null)
             {
@@ -93,12 +93,12 @@ namespace Implementationen.Auswertung
             }
             _ServerParameter = serverParameter;
             _SetSpracheFuerResourcen();
-            return _LoescheEasyLimitDateienImTempVerzeichns();
+            return _LoescheEasyLimitDateienImTempVerzeichnis();
         }
 
         //private methoden
 
-        private FehlerObjekt _LoescheEasyLimitDateienImTempVerzeichns()
+        private FehlerObjekt _LoescheEasyLimitDateienImTempVerzeichnis()
         {
             try
             {
@@ -109,8 +109,8 @@ namespace Implementationen.Auswertung
                 }
 
                 //Namensteil ermitteln
-                var finoExcelDatenName = _DateiBasisOperationen.HoleFileInfo(_ELDateiName).Name;
-                _EindeutigerNamesTeil = finoExcelDatenName.Substring(0, finoExcelDatenName.Length - _ExcelExtension.Length);
+                var excelDateiname = _DateiBasisOperationen.HoleFileInfo(_ELDateiName).Name;
+                _EindeutigerNamesTeil = excelDateiname.Substring(0, excelDateiname.Length - _ExcelExtension.Length);
                 
                 _LoescheDatei(tempPfad, _EindeutigerNamesTeil + _ExcelExtension);
                 _LoescheDatei(tempPfad, _EindeutigerNamesTeil + _JsonExtension);

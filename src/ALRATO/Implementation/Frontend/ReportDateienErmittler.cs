@@ -43,7 +43,7 @@ namespace Implementationen
 
 		private IList<string> _HoleEtikettenOhneEndung(ServerParameter serverparameter, string dateimuster)
 		{
-			var etikettenPfad = _ErmittleVerzeichnisUndKopiereDieEtikekten(serverparameter, dateimuster);
+			var etikettenPfad = _ErmittleVerzeichnisUndKopiereDieEtiketten(serverparameter, dateimuster);
 			if (etikettenPfad == null)
 			{
 				return new List<string>();
@@ -133,7 +133,7 @@ namespace Implementationen
 			return _FileSystem.File().NameWithoutExtension(report);
 		}
 
-		private string _ErmittleVerzeichnisUndKopiereDieEtikekten(ServerParameter parameter, string dateimuster)
+		private string _ErmittleVerzeichnisUndKopiereDieEtiketten(ServerParameter parameter, string dateimuster)
 		{
 			var basisPfadFuerEtiketten = _ErmittleBasispfadFuerEtiketten(parameter);
 			if (String.IsNullOrWhiteSpace(basisPfadFuerEtiketten))
@@ -180,12 +180,12 @@ namespace Implementationen
 			}
 		}
 
-		public FehlerObjekt KopiereDieEtikekten(ServerParameter parameter, string dateimuster)
+		public FehlerObjekt KopiereDieEtiketten(ServerParameter parameter, string dateimuster)
 		{
 			var result = new FehlerObjekt();
 			try
 			{
-				_ErmittleVerzeichnisUndKopiereDieEtikekten(parameter, dateimuster);
+				_ErmittleVerzeichnisUndKopiereDieEtiketten(parameter, dateimuster);
 				return result;
 			}
 			catch (Exception ex)

@@ -5,7 +5,7 @@ namespace Implementationen.Interfaces.Auswertung
     public interface IELDateiOperationen
     {
         FehlerObjekt KopiereEasyLimitDateien(ServerParameter serverParameter);
-        FehlerObjekt LoescheEasyLimitDateienImTempVerzeichns(ServerParameter serverParameter);
+        FehlerObjekt LoescheEasyLimitDateienImTempVerzeichnis(ServerParameter serverParameter);
         string ELDateiName { get; }
     }
 }

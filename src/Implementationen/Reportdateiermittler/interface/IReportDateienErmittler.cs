@@ -9,6 +9,6 @@ namespace Implementationen
         string EtikettenPfad(ServerParameter serverParameter);
         FehlerObjekt Loesche(ServerParameter serverParameter, string report);
         string NameOhneErweiterung(string report);
-        FehlerObjekt KopiereDieEtikekten(ServerParameter parameter, string dateimuster);
+        FehlerObjekt KopiereDieEtiketten(ServerParameter parameter, string dateimuster);
     }
 }

@@ -97,7 +97,7 @@ namespace Implementationen
 
         public FehlerObjekt KopiereEtikettenVonSeppInIpos(ServerParameter parameter)
         {
-            return _ReportDateienErmittler.KopiereDieEtikekten(parameter, _DateiMuster);
+            return _ReportDateienErmittler.KopiereDieEtiketten(parameter, _DateiMuster);
         }
         #endregion
     }
