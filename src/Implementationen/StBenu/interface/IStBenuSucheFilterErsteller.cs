@@ -7,6 +7,6 @@ namespace Implementationen
     {
         IList<Filterkriterium> ErstelleFilterAus(
             ServerParameter serverParameter,
-            StBenuSuche stPersSuche);
+            StBenuSuche stBenuSuche);
     }
 }
