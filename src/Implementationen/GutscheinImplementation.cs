@@ -478,7 +478,7 @@ namespace Implementationen
             {
                 gutschein.GutscheinStatus = neuerStatus;
                 gutschein.Gesperrt = DateTime.Now;
-                gutschein.GesperrtVon = (int) serverParameter.Editor;
+                gutschein.GesperrtVon = serverParameter.Editor;
                 gutschein.Aktion = (byte) GutscheinAktion.Sperren;
                 gutschein.Status = ElementStatus.Geaendert;
             }

@@ -48,7 +48,7 @@ namespace Implementationen.Buchungen
 
         protected void _FuehreSpAus()
         {
-            Buchungsergebnis = (IBuchungsergebnis) _SpAusfuehrer.Execute(_Buchung.Parameter, _Buchungsparameter);
+            Buchungsergebnis = _SpAusfuehrer.Execute(_Buchung.Parameter, _Buchungsparameter);
             _ErweitereBuchungsergebnis();
             if (Buchungsergebnis.Buchungsfehler!=null && Buchungsergebnis.Buchungsfehler.HatFehler())
             {

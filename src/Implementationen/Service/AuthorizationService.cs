@@ -16,8 +16,8 @@ namespace Implementationen
 
         public bool HatSystemberechtigung(ServerParameter serverParameter, string sybekeyberechtigung)
         {
-            var systemberechtigungen = _BenutzerRollenImplementation.HoleFuerBenutzer(serverParameter, (int)serverParameter.Editor);
-            return AuthorizationProvider.HatSystemberechtigung(sybekeyberechtigung, (EffektiveBerechtigungen)systemberechtigungen);
+            var systemberechtigungen = _BenutzerRollenImplementation.HoleFuerBenutzer(serverParameter, serverParameter.Editor);
+            return AuthorizationProvider.HatSystemberechtigung(sybekeyberechtigung, systemberechtigungen);
         }
     }
 }
