@@ -153,7 +153,7 @@ namespace Implementationen
         {
             try
             {
-                var istVerschluesselt = _OptiService.HoleBoolWertMitDefault( serverParameter, 5010, false );
+                var istVerschluesselt = _OptiService.HoleBoolWertMitDefault( serverParameter, OptiZahl.SpKryDBenc, false );
                 return istVerschluesselt;
             }
             catch( Exception ex )

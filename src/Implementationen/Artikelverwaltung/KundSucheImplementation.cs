@@ -108,9 +108,9 @@ namespace Implementationen
     {
       var optiImplementation = new OptiImplementation();
 
-      var porteanlagenOptimierungAn = optiImplementation.HoleBoolWertMitDefault(serverParameter, 5010, false);
+      var dbIstVerschluesselt = optiImplementation.HoleBoolWertMitDefault(serverParameter, OptiZahl.SpKryDBenc, false);
 
-      if (porteanlagenOptimierungAn)
+      if (dbIstVerschluesselt)
       {
         foreach (var filterKriterium in filterkriterien)
         {

@@ -82,7 +82,7 @@ namespace Implementationen
 
 		private string _ErmittleBasispfadFuerEtiketten(ServerParameter serverParameter)
 		{
-			var extendetBasisPath = _OptiService.HoleStringWert(serverParameter, 5003);
+			var extendetBasisPath = _OptiService.HoleStringWert(serverParameter, (int)OptiNummer.IPOS_EXE_Pfad);
 			if (extendetBasisPath.IsNullOrWhiteSpace())
 			{
 				LogSchreiber.SchreibeLogEintrag(
