@@ -141,7 +141,7 @@ namespace Implementationen
 
                     _ErgaenzeErzeugenParameter(serverParameter, erzeugenParameter);
 
-                    var status = erzeugenParameter.FuerVerkauf ? (byte) 1 : (byte) 2;
+                    var status = erzeugenParameter.FuerVerkauf ? (byte) GutscheinStatus.AusgestellFuerVerkauf : (byte) GutscheinStatus.Verkauft;
 
                     var gutscheine = new ObservableCollection<Gutschein>();
 

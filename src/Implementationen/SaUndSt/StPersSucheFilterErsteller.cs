@@ -32,7 +32,7 @@ namespace Implementationen
                 Filterkriterium.FilterkriteriumFuer(Filtertyp.Standard, Operator.GroesserAls, nameof(StPersAuswahl.pers_pers), 0),
                 Filterkriterium.FilterkriteriumFuer(Filtertyp.Standard, Operator.IstNull, nameof(StPersAuswahl.pers_deldat), null),
                 Filterkriterium.FilterkriteriumFuer(Filtertyp.Standard, Operator.Gleich, nameof(StPersAuswahl.adre_typ), (byte) 4), //Untergruppe 1 Personaladressen (gleich)
-                Filterkriterium.FilterkriteriumFuer(Filtertyp.Standard, Operator.Gleich, nameof(StPersAuswahl.adre_ansart), (short) 1), //Anschrift1 (Standard- Adresse)
+                Filterkriterium.FilterkriteriumFuer(Filtertyp.Standard, Operator.Gleich, nameof(StPersAuswahl.adre_ansart), (short) AnsprechpartnerArt.Hauptadresse), //Anschrift1 (Standard- Adresse)
             };
         }
         

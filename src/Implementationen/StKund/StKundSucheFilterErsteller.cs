@@ -63,12 +63,12 @@ namespace Implementationen
                     Filtertyp.Und,
                     Operator.Gleich,
                     "adre_typ",
-                    (byte)2),
+                    (byte)AdressenTyp.KundenAdresseTyp),
                 Filterkriterium.FilterkriteriumFuer(
                     Filtertyp.Und,
                     Operator.Gleich,
                     "adre_ansart",
-                    (short)1)
+                    (short)AnsprechpartnerArt.Hauptadresse)
             };
         }
 
