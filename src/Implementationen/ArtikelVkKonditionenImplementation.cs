@@ -63,7 +63,7 @@ namespace Implementationen
         {
             try
             {
-                element.FehlerObjekt = _SpeichereKonditioen(parameter, element);
+                element.FehlerObjekt = _SpeichereKonditionen(parameter, element);
                 return element;
             }
             catch (Exception ex)
@@ -73,7 +73,7 @@ namespace Implementationen
             }
         }
 
-        private FehlerObjekt _SpeichereKonditioen(ServerParameter parameter, ArtikelVkKonditionen element)
+        private FehlerObjekt _SpeichereKonditionen(ServerParameter parameter, ArtikelVkKonditionen element)
         {
             var fehlerObjekt = new FehlerObjekt();
             var optionenOptiSpeichern = _BereiteOptionenFuerSpeicherungVor(parameter, element);

@@ -13,7 +13,7 @@ namespace Implementationen
         {
         }
 
-        protected override void SetzteWerte(Aube element, int beroKeyBero, short editor, System.DateTime edidat, ElementStatus hinzugefuegt)
+        protected override void SetzeWerte(Aube element, int beroKeyBero, short editor, System.DateTime edidat, ElementStatus hinzugefuegt)
         {
             element.aube_key_bero = beroKeyBero;
             element.aube_editor = editor;

@@ -80,13 +80,13 @@ namespace Implementationen
         [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]
         public override ObservableCollection<Benu> HoleAlle(ServerParameter parameter)
         {
-            return Mapper.HoleAlleMitBezeichnungFuerFilter(parameter, _ErstelleFilterFuerRecordTypUnDelDat());
+            return Mapper.HoleAlleMitBezeichnungFuerFilter(parameter, _ErstelleFilterFuerRecordTypUndDelDat());
         }
 
         /// <summary>
         /// Erstellt den Filter der festlegt, nur WinWa User zu ermittlen.
         /// </summary>
-        private IList<Filterkriterium> _ErstelleFilterFuerRecordTypUnDelDat()
+        private IList<Filterkriterium> _ErstelleFilterFuerRecordTypUndDelDat()
         {
             return new List<Filterkriterium>
                        {

@@ -37,7 +37,7 @@ namespace Implementationen
             }
             foreach (var element in liste)
             {
-                SetzteWerte(element, rolle.bero_key_bero, parameter.Editor, System.DateTime.Now, ElementStatus.Hinzugefuegt);
+                SetzeWerte(element, rolle.bero_key_bero, parameter.Editor, System.DateTime.Now, ElementStatus.Hinzugefuegt);
             }
             return SpeichereListe(parameter, liste);
         }
@@ -48,7 +48,7 @@ namespace Implementationen
             return LoescheFuerFilter(parameter, Filterkriterium.FilterkriterienFuer(Filtertyp.Und, Operator.Gleich, GetPropertyNameFuerKeyBero(), rolle.bero_key_bero));
         }
 
-        protected abstract void SetzteWerte(T1 element, int beroKeyBero, short editor, System.DateTime edidat, ElementStatus hinzugefuegt);
+        protected abstract void SetzeWerte(T1 element, int beroKeyBero, short editor, System.DateTime edidat, ElementStatus hinzugefuegt);
         protected abstract string GetPropertyNameFuerKeyBero();
     }
 }

@@ -37,7 +37,7 @@ namespace Implementationen
             _Initialisiere(serverParameter, keyFili);
 
             _ErmittleVorkommen();
-            _ErmitteMeldungen();
+            _ErmittleMeldungen();
 
             return _Fehler;
         }
@@ -68,7 +68,7 @@ namespace Implementationen
             _Vorkommen = Mapper.Ermittle(_ServerParameter, _KeyFili);
         }
 
-        private void _ErmitteMeldungen()
+        private void _ErmittleMeldungen()
         {
             _TrageMeldungenEin();
         }
@@ -94,7 +94,7 @@ namespace Implementationen
                     continue;
                 }
 
-                _TragFehlermeldungEin(vorkommen.Typ, vorkommen.Wert);
+                _TrageFehlermeldungEin(vorkommen.Typ, vorkommen.Wert);
             }
         }
 
@@ -111,7 +111,7 @@ namespace Implementationen
                 return;
             }
 
-            _TragFehlermeldungEin("FiliBebw", differenz);
+            _TrageFehlermeldungEin("FiliBebw", differenz);
         }
 
         private decimal _ErmittleWertFuerBestandsdifferenzen()
@@ -141,7 +141,7 @@ namespace Implementationen
                 return;
             }
 
-            _TragFehlermeldungEin("FiliBpag", differenz);
+            _TrageFehlermeldungEin("FiliBpag", differenz);
         }
 
         private decimal _ErmittleDifferenzFuerDispos()
@@ -179,7 +179,7 @@ namespace Implementationen
             return 0;
         }
 
-        private void _TragFehlermeldungEin(string key, decimal ergebnis)
+        private void _TrageFehlermeldungEin(string key, decimal ergebnis)
         {
             _Fehler.Add(string.Format(_ResourcenManager[key], ergebnis), string.Format(_ResourcenManager[key], ergebnis));
         }

@@ -18,7 +18,7 @@ namespace Implementationen
 
         }
 
-        protected override void SetzteWerte(Fobe element, int beroKeyBero, short editor, DateTime edidat, ElementStatus hinzugefuegt)
+        protected override void SetzeWerte(Fobe element, int beroKeyBero, short editor, DateTime edidat, ElementStatus hinzugefuegt)
         {
             element.fobe_key_bero = beroKeyBero;
             element.fobe_editor = editor;

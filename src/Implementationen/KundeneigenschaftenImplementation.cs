@@ -65,11 +65,11 @@ namespace Implementationen
             _DbZugriff = dbZugriff;
             _KeyKund = _Kunde.Kundendaten.kund_key_kund;
 
-            FehlerObjekt result = _SpeichereFamilienmtgliederUndVereine(kunde.Familienmitglieder);
+            FehlerObjekt result = _SpeichereFamilienmitgliederUndVereine(kunde.Familienmitglieder);
             if (result.HatFehler())
                 return LogSchreiber.SchreibeLogEintragUndGebeFehlerObjektZurueck(parameter, result);
 
-            result = _SpeichereFamilienmtgliederUndVereine(kunde.Vereine);
+            result = _SpeichereFamilienmitgliederUndVereine(kunde.Vereine);
             if (result.HatFehler())
                 return LogSchreiber.SchreibeLogEintragUndGebeFehlerObjektZurueck(parameter, result);
 
@@ -88,7 +88,7 @@ namespace Implementationen
             return new FehlerObjekt();
         }
 
-        private FehlerObjekt _SpeichereFamilienmtgliederUndVereine(System.Collections.Generic.IList<Kdzk> liste)
+        private FehlerObjekt _SpeichereFamilienmitgliederUndVereine(System.Collections.Generic.IList<Kdzk> liste)
         {
             _KdzkService.InitialisiereImplementation(_DbZugriff);
             return _KdzkService.SpeichereListe(_Parameter, liste, _KeyKund);

@@ -13,7 +13,7 @@ namespace Implementationen
         public MebeImplementation(IMebeMapper mapper)
             : base(mapper) { }
 
-        protected override void SetzteWerte(Mebe element, int beroKeyBero, short editor, DateTime edidat, ElementStatus hinzugefuegt)
+        protected override void SetzeWerte(Mebe element, int beroKeyBero, short editor, DateTime edidat, ElementStatus hinzugefuegt)
         {
             element.mebe_key_bero = beroKeyBero;
             element.mebe_editor = editor;

@@ -13,7 +13,7 @@ namespace Implementationen
         public SybeImplementation(ISybeMapper mapper)
             : base(mapper) { }
 
-        protected override void SetzteWerte(Sybe element, int beroKeyBero, short editor, DateTime edidat, ElementStatus hinzugefuegt)
+        protected override void SetzeWerte(Sybe element, int beroKeyBero, short editor, DateTime edidat, ElementStatus hinzugefuegt)
         {
             element.sybe_key_bero = beroKeyBero;
             element.sybe_editor = editor;

@@ -93,11 +93,11 @@ namespace Implementationen
         {
             foreach (var task in tasks)
             {
-                _FuehreDenTaskAusUndSetzteDasDatumDerLetzenAusfuehrung(task);
+                _FuehreDenTaskAusUndSetzeDasDatumDerLetztenAusfuehrung(task);
             }
         }
 
-        private void _FuehreDenTaskAusUndSetzteDasDatumDerLetzenAusfuehrung(Task task)
+        private void _FuehreDenTaskAusUndSetzeDasDatumDerLetztenAusfuehrung(Task task)
         {
             try
             {

@@ -28,7 +28,7 @@ namespace Implementationen.Auswertung
             }
             this._SetzeDiePlanFeldlisteUndDenAnfangDesPlanJoinStatements();
             this._DurchlaufeDiePlanebenenUndFuegeDieEbeneDemPlanJoinStatementHinzu(planebenen);
-            this._HaengeDenMandatenAnDasPlanJoinStatement();
+            this._HaengeDenMandantenAnDasPlanJoinStatement();
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace Implementationen.Auswertung
         /// <summary>
         /// Hängt den Mandanten an das Plan-Join-Statement an.
         /// </summary>
-        private void _HaengeDenMandatenAnDasPlanJoinStatement()
+        private void _HaengeDenMandantenAnDasPlanJoinStatement()
         {
             this.PlanJoinStatement += "   AND lims_mandant = data_mandant" + "\n";
         }

@@ -47,7 +47,7 @@ namespace Implementationen.Menue
             stammdaten.Add(_KassenInfoterminalSubMenuepunkt());
 
             stammdaten.Add(_OnlineEigenschaftenSubMenuepunkt());
-            stammdaten.Add(_NachhaltigkeitsmerkamleSubMenuepunkt());
+            stammdaten.Add(_NachhaltigkeitsmerkmaleSubMenuepunkt());
             stammdaten.Add(_EntwicklungSubMenuepunkt());
             return stammdaten;
         }
@@ -75,7 +75,7 @@ namespace Implementationen.Menue
             return subMenuepunkt;
         }
 
-        static Menuepunkt _NachhaltigkeitsmerkamleSubMenuepunkt()
+        static Menuepunkt _NachhaltigkeitsmerkmaleSubMenuepunkt()
         {
 
             var subMenuepunkt = new Menuepunkt(StaticsResourcen.Resourcen["Nachhaltigkeit"]);

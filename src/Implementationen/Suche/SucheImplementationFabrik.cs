@@ -24,7 +24,7 @@ namespace Implementationen
         internal static Func<ISucheImplementation> _VertSucheImplementation =
             () => new VertImplementation();
 
-        internal static Func<ISucheImplementation> _PersnalSucheImplementation =
+        internal static Func<ISucheImplementation> _PersonalSucheImplementation =
             () => new PersImplementation();
 
         internal static Func<ISucheImplementation> _GrpsSucheImplementation =
@@ -60,7 +60,7 @@ namespace Implementationen
                 case GruppierungsebeneTyp.SubLayout3:
                     return _VertSucheImplementation();
                 case GruppierungsebeneTyp.Personalwesen:
-                    return _PersnalSucheImplementation();
+                    return _PersonalSucheImplementation();
                 case GruppierungsebeneTyp.Gruppen:
                     return _GrpsSucheImplementation();
                 default:
