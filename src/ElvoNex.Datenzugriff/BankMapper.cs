@@ -10,7 +10,7 @@ namespace ElvoNex.Datenzugriff
             return HoleAlleFuerFilter(parameter, Filterkriterium.FilterkriterienFuer<Bank>(Filtertyp.Und, Operator.Gleich, x => x.bank_key_bank, keyBank));
         }
 
-        public int HoleHoechtseBankNummerFuerBank(ServerParameter parameter, int keyBank)
+        public int HoleHoechsteBankNummerFuerBank(ServerParameter parameter, int keyBank)
         {
             return (int)HoleHoechstenWert(parameter, "bank_nummer", Filterkriterium.FilterkriterienFuer<Bank>(Filtertyp.Und, Operator.Gleich, x => x.bank_key_bank, keyBank));
         }

@@ -7,6 +7,6 @@ namespace ElvoNex.Datenzugriff
     {
         ObservableCollection<Bank> HoleBankdatenFuer(ServerParameter parameter, int keyBank);
 
-        int HoleHoechtseBankNummerFuerBank(ServerParameter parameter, int keyBank);
+        int HoleHoechsteBankNummerFuerBank(ServerParameter parameter, int keyBank);
     }
 }

@@ -70,7 +70,7 @@ namespace Implementationen
 
         public int HoleNaechsteBankNummer(ServerParameter serverParameter, int bankKeyBank)
         {
-            var hoechste = Mapper.HoleHoechtseBankNummerFuerBank(serverParameter, bankKeyBank );
+            var hoechste = Mapper.HoleHoechsteBankNummerFuerBank(serverParameter, bankKeyBank );
             return hoechste + 1;
         }
         #endregion Interface:IBankService

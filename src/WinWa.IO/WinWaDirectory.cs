@@ -18,10 +18,10 @@ namespace WinWa.IO
         /// <summary>
         /// Die Namen (ohne Pfad) der Dateien des Verzeichnisses, die dem Muster entsprechen, auf Wunsch ohne Endung.
         /// </summary>
-        public IList<string> GetFilenames(string directory, string searchPattern, bool includeExtention)
+        public IList<string> GetFilenames(string directory, string searchPattern, bool includeExtension)
         {
             return System.IO.Directory.GetFiles(directory, searchPattern)
-                .Select(x => includeExtention ? System.IO.Path.GetFileName(x) : System.IO.Path.GetFileNameWithoutExtension(x)).ToList();
+                .Select(x => includeExtension ? System.IO.Path.GetFileName(x) : System.IO.Path.GetFileNameWithoutExtension(x)).ToList();
         }
     }
 }

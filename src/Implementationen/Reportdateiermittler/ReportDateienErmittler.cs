@@ -53,7 +53,7 @@ namespace Implementationen
 			var reportFiles = directoryHelper.GetFilenames(
 				directory: etikettenPfad, 
 				searchPattern: dateimuster, 
-				includeExtention: false);
+				includeExtension: false);
 
 			return reportFiles;
 		}
@@ -82,8 +82,8 @@ namespace Implementationen
 
 		private string _ErmittleBasispfadFuerEtiketten(ServerParameter serverParameter)
 		{
-			var extendetBasisPath = _OptiService.HoleStringWert(serverParameter, (int)OptiNummer.IPOS_EXE_Pfad);
-			if (extendetBasisPath.IsNullOrWhiteSpace())
+			var extendedBasisPath = _OptiService.HoleStringWert(serverParameter, (int)OptiNummer.IPOS_EXE_Pfad);
+			if (extendedBasisPath.IsNullOrWhiteSpace())
 			{
 				LogSchreiber.SchreibeLogEintrag(
 					LogLevel.Warn,
@@ -93,18 +93,18 @@ namespace Implementationen
 				return null;
 			}
 
-			extendetBasisPath = _FileSystem.Path().Combine(extendetBasisPath, "Etiketten");
-			if (!_FileSystem.Directory().Exists(extendetBasisPath))
+			extendedBasisPath = _FileSystem.Path().Combine(extendedBasisPath, "Etiketten");
+			if (!_FileSystem.Directory().Exists(extendedBasisPath))
 			{
 				LogSchreiber.SchreibeLogEintrag(
 					LogLevel.Warn, 
-					string.Format("Der Pfad {0} existiert nicht.", extendetBasisPath), 
+					string.Format("Der Pfad {0} existiert nicht.", extendedBasisPath), 
 					serverParameter.UserId, 
 					"IPOS");
 				return null;
 			}
 
-			return extendetBasisPath;
+			return extendedBasisPath;
 		}
 
 		public FehlerObjekt Loesche(ServerParameter serverParameter, string report)
@@ -161,7 +161,7 @@ namespace Implementationen
 
 		private void _KopiereReports(string basisPfad, string etikettenPfad, string dateimuster)
 		{
-			var dateinamen = _FileSystem.Directory().GetFilenames(basisPfad, dateimuster, includeExtention: true);
+			var dateinamen = _FileSystem.Directory().GetFilenames(basisPfad, dateimuster, includeExtension: true);
 
 			if (!dateinamen.Any())
 			{
