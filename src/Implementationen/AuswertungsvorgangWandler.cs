@@ -38,17 +38,17 @@ namespace Implementationen
             {
                 throw new ArgumentNullException("vorgangsliste");
             }
-            List<string> feldsAllgemein = new List<string>();
+            List<string> feldsFuerHolen = new List<string>();
             List<string> feldsFuerCreate = new List<string>();
-            List<string> feldsFuerSelect = new List<string>();
             List<string> feldsFuerInsert = new List<string>();
+            List<string> feldsFuerErgebnis = new List<string>();
             string feld;
             foreach (var vorgang in vorgangsliste)
             {
                 feld = vorgang.ErmittleSelectFuerHolenDerDaten();
                 if (!String.IsNullOrEmpty(feld))
                 {
-                    feldsAllgemein.Add(feld);
+                    feldsFuerHolen.Add(feld);
                 }
                 feld = vorgang.ErmittleCreateStatement();
                 if (!String.IsNullOrEmpty(feld))
@@ -58,18 +58,18 @@ namespace Implementationen
                 feld = vorgang.ErmittleSelectFuerInsert();
                 if (!String.IsNullOrEmpty(feld))
                 {
-                    feldsFuerSelect.Add(feld);
+                    feldsFuerInsert.Add(feld);
                 }
                 feld = vorgang.ErmittleErgebnisspaltenliste();
                 if (!String.IsNullOrEmpty(feld))
                 {
-                    feldsFuerInsert.Add(feld);
+                    feldsFuerErgebnis.Add(feld);
                 }
             }
-            this.FeldlisteFuerHolen = String.Join(", ", feldsAllgemein);
+            this.FeldlisteFuerHolen = String.Join(", ", feldsFuerHolen);
             this.FeldlisteFuerCreate = String.Join(", ", feldsFuerCreate);
-            this.FeldlisteFuerInsert = String.Join(", ", feldsFuerSelect);
-            this.FeldlisteFuerErgebnis = String.Join(", ", feldsFuerInsert);
+            this.FeldlisteFuerInsert = String.Join(", ", feldsFuerInsert);
+            this.FeldlisteFuerErgebnis = String.Join(", ", feldsFuerErgebnis);
         }
     }
 }

@@ -101,7 +101,7 @@ namespace Implementationen
         private IEnumerable<Cein> _FuegeStandardControlsHinzu()
         {
             var menueBereitsVorhanden = false;
-            var neuerListe = new List<Cein>();
+            var neueListe = new List<Cein>();
             foreach (var standardControl in _StandardListe)
             {
                 if (menueBereitsVorhanden && _IstEsEinMenue(standardControl))
@@ -116,10 +116,10 @@ namespace Implementationen
                 }
                 if (userControl == null)
                 {
-                    neuerListe.Add(standardControl);
+                    neueListe.Add(standardControl);
                 }
             }
-            return neuerListe;
+            return neueListe;
         }
 
         private ObservableCollection<Cein> _HoleAktiveEinstellungenFuer(string formular)

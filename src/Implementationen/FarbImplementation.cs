@@ -208,11 +208,11 @@ namespace Implementationen
                     {
                         return speicherfehler;
                     }
-                    var certificateBuchungsparameter = new BuchungsparameterFarbhierarchie
+                    var buchungsparameter = new BuchungsparameterFarbhierarchie
                     {
                         Bezeichnung = _WinWaResourcenManager["Farbe"]
                     };
-                    speicherfehler.AddRange(_SpAusfuehrerCheckFarbhierarchie.Execute(serverParameter, certificateBuchungsparameter).Buchungsfehler);
+                    speicherfehler.AddRange(_SpAusfuehrerCheckFarbhierarchie.Execute(serverParameter, buchungsparameter).Buchungsfehler);
                     return speicherfehler;
                 }
                 return speicherfehler;
@@ -261,11 +261,11 @@ namespace Implementationen
             {
                 return new FehlerObjekt();
             }
-            var certificateBuchungsparameter = new BuchungsparameterFarbhierarchie
+            var buchungsparameter = new BuchungsparameterFarbhierarchie
             {
                 Bezeichnung = _WinWaResourcenManager["Farbe"]
             };
-            return _SpAusfuehrerCheckFarbhierarchie.Execute(serverParameter, certificateBuchungsparameter).Buchungsfehler;
+            return _SpAusfuehrerCheckFarbhierarchie.Execute(serverParameter, buchungsparameter).Buchungsfehler;
         }
 
     }

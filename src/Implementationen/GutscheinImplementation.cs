@@ -257,18 +257,18 @@ namespace Implementationen
         ///     Lädt die erstellbaren Gutscheine in derselben Reihenfolge wie bei Serverseitigem Erstellen.
         /// </summary>
         /// <param name="serverParameter">Serverparameter</param>
-        /// <param name="zuladeneGutscheine">Erstellbare Gutscheine</param>
+        /// <param name="zuLadendeGutscheine">Erstellbare Gutscheine</param>
         /// <returns>Ergebnis</returns>
         private Ergebnis<ObservableCollection<Gutschein>> _LadeGutscheineFuer(ServerParameter serverParameter,
-            ObservableCollection<Gutschein> zuladeneGutscheine)
+            ObservableCollection<Gutschein> zuLadendeGutscheine)
         {
-            var kriterien = _ErstelleFilterParameterNachNeuanlage(zuladeneGutscheine);
+            var kriterien = _ErstelleFilterParameterNachNeuanlage(zuLadendeGutscheine);
 
             var gutscheine = Mapper.HoleAlleFuerFilter(serverParameter, kriterien, -1);
 
             var erstellteGutscheine =
                 gutscheine.Where(
-                    g => { return zuladeneGutscheine.Any(v => v.Nummer == g.Nummer); });
+                    g => { return zuLadendeGutscheine.Any(v => v.Nummer == g.Nummer); });
 
             return Ergebnis<ObservableCollection<Gutschein>>.Erfolg(new ObservableCollection<Gutschein>(erstellteGutscheine));
         }
@@ -517,8 +517,8 @@ namespace Implementationen
             if (!erzeugenParameter.GueltigBis.HasValue && erzeugenParameter.GueltigVon != null)
             {
                 var optiWertInTagen = _OptiService.HoleIntWert(serverParameter, OptiIntegerKeys.GutscheinTageGueltigkeitWennVonDatumBekannt);
-                var gultigBisDatum = erzeugenParameter.GueltigVon.Value;
-                erzeugenParameter.GueltigBis = gultigBisDatum.AddDays(optiWertInTagen);
+                var gueltigBisDatum = erzeugenParameter.GueltigVon.Value;
+                erzeugenParameter.GueltigBis = gueltigBisDatum.AddDays(optiWertInTagen);
             }
         }
 

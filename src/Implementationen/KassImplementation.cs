@@ -66,14 +66,14 @@ namespace Implementationen
 
             var kassSuchListe = new ObservableCollection<KassSuche>();
 
-            var gefundeneKASSen = HoleAlleFuerFilter(parameter, _ErstelleFilter(suchText));
-            if (gefundeneKASSen.Any() == false)
+            var gefundeneKassen = HoleAlleFuerFilter(parameter, _ErstelleFilter(suchText));
+            if (gefundeneKassen.Any() == false)
             {
                 return Ergebnis<ObservableCollection<IAbbildung>>.Erfolg(
                     new ObservableCollection<IAbbildung>(kassSuchListe));
             }
 
-            foreach (var kass in gefundeneKASSen)
+            foreach (var kass in gefundeneKassen)
             {
                 kassSuchListe.Add(new KassSuche()
                 {
@@ -150,7 +150,7 @@ namespace Implementationen
                 Operator.Gleich,
                 k => k.kass_aktiv,
                 1);
-            var filterKassenZurFilialeIdWurführen = Filterkriterium.FilterkriteriumFuer<Kass>(
+            var filterKassenZurFiliale = Filterkriterium.FilterkriteriumFuer<Kass>(
                 Filtertyp.UndFilter,
                 Operator.Gleich,
                 k => k.kass_key_fili,
@@ -158,7 +158,7 @@ namespace Implementationen
             var filter = new List<Filterkriterium>
             {
                 filterAktivGleich1,
-                filterKassenZurFilialeIdWurführen
+                filterKassenZurFiliale
             };
             var aktiveKassen = _ErmittleAktiveKassenFuer(serverParameter, filter);
             return aktiveKassen.HatElemente();

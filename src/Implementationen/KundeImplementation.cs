@@ -427,8 +427,8 @@ namespace Implementationen
                 return;
             }
 
-            Boolean dbIstCryptiert = _OptiService.HoleBoolWert(serverParameter, OptiZahl.SpKryDBenc);
-            _KundMapper = !dbIstCryptiert ? new KundMapper() : (IKundMapper)new KundEncMapper();
+            Boolean dbIstVerschluesselt = _OptiService.HoleBoolWert(serverParameter, OptiZahl.SpKryDBenc);
+            _KundMapper = !dbIstVerschluesselt ? new KundMapper() : (IKundMapper)new KundEncMapper();
         }
     }
 }

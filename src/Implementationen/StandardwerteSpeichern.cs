@@ -29,9 +29,9 @@ namespace Implementationen
 
         public FehlerObjekt SpeichereStandardwerte(ServerParameter serverParameter, T abbildung, string control)
         {
-            IList<Standardwert> standartwerte = new List<Standardwert>();
-            SubTasks.Each(x => x.Ausfuehren(serverParameter, abbildung, standartwerte, control));
-            return SpeichereStandardwerte(serverParameter, standartwerte);
+            IList<Standardwert> standardwerte = new List<Standardwert>();
+            SubTasks.Each(x => x.Ausfuehren(serverParameter, abbildung, standardwerte, control));
+            return SpeichereStandardwerte(serverParameter, standardwerte);
         }
 
         public FehlerObjekt SpeichereStandardwerte(ServerParameter serverParameter, IList<Standardwert> standardwerte)

@@ -24,7 +24,7 @@ namespace Implementationen
 
         public ServerParameter Erstelle(string domainLogin)
         {
-            string temporaeUserId;
+            string temporaereUserId;
             try
             {
                 _ErstelleFuer(domainLogin);
@@ -32,12 +32,12 @@ namespace Implementationen
             }
             catch (Exception ex)
             {
-                temporaeUserId = "UserId";
+                temporaereUserId = "UserId";
                 if (_ServerParameter != null && !string.IsNullOrWhiteSpace(_ServerParameter.UserId))
                 {
-                    temporaeUserId = _ServerParameter.UserId;
+                    temporaereUserId = _ServerParameter.UserId;
                 }
-                LogSchreiber.SchreibeException(ex, temporaeUserId, "WebApi.OnlineShop");
+                LogSchreiber.SchreibeException(ex, temporaereUserId, "WebApi.OnlineShop");
                 return null;
             }
             var meldung = $"Zugriff für UserId: {_ServerParameter.UserId}, DbServer: {_ServerParameter.DbServer}, DbName: {_ServerParameter.DbName}";

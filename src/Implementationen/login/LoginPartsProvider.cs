@@ -8,17 +8,17 @@ namespace Implementationen
         {
             var loginParts = new LoginParts();
 
-            var indexOfLoginDomainSeperator = login.IndexOf('\\');
+            var indexOfLoginDomainSeparator = login.IndexOf('\\');
             var indexOfAt = login.IndexOf('@');
-            if (indexOfLoginDomainSeperator == -1 && indexOfAt != -1)
+            if (indexOfLoginDomainSeparator == -1 && indexOfAt != -1)
             {
                 loginParts.Domain = login.Substring(indexOfAt + 1);
                 loginParts.Name = login.Substring(0, indexOfAt);
             }
-            else if (indexOfLoginDomainSeperator != -1)
+            else if (indexOfLoginDomainSeparator != -1)
             {
-                loginParts.Domain = login.Substring(0, indexOfLoginDomainSeperator);
-                loginParts.Name = login.Substring(indexOfLoginDomainSeperator + 1);
+                loginParts.Domain = login.Substring(0, indexOfLoginDomainSeparator);
+                loginParts.Name = login.Substring(indexOfLoginDomainSeparator + 1);
             }
             else
             {
