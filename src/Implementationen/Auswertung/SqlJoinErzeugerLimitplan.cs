@@ -85,18 +85,18 @@ namespace Implementationen.Auswertung
         private string _ErstelleSubSelectFuerEbeneNr(int ebene)
         {
             string alias = "l" + ebene;
-            string pr = "                                 ";
+            string einrueckung = "                                 ";
             string statement = "SELECT lims_key_wert_ebene" + ebene + "\n" +
-                               pr + "  FROM dbo.lims " + alias + "\n" +
-                               pr + " WHERE " + alias + ".lims_mandant = lims.lims_mandant" + "\n" +
-                               pr + "   AND " + alias + ".lims_key_limk = lims.lims_key_limk" + "\n" +
-                               pr + "   AND " + alias + ".lims_key_lims = lims.lims_key_lims" + "\n";
+                               einrueckung + "  FROM dbo.lims " + alias + "\n" +
+                               einrueckung + " WHERE " + alias + ".lims_mandant = lims.lims_mandant" + "\n" +
+                               einrueckung + "   AND " + alias + ".lims_key_limk = lims.lims_key_limk" + "\n" +
+                               einrueckung + "   AND " + alias + ".lims_key_lims = lims.lims_key_lims" + "\n";
             for (int laufnummer = 1; laufnummer < ebene; laufnummer++)
             {
                 statement +=
-                            pr + "   AND " + alias + ".lims_key_wert_ebene" + laufnummer + " = lims.lims_key_wert_ebene" + laufnummer + "\n";
+                            einrueckung + "   AND " + alias + ".lims_key_wert_ebene" + laufnummer + " = lims.lims_key_wert_ebene" + laufnummer + "\n";
             }
-            statement += pr + "   AND lims_key_wert_ebene" + ebene + " IS NOT null";
+            statement += einrueckung + "   AND lims_key_wert_ebene" + ebene + " IS NOT null";
             return statement;
         }
 

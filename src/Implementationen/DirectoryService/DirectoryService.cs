@@ -35,9 +35,8 @@ namespace Implementationen
                     return domain.Name;
                 }
             }
-            catch (System.Exception e)
+            catch (System.Exception)
             {
-                var _ = e.Message;
                 return System.Environment.MachineName;
             }
         }
