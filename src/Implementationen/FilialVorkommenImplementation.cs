@@ -119,9 +119,7 @@ namespace Implementationen
             var abes = _ErmittleWertFuer("bebw", "Abes");
             var bebw = _ErmittleWertFuer("bebw", "Bebw");
             var bkor = _ErmittleWertFuer("bebw", "Bkor");
-            var differenzBebwAbes = _ErmittleBestandsdifferenzen(bebw, abes, bkor);
-
-            return differenzBebwAbes;
+            return _ErmittleBestandsdifferenzen(bebw, abes, bkor);
         }
 
         private decimal _ErmittleBestandsdifferenzen(decimal bebw, decimal abes, decimal bkor)
@@ -149,9 +147,7 @@ namespace Implementationen
             var abes = _ErmittleWertFuer("bpag", "Abes");
             var bpag = _ErmittleWertFuer("bpag", "Bpag");
             var bkor = _ErmittleWertFuer("bpag", "Bkor");
-            var differenzBpagAbes = _ErmittleDispoDifferenzen(bpag, abes, bkor);
-
-            return differenzBpagAbes;
+            return _ErmittleDispoDifferenzen(bpag, abes, bkor);
         }
 
         private decimal _ErmittleDispoDifferenzen(decimal bpag, decimal abes, decimal bkor)
@@ -163,9 +159,9 @@ namespace Implementationen
             return _Max(differenzBpagAbes, differenzBkorAbes, differenzBkorBpag);
         }
 
-        private decimal _Max(decimal differenzBpagAbes, decimal differenzBkorAbes, decimal differenzBkorBpag)
+        private decimal _Max(decimal ersteDifferenz, decimal zweiteDifferenz, decimal dritteDifferenz)
         {
-            return Math.Max(Math.Max(differenzBpagAbes, differenzBkorAbes), differenzBkorBpag) ;
+            return Math.Max(Math.Max(ersteDifferenz, zweiteDifferenz), dritteDifferenz) ;
         }
 
         private decimal _ErmittleWertFuer(string tabelle, string typ)
