@@ -79,7 +79,7 @@ namespace Implementationen
 
         #endregion
 
-        #region IKundeservice-Member
+        #region IKundeService-Member
 
         [OperationBehavior(Impersonation = ImpersonationOption.Allowed)]
         public Kunde HoleKundeFuer(ServerParameter parameter, Int32 keyKund)
