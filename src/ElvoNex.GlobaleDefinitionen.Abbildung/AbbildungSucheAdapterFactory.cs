@@ -7,7 +7,7 @@ namespace ElvoNex.GlobaleDefinitionen.Abbildung
     /// Die Gruppierungsebenen, die die Standardsuche in ihrer Stammtabelle sucht, mit den Spalten für Kennzeichen
     /// und Bezeichnung, die auch die Auswertungen nennen.
     /// </summary>
-    public class AbbildungSucheAdapterFactory : IIAbbildungSucheAdapterFactory
+    public class AbbildungSucheAdapterFactory : IAbbildungSucheAdapterFactory
     {
         private static readonly Dictionary<GruppierungsebeneTyp, AbbildungSucheAdapter> _Adapter = new Dictionary<GruppierungsebeneTyp, AbbildungSucheAdapter>
         {

@@ -8,7 +8,7 @@ namespace Implementationen
 {
   public class StandardSucheImplementation : ISucheImplementation
   {
-    private readonly IIAbbildungSucheAdapterFactory _AdapterFactory;
+    private readonly IAbbildungSucheAdapterFactory _AdapterFactory;
     private readonly IIAbbildungSucheMapper _Mapper;
 
     public StandardSucheImplementation()
@@ -17,7 +17,7 @@ namespace Implementationen
     }
 
     public StandardSucheImplementation(IIAbbildungSucheMapper mapper,
-                                               IIAbbildungSucheAdapterFactory adapterFactory)
+                                               IAbbildungSucheAdapterFactory adapterFactory)
     {
       _Mapper = mapper;
       _AdapterFactory = adapterFactory;

@@ -2,7 +2,7 @@ using GlobaleDefinitionen;
 
 namespace ElvoNex.GlobaleDefinitionen.Abbildung
 {
-    public interface IIAbbildungSucheAdapterFactory
+    public interface IAbbildungSucheAdapterFactory
     {
         AbbildungSucheAdapter AdapterFuer(GruppierungsebeneTyp gruppierungsebeneTyp);
     }
