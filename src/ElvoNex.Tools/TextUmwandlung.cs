@@ -8,7 +8,7 @@ namespace ElvoNex.Tools
         /// <summary>
         /// Der Text als Wert des Typs <typeparamref name="T"/> (invariante Kultur).
         /// </summary>
-        public static T CastStringToT1<T>(this string text)
+        public static T CastStringTo<T>(this string text)
         {
             return (T)Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);
         }

@@ -34,7 +34,7 @@ namespace GlobaleDefinitionen
 
         public static Filterkriterium FilterkriteriumFuer<T>(Filtertyp filtertyp, string sqlOperator, Expression<Func<T, object>> eigenschaft, object wert)
         {
-            return FilterkriteriumFuer(filtertyp, sqlOperator, GetPropertyname(eigenschaft), wert);
+            return FilterkriteriumFuer(filtertyp, sqlOperator, GetPropertyName(eigenschaft), wert);
         }
 
         public static List<Filterkriterium> FilterkriterienFuer(Filtertyp filtertyp, string sqlOperator, string tabellenfeld, object wert)
@@ -47,7 +47,7 @@ namespace GlobaleDefinitionen
             return new List<Filterkriterium> { FilterkriteriumFuer(filtertyp, sqlOperator, eigenschaft, wert) };
         }
 
-        public static string GetPropertyname<T>(Expression<Func<T, object>> eigenschaft)
+        public static string GetPropertyName<T>(Expression<Func<T, object>> eigenschaft)
         {
             var rumpf = eigenschaft.Body is UnaryExpression umwandlung ? umwandlung.Operand : eigenschaft.Body;
             return ((MemberExpression)rumpf).Member.Name;

@@ -182,7 +182,7 @@ namespace Implementationen
 
             _AuswertungsOptionen.BerechnungsArtDerKennzahlen = optionProzentBeiIst == null
                 ? _BerechnungsartEkNettoUndVkBrutto
-                : optionProzentBeiIst.opti_wert.CastStringToT1<int>();
+                : optionProzentBeiIst.opti_wert.CastStringTo<int>();
         }
 
         private void _WerteOptionBerechnungsArtDerKennzahlenAus()

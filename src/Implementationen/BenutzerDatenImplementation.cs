@@ -55,7 +55,7 @@ namespace Implementationen
 
         private string GetTabellenfeld(Expression<Func<T1, object>> property)
         {
-            return Filterkriterium.GetPropertyname(property);
+            return Filterkriterium.GetPropertyName(property);
         }
 
         private object GetWert(Expression<Func<T1, object>> property, T1 element)

@@ -156,7 +156,7 @@ namespace Implementationen
 
         protected string GetPropertyName<T>(Expression<Func<T, object>> eigenschaft)
         {
-            return Filterkriterium.GetPropertyname(eigenschaft);
+            return Filterkriterium.GetPropertyName(eigenschaft);
         }
 
         private FehlerObjekt _Fehlermeldungen()

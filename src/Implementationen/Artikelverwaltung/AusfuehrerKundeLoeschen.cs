@@ -11,7 +11,7 @@ namespace Implementationen
     public class AusfuehrerKundeLoeschen : IAusfuehrerKundeLoeschen
     {
         protected const string _SpLoescheKund = "EXEC dbo.SWR_Loesche_Kund_unverschluesselt @viMandant, @viKeyKund, @viEditor";
-        protected const string _SpLoescheKundVerschlueselt = "EXEC dbo.SWR_Loesche_Kund @viMandant, @viKeyKund, @viEditor";
+        protected const string _SpLoescheKundVerschluesselt = "EXEC dbo.SWR_Loesche_Kund @viMandant, @viKeyKund, @viEditor";
         private readonly IAbfragenAusfuehrer _AbfragenAusfuehrer;
         private readonly IOptiService _OptiService;
 
@@ -41,7 +41,7 @@ namespace Implementationen
                 object ergebnis;
 
                 if (verschlüsselt)
-                    ergebnis = _AbfragenAusfuehrer.ErmittleWertAusStatement(serverParameter, _SpLoescheKundVerschlueselt, parameter, CommandType.Text);
+                    ergebnis = _AbfragenAusfuehrer.ErmittleWertAusStatement(serverParameter, _SpLoescheKundVerschluesselt, parameter, CommandType.Text);
                 else
                     ergebnis = _AbfragenAusfuehrer.ErmittleWertAusStatement(serverParameter, _SpLoescheKund, parameter, CommandType.Text);
 

@@ -237,7 +237,7 @@ namespace Implementationen.Auswertung
                 var userID = _ErmittelUserId();
                 LogSchreiber.SchreibeException(ex, userID, "IPOS");
                 _Operationen.Close();
-                _Fehler.Add(new Fehler { Fehlermeldung = _ResourcenManager["FehlerBeiFuelleAnalsyselatt"] });
+                _Fehler.Add(new Fehler { Fehlermeldung = _ResourcenManager["FehlerBeiFuelleAnalyseblatt"] });
                 return false;
             }
 

@@ -68,9 +68,9 @@ namespace Implementationen
             var listeFormularSchluessel = new List<string>();
             var listeDoppelteFormularSchluessel = new List<string>();
 
-            foreach (var menuepuntk in listeMenuepunkte)
+            foreach (var menuepunkt in listeMenuepunkte)
             {
-                _FuegeFormularSchluesselDerListeHinzu(listeFormularSchluessel, listeDoppelteFormularSchluessel, menuepuntk);
+                _FuegeFormularSchluesselDerListeHinzu(listeFormularSchluessel, listeDoppelteFormularSchluessel, menuepunkt);
             }
 
             if (listeDoppelteFormularSchluessel.Any())
