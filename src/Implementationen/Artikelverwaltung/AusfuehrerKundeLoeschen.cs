@@ -36,7 +36,7 @@ namespace Implementationen
         {
             try
             {
-                var verschlüsselt = _OptiService.HoleBoolWert(serverParameter, 5010);
+                var verschlüsselt = _OptiService.HoleBoolWert(serverParameter, OptiZahl.SpKryDBenc);
                 IDataParameter[] parameter = _ParameterFuerLoeschen(serverParameter, keyKund);
                 object ergebnis;
 
