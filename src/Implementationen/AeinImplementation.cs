@@ -4,7 +4,7 @@ using GlobaleDefinitionen;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using data = ElvoNex;
+using ElvoNex;
 using GlobaleDefinitionen.Einstellungenverwaltung;
 
 namespace Implementationen
@@ -202,7 +202,7 @@ namespace Implementationen
             }
             catch (Exception ex)
             {
-                data.LogSchreiber.SchreibeException(ex,parameter == null ? string.Empty : parameter.UserId,"IPOS");
+                LogSchreiber.SchreibeException(ex,parameter == null ? string.Empty : parameter.UserId,"IPOS");
                 throw;
             }
         }
@@ -216,7 +216,7 @@ namespace Implementationen
             }
             catch (Exception ex)
             {
-                data.LogSchreiber.SchreibeException(ex,parameter == null ? string.Empty : parameter.UserId,"IPOS");
+                LogSchreiber.SchreibeException(ex,parameter == null ? string.Empty : parameter.UserId,"IPOS");
                 throw;
             }
         }      
