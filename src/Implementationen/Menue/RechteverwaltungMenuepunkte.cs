@@ -7,9 +7,7 @@ namespace Implementationen.Menue
     {
         public static Menuepunkt ErstelleMenuepunkte()
         {
-            Menuepunkt result = new Menuepunkt().Init(StaticsResourcen.Resourcen["Rechteverwaltung"], "RechteverwaltungControl", LizenzModule.Standard, true);
-
-            return result;
+            return new Menuepunkt().Init(StaticsResourcen.Resourcen["Rechteverwaltung"], "RechteverwaltungControl", LizenzModule.Standard, true);
         }
     }
 }
