@@ -56,8 +56,8 @@ namespace ElvoNex.GlobaleDefinitionen.Artikelverwaltung.Backend
                 sql.Append(kriterium.Tabellenfeld).Append(' ').Append(kriterium.Operator);
                 if (kriterium.Operator == Operator.SelectIn)
                 {
-                    var werte = kriterium.Wert as string != null
-                        ? ((string)kriterium.Wert).Split(',').Select(x => (object)x.Trim().Trim('\''))
+                    var werte = kriterium.Wert is string text
+                        ? text.Split(',').Select(x => (object)x.Trim().Trim('\''))
                         : ((IEnumerable)kriterium.Wert).Cast<object>();
                     sql.Append(" (").Append(string.Join(", ", werte.Select(_Parameter))).Append(")");
                 }
