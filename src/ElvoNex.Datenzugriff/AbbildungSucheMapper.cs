@@ -11,7 +11,7 @@ namespace ElvoNex.Datenzugriff
     /// Sucht in der Stammtabelle einer Gruppierungsebene, die ein <see cref="AbbildungSucheAdapter"/> beschreibt, über den
     /// Mapper seines Elements. Eine Tabelle hat er nicht: die Operationen der Tabellen unterstützt er nicht.
     /// </summary>
-    public class AbbildungSucheMapper : IIAbbildungSucheMapper
+    public class AbbildungSucheMapper : IAbbildungSucheMapper
     {
         private IDbZugriff _DbZugriff;
 

@@ -8,7 +8,7 @@ using GlobaleDefinitionen;
 namespace Implementationen
 {
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.StyleCop.CSharp.NamingRules", "SA1300:ElementsMustBeginWithUpperCaseLetter", Justification = "exakter Tabellenname.")]
-    public class AbbildungSucheImplementation : ImplementationenBasis<IAbbildung, IIAbbildungSucheMapper>, IIAbbildungSucheService
+    public class AbbildungSucheImplementation : ImplementationenBasis<IAbbildung, IAbbildungSucheMapper>, IIAbbildungSucheService
     {
         private readonly ISucheImplementationFabrik _SucheImplementationFabrik;
 
@@ -16,13 +16,13 @@ namespace Implementationen
             : this(new AbbildungSucheMapper(), new SucheImplementationFabrik())
         { }
 
-        public AbbildungSucheImplementation(IIAbbildungSucheMapper mapper, ISucheImplementationFabrik sucheImplementationFabrik)
+        public AbbildungSucheImplementation(IAbbildungSucheMapper mapper, ISucheImplementationFabrik sucheImplementationFabrik)
             : base(mapper)
         {
             _SucheImplementationFabrik = sucheImplementationFabrik;
         }
 
-        public AbbildungSucheImplementation(IIAbbildungSucheMapper mapper, ISucheImplementationFabrik sucheImplementationFabrik, IDbSessionFactory sessionFactory)
+        public AbbildungSucheImplementation(IAbbildungSucheMapper mapper, ISucheImplementationFabrik sucheImplementationFabrik, IDbSessionFactory sessionFactory)
             : base(mapper, sessionFactory)
         {
             _SucheImplementationFabrik = sucheImplementationFabrik;

@@ -9,14 +9,14 @@ namespace Implementationen
   public class StandardSucheImplementation : ISucheImplementation
   {
     private readonly IAbbildungSucheAdapterFactory _AdapterFactory;
-    private readonly IIAbbildungSucheMapper _Mapper;
+    private readonly IAbbildungSucheMapper _Mapper;
 
     public StandardSucheImplementation()
       : this(new AbbildungSucheMapper(), new AbbildungSucheAdapterFactory())
     {
     }
 
-    public StandardSucheImplementation(IIAbbildungSucheMapper mapper,
+    public StandardSucheImplementation(IAbbildungSucheMapper mapper,
                                                IAbbildungSucheAdapterFactory adapterFactory)
     {
       _Mapper = mapper;

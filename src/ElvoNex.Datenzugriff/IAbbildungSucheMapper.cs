@@ -4,7 +4,7 @@ using GlobaleDefinitionen;
 
 namespace ElvoNex.Datenzugriff
 {
-    public interface IIAbbildungSucheMapper : IDatenMapper<IAbbildung>
+    public interface IAbbildungSucheMapper : IDatenMapper<IAbbildung>
     {
         IEnumerable<IAbbildung> HoleSuchergebnisFuer(ServerParameter parameter, string suchText, int maximaleAnzahlTreffer, AbbildungSucheAdapter adapter, string filter);
     }
