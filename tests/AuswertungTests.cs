@@ -10,8 +10,8 @@ using Xunit;
 namespace Implementationen.Tests
 {
     /// <summary>
-    /// Auswertungen, Teil 1: die Gruppierungsebenen, die Ergebnistabelle (anlegen, füllen, lesen, löschen) auf dem
-    /// Stand-in, der Limitplan, die Listendefinitionen und die Marktplätze; Teil 2: der AuswertungsDurchfuehrer, die Bilderliste,
+    /// Auswertungen: die Gruppierungsebenen, die Ergebnistabelle (anlegen, füllen, lesen, löschen) auf dem
+    /// Stand-in, der Limitplan, die Listendefinitionen und die Marktplätze; der AuswertungsDurchfuehrer, die Bilderliste,
     /// die Auswertungsoptionen, die Kennzahlen und die ObjektFabrik. Jeder Test arbeitet unter einem eigenen Mandanten.
     /// </summary>
     public class AuswertungTests : IClassFixture<Datenbank>
@@ -198,7 +198,7 @@ namespace Implementationen.Tests
             var select = erzeuger.LiesSelectStatement();
             Assert.DoesNotContain(" AS ", select.Substring(select.IndexOf("GROUP BY")));
             var zeile = Lies(parameter, select, erzeuger.LiesSelectStatementParameter()).Rows.Cast<DataRow>().Single();
-            Assert.Equal(new object[] { 2, "Marke eins", "A-2", 4 }, new[] { zeile["data_key_agru"], zeile["trmk_bez"], zeile["agru_anr"], zeile["data_best_menge0"] }.Select(x => x is string ? x : (object)Convert.ToInt32(x)));
+            Assert.Equal(new object[] { 2, "Marke eins", "A-2", 4 }, new[] { zeile["data_key_agru"], zeile["trmk_bez"], zeile["agru_anr"], zeile["data_best_menge0"] }.Select(x => x is string ? x : Convert.ToInt32(x)));
             Assert.StartsWith("bis 50", (string)zeile["prlp_preis"]);
 
             Datenbank.Sql(parameter, "CREATE TABLE dbo.[ZZZ_Saison] (data_mandant INT, data_key_saison_agru SMALLINT, data_key_saison_dispo SMALLINT)");
