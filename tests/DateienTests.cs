@@ -42,7 +42,7 @@ namespace Implementationen.Tests
         {
             var parameter = _Datenbank.Fuer(202);
             var ipos = Ordner();
-            Option(parameter, 5003, ipos);
+            Option(parameter, (int)OptiNummer.IPOS_EXE_Pfad, ipos);
             Directory.CreateDirectory(Path.Combine(ipos, "other"));
             File.WriteAllText(Path.Combine(ipos, "other", "easy@limit 2.1 IPOS.xlsm"), "mappe");
             File.WriteAllText(Path.Combine(ipos, "other", "easy@limit 2.1 IPOS.json"), "{}");
@@ -66,8 +66,8 @@ namespace Implementationen.Tests
             var ohneOrdner = _Datenbank.Fuer(204);
             var ohneVorlage = _Datenbank.Fuer(205);
             var ipos = Ordner();
-            Option(ohneOrdner, 5003, ipos);
-            Option(ohneVorlage, 5003, Path.GetDirectoryName(Directory.CreateDirectory(Path.Combine(Ordner(), "other")).FullName));
+            Option(ohneOrdner, (int)OptiNummer.IPOS_EXE_Pfad, ipos);
+            Option(ohneVorlage, (int)OptiNummer.IPOS_EXE_Pfad, Path.GetDirectoryName(Directory.CreateDirectory(Path.Combine(Ordner(), "other")).FullName));
 
             string Meldung(ServerParameter parameter) => new ELDateiOperationen().KopiereEasyLimitDateien(parameter).Fehlermeldungen.Single().Fehlermeldung;
             Assert.Equal("Das IPOS-Basisverzeichnis ist nicht in den Optionen eingetragen.", Meldung(ohneOption));
