@@ -1,6 +1,6 @@
 // Stand-in for Microsoft SQL Server: the stored procedures that the project calls (EXEC dbo.<name> or
 // CommandType.StoredProcedure), each a C# function that does its work on the same database and returns
-// its result set (null for none). The issues that call a procedure add it here by its name.
+// its result set (null for none).
 using System;
 using System.Collections.Generic;
 using System.Data;
