@@ -175,7 +175,7 @@ namespace IPOS.Host
             }
             catch (Exception fehler)
             {
-                anfrage.Response.StatusCode = 500;
+                anfrage.Response.StatusCode = (int)HttpStatusCode.InternalServerError;
                 using (var schreiber = new StreamWriter(anfrage.Response.OutputStream))
                 {
                     schreiber.Write(fehler.Message);
