@@ -186,7 +186,7 @@ namespace Implementationen.Tests
             Datenbank.Sql(parameter, $"INSERT INTO dbo.kudu (kudu_mandant, kudu_key_kund) VALUES (137, {schluessel})");
 
             var gelesen = new KundeImplementation().HoleKundeFuer(parameter, schluessel);
-            Assert.Equal(new object[] { 1m, "070000000001", (byte)2, "hm@x.de", "Hobby", schluessel, (byte)2, schluessel },
+            Assert.Equal(new object[] { 1m, "070000000001", (byte)AdressenTyp.KundenAdresseTyp, "hm@x.de", "Hobby", schluessel, (byte)AdressenTyp.KundenAdresseTyp, schluessel },
                 new object[] { gelesen.Kundendaten.kund_kund, gelesen.Kundendaten.kund_verbundnr, gelesen.Adressen.Single().adre_typ, gelesen.Adressen.Single().adre_email,
                     gelesen.Eigenschaften.Single().kdat_bez, gelesen.Banken.Single().bank_key_bank, gelesen.Banken.Single().bank_typ, gelesen.Kundendubletten.Single().kudu_key_kund });
             Assert.Null(gelesen.Treuepunkte);

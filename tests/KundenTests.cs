@@ -23,7 +23,7 @@ namespace Implementationen.Tests
 
         public static Adre Adresse(short ansart, string name1, string name2, string ort, string email = null)
         {
-            return new Adre { adre_typ = 2, adre_ansart = ansart, adre_name1 = name1, adre_name2 = name2, adre_plz = "50667", adre_ort = ort, adre_strasse = "Hauptstr. 1", adre_land = "D", adre_email = email, Status = ElementStatus.Neu };
+            return new Adre { adre_typ = (byte)AdressenTyp.KundenAdresseTyp, adre_ansart = ansart, adre_name1 = name1, adre_name2 = name2, adre_plz = "50667", adre_ort = ort, adre_strasse = "Hauptstr. 1", adre_land = "D", adre_email = email, Status = ElementStatus.Neu };
         }
 
         public static Kundenadressen Kunde(int nummer, params Adre[] adressen)
